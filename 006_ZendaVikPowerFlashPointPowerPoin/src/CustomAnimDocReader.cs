@@ -1,0 +1,1013 @@
+using System;
+using System.Xml;
+using System.IO;
+using System.Text.RegularExpressions;
+using ZendaVik.Utils.XML;
+using ZendaVik.Utils.SWFScoutSupporter;
+
+namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
+{
+    /// <summary>
+    /// This class is used to read the xml file (cnstructed in PowerPoint program) containing all slides with custom animations.
+    /// </summary>
+    public class CustomAnimDocReader
+    {
+        XMLDocReader customAnimXmlDocReader;
+        
+        XmlNode slideNode;      //points to current slide node in the loaded xml file
+        XmlNode sequanceNode;   //points to current sequance node in the loaded xml file
+
+        int slideIndex;         //current visited slide number, whose xml node pointed by slideNode
+        int sequanceIndex;      //current visited sequance number, whose xml node pointed by sequanceNode
+
+        //For supporting motion path effect , get the effect info from the custom anim xml file ,
+        //and get current shape position (top and left) after the animation of the motionpath effect is over.
+        //And also save it in member variable for further use without delay.
+        public ShapeInfo shapeInfoBeforeAnimation;
+        public ShapeInfo shapeInfoAfterAnimation;
+        
+        public int shapeCurrentLeft;
+        public int shapeCurrentTop;
+
+        /// <summary>
+        /// Constructor for CustomAnimDocReader
+        /// </summary>
+        public CustomAnimDocReader()
+        {
+            customAnimXmlDocReader = new XMLDocReader();
+            slideIndex = 0;
+            // Sequences are counted from 1, matching SequanceIndex. No slide node is selected
+            // until SlideIndex is set.
+            sequanceIndex   = 1;
+        }
+
+        /// <summary>
+        /// This function is used to load the xml file (cnstructed in PowerPoint program) containing all slides 
+        /// animations information.
+        /// </summary>
+        /// <param name="xmlFile">The xml file to be loaded.</param>
+        /// <returns>True if the xml file is loaded successfully</returns>
+        public bool LoadCustomAnimDoc(string xmlFile)
+        {
+            bool retVal = false;
+            // A missing file returns false and leaves any document that was loaded earlier in
+            // place.
+            if (File.Exists(xmlFile))
+            {
+                customAnimXmlDocReader.LoadDocument(xmlFile);
+                retVal = true;
+            }
+            return retVal;
+        }
+
+        /// <summary>
+        /// Function is used to get the effect id of a enrty sequance based on sequance index.
+        /// </summary>
+        /// <param name="sequanceIndex_in">Sequance Index</param>
+        /// <returns> effect id.</returns>
+        public int GetEffect(int sequanceIndex_in)
+        {
+            // 1 is the effect returned when there is no such sequence or it has no Effect element.
+            // A non-numeric value makes int.Parse throw to the caller.
+            int retVal = 1;
+
+            int sequanceIndex = 1;
+
+            bool retBool = false;
+            XMLDocReader slideDocEnumerator = new XMLDocReader();
+            XmlNode currSequanceNode = null;
+
+            // The loop works on a parsed copy of the current slide, so it never moves the
+            // enumerator of the whole document that SlideIndex uses. This line throws if no slide
+            // is selected.
+            slideDocEnumerator.LoadDocumentXML(this.slideNode.OuterXml);
+
+            retBool = slideDocEnumerator.FindFirstNode();
+            while (retBool)
+            {
+                // The node is fetched before the index is compared, so index 1 picks the first
+                // child node. If the requested index is past the end, the loop runs out and the
+                // null reset leaves currSequanceNode null, so the default effect 1 is returned.
+                retBool = slideDocEnumerator.FindNextNode(ref currSequanceNode);
+
+                if (sequanceIndex == sequanceIndex_in)
+                {
+                    break;
+                }
+
+                currSequanceNode = null;
+                ++sequanceIndex;
+            }
+
+            if (currSequanceNode != null)
+            {
+                XmlNode effectNode = XMLDocReader.GetChildNode(currSequanceNode, "Effect");
+                if (effectNode != null)
+                {
+                    retVal = int.Parse(effectNode.InnerText);
+                }
+            }
+
+            return retVal;
+
+        }
+
+        /// <summary>
+        /// Function is used to get the effect for a sequance in the current slide.
+        /// </summary>
+        /// <returns>Effect of the sequance</returns>
+        public int GetEffect()
+        {
+            int retVal = 1;
+            if (sequanceNode != null)
+            {
+                XmlNode effectNode = XMLDocReader.GetChildNode(this.sequanceNode, "Effect");
+                if (effectNode != null)
+                {
+                    retVal = int.Parse(effectNode.InnerText);
+                }
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Function is used to get the direction for a sequance in the current slide.
+        /// </summary>
+        /// <returns>Direction of the sequance</returns>
+        public int GetDirection()
+        {
+            int retVal = -1;
+            if (sequanceNode != null)
+            {
+                XmlNode directionNode = XMLDocReader.GetChildNode(this.sequanceNode, "Direction");
+                if (directionNode != null)
+                {
+                    retVal = int.Parse(directionNode.InnerText);
+                }
+            }
+
+            return retVal;
+
+        }
+
+        /// <summary>
+        /// Function is used to get the trigger for a sequance in the current slide.
+        /// </summary>
+        /// <returns>Trigger of the sequance</returns>
+        public int GetTriggerType()
+        {
+            int retVal = -1;
+            if (sequanceNode != null)
+            {
+                XmlNode triggerTypeNode = XMLDocReader.GetChildNode(this.sequanceNode, "TriggerType");
+                if (triggerTypeNode != null)
+                {
+                    retVal = int.Parse(triggerTypeNode.InnerText);
+                }
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Function is used to get the shape for a sequance in the current slide.
+        /// </summary>
+        /// <returns>Shape for the sequance</returns>
+        public int GetShapeID()
+        {
+            int retVal = -1;
+            if (sequanceNode != null)
+            {
+                XmlNode shapeNode = XMLDocReader.GetChildNode(this.sequanceNode, "Shape");
+                if (shapeNode != null)
+                {
+                    try
+                    {
+                        // A Shape value that can't be parsed gives -1, the same as a missing
+                        // element.
+                        retVal = int.Parse(shapeNode.InnerText);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Function is used to get the speed for a sequance in the current slide.
+        /// </summary>
+        /// <returns>Speed for the sequance</returns>
+        public float GetSpeed()
+        {
+            // Speed, delay, timing, letter delay and repeat count all fall back to 0 when the
+            // element is missing or can't be parsed. Parsing follows the current culture.
+            float retVal = 0;
+
+            try
+            {
+                if (sequanceNode != null)
+                {
+                    XmlNode speedNode = XMLDocReader.GetChildNode(this.sequanceNode, "Speed");
+                    if (speedNode != null)
+                    {
+                        retVal = float.Parse(speedNode.InnerText);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return retVal;
+        }
+
+        /// <summary>
+        /// Function is used to get the delay for a sequance in the current slide.
+        /// </summary>
+        /// <returns>Delay for the sequance</returns>
+        public float GetDelay()
+        {
+            float retVal = 0;
+
+            try
+            {
+                if (sequanceNode != null)
+                {
+                    XmlNode delayNode = XMLDocReader.GetChildNode(this.sequanceNode, "Delay");
+                    if (delayNode != null)
+                    {
+                        retVal = float.Parse(delayNode.InnerText);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// This function is use to set the new delay on the xml doc , and also save it on the disk.
+        /// </summary>
+        /// <param name="fdelay">new delay value</param>
+        /// <param name="xmlFile">filename with full path</param>
+        /// <returns>return true on success otherwise false</returns>
+        public bool SetAndSaveDelay(float fdelay, string xmlFile)
+        {
+            bool retVal = false;
+
+            try
+            {
+                if (sequanceNode != null)
+                {
+                    // This uses ChildNodes.Item(sequanceIndex) on the slide node, which is
+                    // 0-based, while SequanceIndex counts from 1 over "Sequence" elements. For
+                    // example, index 2 reads the third child node. The write goes into the loaded
+                    // document itself, not into the copy that sequanceNode points into, and that
+                    // is why SaveDocument stores it.
+                    XmlNode currentSequanceNode = slideNode.ChildNodes.Item(sequanceIndex);
+                    XmlNode delayNode = XMLDocReader.GetChildNode(currentSequanceNode, "Delay");
+                    if (delayNode != null)
+                    {
+                        // The float is written with the current culture's format, so its decimal
+                        // separator follows the machine's settings.
+                        delayNode.InnerText = fdelay.ToString();
+                        this.customAnimXmlDocReader.SaveDocument(xmlFile);
+                        retVal = true;
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Function is used to get the g_animEffectTimingFromPubHTM for a sequance in the current slide.
+        /// </summary>
+        /// <returns>g_animEffectTimingFromPubHTM for the sequance</returns>
+        public float GetAnimEffectTimingFromPubHTM()
+        {
+            float retVal = 0;
+            try
+            {
+                if (sequanceNode != null)
+                {
+                    XmlNode aniEffTimeFromHTMNode = XMLDocReader.GetChildNode(this.sequanceNode, "g_animEffectTimingFromPubHTM");
+                    if (aniEffTimeFromHTMNode != null)
+                    {
+                        retVal = float.Parse(aniEffTimeFromHTMNode.InnerText);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            return retVal;
+        }
+
+
+        /// <summary>
+        /// Function is used to get the animate delay between two letters for a sequance in the current slide.
+        /// </summary>
+        /// <returns>total delay between two letters in ms</returns>
+        public int GetDelayBetweenLetters()
+        {
+            int retVal = 0;
+
+            try
+            {
+                if (sequanceNode != null)
+                {
+                    XmlNode dalayNode = XMLDocReader.GetChildNode(this.sequanceNode, "DelayBetLetters");
+                    if (dalayNode != null)
+                    {
+                        // The value is parsed as a float and truncated toward zero, so "40.9"
+                        // gives 40.
+                        retVal = (int)float.Parse(dalayNode.InnerText);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            return retVal;
+        }
+
+
+        /// <summary>
+        /// Function is used to get the repeat count for a sequance in the current slide.
+        /// </summary>
+        /// <returns> repeat count for the sequance which should be applied after this sequances animation effect is completed</returns>
+        public int GetRepeatCount()
+        {
+            int retVal = 0;
+
+            try
+            {
+                if (sequanceNode != null)
+                {
+                    XmlNode repeatNode = XMLDocReader.GetChildNode(this.sequanceNode, "Repeat");
+                    if (repeatNode != null)
+                    {
+                        retVal = int.Parse(repeatNode.InnerText);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Function is used to get EffectAppliedTo for a sequance in the current slide.
+        /// </summary>
+        /// <returns> EffectAppliedTo for the sequance </returns>
+        public string GetEffectAppliedTo()
+        {
+            string retVal = "Shape";
+
+            if (sequanceNode != null)
+            {
+                XmlNode animateNode = XMLDocReader.GetChildNode(this.sequanceNode, "EffectAppliedTo");
+                if(animateNode != null)
+                {
+                    retVal = animateNode.InnerText;
+                }
+            }
+
+            return retVal;
+        }
+
+
+        /// <summary>
+        /// Function is used to get Effect Name for a sequance in the current slide.
+        /// </summary>
+        /// <returns>Effect Name as a string for the sequance</returns>
+        public string GetEffectName()
+        {
+            string retString = "";
+
+            if (sequanceNode != null)
+            {
+                XmlNode effectName = XMLDocReader.GetChildNode(this.sequanceNode, "EffectName");
+                if(effectName != null)
+                {
+                    retString = effectName.InnerText;
+                }
+            }
+
+            return retString;
+        }
+
+        /// <summary>
+        /// Function is used to get Effect Main Group for a sequance in the current slide.
+        /// </summary>
+        /// <returns>effect main group as a string for the sequance</returns>
+        public string GetEffectMainGroup()
+        {
+            string retString = "";
+
+            if (sequanceNode != null)
+            {
+                XmlNode effectGroupNode = XMLDocReader.GetChildNode(this.sequanceNode, "EffectMainGroup");
+                if(effectGroupNode != null)
+                {
+                    retString = effectGroupNode.InnerText;
+                }
+            }
+
+            return retString;
+        }
+
+
+        /// <summary>
+        /// Function is used to get Motion Path Data for a sequance in the current slide.
+        /// </summary>
+        /// <returns>Motion Path Data as a string for the sequance</returns>
+        public string GetMotionPathData()
+        {
+            string retString = "";
+
+            if (sequanceNode != null)
+            {
+                XmlNode motionPathData = XMLDocReader.GetChildNode(this.sequanceNode, "MotionPathData");
+                if(motionPathData != null)
+                {
+                    retString = motionPathData.InnerText;
+                }
+            }
+
+            return retString;
+        }
+
+        /// <summary>
+        /// This returns the temp folder that the template XML was written into, with
+        /// "Temp\MotionPathTemplates\" added to the end. If an exception occurs after that point,
+        /// it still returns that folder, and if it occurs before, it returns the folder as it was
+        /// passed in. pFpTempFolder is expected to end with a separator.
+        /// </summary>
+        public string CreateMotionPathSWFTemplatesXMLAndReturnOutputFilePath(ShapeInfo shpInfo, float masterSlideHeight, 
+            float masterSlideWidth, float frameRate,
+            string pFpTempFolder, string pFpTargetFolder, string outXmlFileName)
+        {
+            try
+            {
+                //Create the instance of MotionPathTemplateXMLCreator which will create xml file which will be used for creating dynamic
+                //motion path swf template.
+                MotionPathTemplateXMLCreator pathTemplateXMLCreator = new MotionPathTemplateXMLCreator();
+
+                //Get the motion path Data.
+                string MotionPathData = GetMotionPathData();
+                //Get the Effect Name
+                string strEffectName = GetEffectName();
+                //Get speed of the animation
+                float speed = GetSpeed();
+
+                //Get the hortizontal top and bottom of the current shape
+                float shapeInitialTop = shpInfo.Initial_Top;
+                float shapeInitialLeft = shpInfo.Initial_Left;
+
+                float shapeHeight = shpInfo.shapeDimension.height;
+                float shapeWidth = shpInfo.shapeDimension.width;
+
+                pathTemplateXMLCreator.SetMotionPathInfo(shapeInitialTop, shapeInitialLeft,
+                                                         shapeHeight, shapeWidth,
+                                                         masterSlideHeight, masterSlideWidth,
+                                                         speed, strEffectName, MotionPathData, frameRate);
+
+                //Pass the target folder name to SWFTemplateXMLCreator
+                pathTemplateXMLCreator.SetTargetFolder(pFpTargetFolder);
+
+                //Get the motion path templates xml files, which will be temporarily created in pFpTempFolder.
+                pFpTempFolder = pFpTempFolder + "Temp\\MotionPathTemplates\\";
+                Directory.CreateDirectory(pFpTempFolder);
+                outXmlFileName = pFpTempFolder + outXmlFileName;
+                pathTemplateXMLCreator.CreateMotionPathTemplateXML(outXmlFileName);
+
+
+                //Save the current slide's shape top and left on member variable
+                this.shapeCurrentLeft = shpInfo.shapeDimension.left;
+                // These are read from the shape info passed in, before the creator's before and
+                // after positions overwrite the copies.
+                this.shapeCurrentTop = shpInfo.shapeDimension.top;
+
+                //Save the current slide's shape top and left of shape after animation of this current slide's shape
+                //on member variable
+                this.shapeInfoBeforeAnimation = shpInfo;
+                this.shapeInfoAfterAnimation = shpInfo;
+
+                this.shapeInfoBeforeAnimation.shapeDimension.top = pathTemplateXMLCreator.GetShapeTopBeforeAnimation();
+                this.shapeInfoBeforeAnimation.shapeDimension.left = pathTemplateXMLCreator.GetShapeLeftBeforeAnimation();
+
+                this.shapeInfoAfterAnimation.shapeDimension.top = pathTemplateXMLCreator.GetShapeTopAfterAnimation();
+                this.shapeInfoAfterAnimation.shapeDimension.left = pathTemplateXMLCreator.GetShapeLeftAfterAnimation();
+            }
+            catch (Exception)
+            {
+            }
+
+            return pFpTempFolder;
+        }
+
+        /// <summary>
+        /// This function is used to return the shape info of current shape before motion path animation.
+        /// </summary>
+        /// <returns>shape info before motion path animation</returns>
+        public ShapeInfo GetShapeInfoBeforeMotionPathEfect()
+        {
+            return this.shapeInfoBeforeAnimation;
+        }
+
+        /// <summary>
+        /// This function is used to return the shape info of current shape after motion path animation.
+        /// </summary>
+        /// <returns>shape info after motion path animation</returns>
+        public ShapeInfo GetShapeInfoAfterMotionPathEfect()
+        {
+            return this.shapeInfoAfterAnimation;
+        }
+
+
+
+        /// <summary>
+        /// Function is used to get the animate text property for a sequance in the current slide.
+        /// </summary>
+        /// <returns>animate text property for the sequance</returns>
+        public int GetAnimateText()
+        {
+            int retVal = 0;
+
+            if (sequanceNode != null)
+            {
+                XmlNode animateNode = XMLDocReader.GetChildNode(this.sequanceNode, "AnimateText");
+                if(animateNode != null)
+                {
+                    retVal = int.Parse(animateNode.InnerText);
+                }
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Function is used to get the required animate text property for a sequance based on shape id and paragraph id
+        /// </summary>
+        /// <param name="iShapeID_in">shp id in</param>
+        /// <param name="iParagraphIndex_in">paragraph index</param>
+        /// <returns>animate text property for the sequance</returns>
+        public int GetAnimateTextFromParagraphIndexAndShapeID(int iShapeID_in , int iParagraphIndex_in)
+        {
+            XMLDocReader slideDocEnumerator = new XMLDocReader();
+            XmlNode currSequanceNode = null;
+
+            int sequanceIndex = 1;
+
+            int retVal = -1;
+            if (slideNode != null)
+            {
+                slideDocEnumerator.LoadDocumentXML(this.slideNode.OuterXml);
+
+                XmlNodeList seqNodeList = slideDocEnumerator.xmlDocumentObject.GetElementsByTagName("Sequence");
+                // This also resets this.sequanceNode from this.sequanceIndex, which is a side
+                // effect on the current step. The local sequanceIndex is a different variable.
+                sequanceNode = seqNodeList.Item(this.sequanceIndex - 1);
+                if (seqNodeList != null)
+                {
+                    slideDocEnumerator.FindFirstNode();
+
+                    sequanceIndex = seqNodeList.Count;
+                    // The list is walked from the last sequence back to the first, so if several
+                    // sequences share the same shape and paragraph, the last one in the slide
+                    // wins. For example, with 3 sequences the order read is 3, 2, 1.
+                    while (sequanceIndex > 0)
+                    {
+                        currSequanceNode = seqNodeList[--sequanceIndex];
+                        
+                        string strInnerXml = currSequanceNode.InnerXml;
+
+                        //..Get required members from this sequance node.
+                        XmlNode sequanceShapetIdNode = XMLDocReader.GetChildNode(currSequanceNode, "Shape");
+                        XmlNode sequanceAnimTextNode = XMLDocReader.GetChildNode(currSequanceNode, "AnimateText");
+                        XmlNode sequenceParaIndexNode = XMLDocReader.GetChildNode(currSequanceNode, "ParagraphIndex");
+
+                        if ((sequanceShapetIdNode != null) && (sequanceAnimTextNode != null) && (sequenceParaIndexNode != null))
+                        {
+                            // ParagraphIndex and Shape must be numeric, or int.Parse throws to the
+                            // caller.
+                            if ((iShapeID_in == int.Parse(sequanceShapetIdNode.InnerText)) && (iParagraphIndex_in == int.Parse(sequenceParaIndexNode.InnerText)))
+                            {
+                                retVal = int.Parse(sequanceAnimTextNode.InnerText);
+                                break;
+                            }
+                        }
+                    }
+                }
+            }
+            return retVal;
+
+        }
+
+
+        /// <summary>
+        /// Function is used to check whether the current slide contain any letter by letter or word by word custom animation
+        /// </summary>
+        /// <returns>true or false</returns>
+        public bool DoesThisShapeContainsLetterByLetterOrWordByWordCustomAnimation(int iShapeID_in)
+        {
+            XMLDocReader slideDocEnumerator = new XMLDocReader();
+            XmlNode currSequanceNode = null;
+
+            int sequanceIndex = 1;
+
+            int retVal = -1;
+            if (slideNode != null)
+            {
+                slideDocEnumerator.LoadDocumentXML(this.slideNode.OuterXml);
+
+                XmlNodeList seqNodeList = slideDocEnumerator.xmlDocumentObject.GetElementsByTagName("Sequence");
+                // This has the same side effect on this.sequanceNode as in
+                // GetAnimateTextFromParagraphIndexAndShapeID.
+                sequanceNode = seqNodeList.Item(this.sequanceIndex - 1);
+                if (seqNodeList != null)
+                {
+                    slideDocEnumerator.FindFirstNode();
+
+                    sequanceIndex = seqNodeList.Count;
+                    while (sequanceIndex > 0)
+                    {
+                        currSequanceNode = seqNodeList[--sequanceIndex];
+
+                        string strInnerXml = currSequanceNode.InnerXml;
+
+                        //..Get required members from this sequance node.
+                        XmlNode sequanceShapetIdNode = XMLDocReader.GetChildNode(currSequanceNode, "Shape");
+                        XmlNode sequanceAnimTextNode = XMLDocReader.GetChildNode(currSequanceNode, "AnimateText");
+
+                        if ((sequanceShapetIdNode != null) && (sequanceAnimTextNode != null))
+                        {
+                            retVal = int.Parse(sequanceAnimTextNode.InnerText);
+                            
+                            // An empty Shape value is skipped instead of being parsed. AnimateText
+                            // is parsed earlier for every sequence that has both elements, so a
+                            // bad AnimateText throws even when the shape does not match.
+                            if ( (sequanceShapetIdNode.InnerText.Length > 0) && (iShapeID_in == int.Parse(sequanceShapetIdNode.InnerText)))
+                            {
+                                // Only the AnimateText values 1 and 2 count as letter-by-letter or
+                                // word-by-word animation.
+                                if ( (1 == retVal) || (2 == retVal))
+                                {
+                                    return true;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+
+
+            return false;
+        }
+
+        /// <summary>
+        /// Function is used to get the after animation property for a sequance in the current slide.
+        /// </summary>
+        /// <returns>after animation property for the sequance</returns>
+        public int GetAfterAnimation()
+        {
+            int retVal = 0;
+
+            if (sequanceNode != null)
+            {
+                XmlNode afterAnimNode = XMLDocReader.GetChildNode(this.sequanceNode, "AfterAnimation");
+                // An empty AfterAnimation element gives 0 instead of throwing.
+                if ((afterAnimNode != null) && (afterAnimNode.InnerText != null) && (afterAnimNode.InnerText != ""))
+                {
+                    retVal = int.Parse(afterAnimNode.InnerText);
+                }
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Function is used to get the paragrapj index for a sequance in the current slide.
+        /// </summary>
+        /// <returns>paragraph index for the sequance</returns>
+        public int GetParagraphIndex()
+        {
+            int retVal = 0;
+
+            if (sequanceNode != null)
+            {
+                XmlNode paragraphIndexNode = XMLDocReader.GetChildNode(this.sequanceNode, "ParagraphIndex");
+                if (paragraphIndexNode != null)
+                {
+                    retVal = int.Parse(paragraphIndexNode.InnerText);
+                }
+            }
+
+            return retVal;
+        }
+
+
+        #region ... Property declaration.
+        /// <summary>
+        /// Index of the slide to be opened. Note first index of the slide is 1.
+        /// </summary>
+        public int SlideIndex
+        {
+            get { return slideIndex; }
+            set
+            {
+                XmlNode tempSlideNode = null;
+                slideIndex = value;
+
+                bool bRetVal = customAnimXmlDocReader.FindFirstNode();
+                int currIndex = 1;
+                // The walk finds slides by counting from 1 over the top-level nodes. If the index
+                // is 0 or past the end, slideIndex still changes but slideNode keeps the old
+                // slide.
+                while (bRetVal)
+                {
+                    bRetVal = customAnimXmlDocReader.FindNextNode(ref tempSlideNode);
+                    if (currIndex == this.slideIndex)
+                    {
+                        this.slideNode = tempSlideNode;
+                        return;
+                    }
+                    ++currIndex; 
+                }
+            }
+        }
+
+        /// <summary>
+        /// Index of the sequance to be opened. Note first index of the sequance is 1.
+        /// </summary>
+        public int SequanceIndex
+        {
+            get { return sequanceIndex; }
+            set
+            {
+                XMLDocReader slideDocEnumerator = new XMLDocReader();
+                // With no slide selected, the setter does nothing and sequanceIndex keeps its old
+                // value.
+                if (slideNode != null)
+                {
+                    this.sequanceIndex = value;
+                    // Each set parses the slide again, so sequanceNode belongs to a separate copy.
+                    // Changes made through it are never saved.
+                    slideDocEnumerator.LoadDocumentXML(this.slideNode.OuterXml);
+                    XmlNodeList sequanceList = slideDocEnumerator.xmlDocumentObject.GetElementsByTagName("Sequence");
+                    // Item is 0-based, so the value is shifted down by one. If the value is out of
+                    // range, sequanceNode becomes null, and the getters then return their
+                    // defaults.
+                    this.sequanceNode = sequanceList.Item(this.sequanceIndex - 1);
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// Function is used to get the total sequance count for current slide.
+        /// </summary>
+        /// <returns>total sequance count for current slide</returns>
+        public int GetSequanceCount()
+        {
+            int retVal = 0;
+
+            XMLDocReader slideDocEnumerator = new XMLDocReader();
+            if (slideNode != null)
+            {
+                slideDocEnumerator.LoadDocumentXML(this.slideNode.OuterXml);
+
+                XmlNodeList seqNodeList = slideDocEnumerator.xmlDocumentObject.GetElementsByTagName("Sequence");
+                if (seqNodeList != null)
+                {
+                    retVal = seqNodeList.Count;
+                }
+            }
+            return retVal;
+
+        }
+
+        /// <summary>
+        /// Function is used to get the published sound file name for a sequance in the current slide.
+        /// </summary>
+        /// <returns>Returns published Sound Filename.</returns>
+        public string GetPublishedSoundFileName()
+        {
+            string strRetVal = "";     //Empty string
+
+            if (sequanceNode != null)
+            {
+                XmlNode publishSoundNode = XMLDocReader.GetChildNode(this.sequanceNode, "PublishedCASound");
+                if (publishSoundNode != null)
+                {
+                    strRetVal = publishSoundNode.InnerText;
+                }
+            }
+
+            return strRetVal;
+        }
+
+        public string GetPublishedMediaFileName()
+        {
+            string strRetVal = "";     //Empty string
+
+            if (sequanceNode != null)
+            {
+                XmlNode publishedMediaNode = XMLDocReader.GetChildNode(this.sequanceNode, "PublishedMedia");
+                if (publishedMediaNode != null)
+                {
+                    strRetVal = publishedMediaNode.InnerText;
+                }
+            }
+
+            return strRetVal;
+        }
+        #endregion ... End of declaration.
+
+
+
+        /// <summary>
+        /// The function to be called for creating swf file name with path to chage the properties of custom animation custom path.
+        /// </summary>
+        /// <param name="installFolderPath">User's install folder path</param>
+        /// <returns>Returns created SWF file name.</returns>
+        public string CreateSWFTemplateNameWithPathForThisEffect(string installFolderPath)
+        {
+            string retVal = "";
+
+            try
+            {
+                Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref installFolderPath);
+
+                // Only a direction greater than 0 is added to the file name; -1 means no Direction
+                // element. Spin, compared without regard to case, keeps its plain name even when
+                // it has a direction. For example, effect "Fly", direction 4 and group "Entrance"
+                // give Templates\Shape\Entrance\Fly4.swf.
+                if (this.GetDirection() > 0)
+                {
+                    string strEffectWithDirection = this.GetEffectName();
+
+                    if (strEffectWithDirection.ToLower() != "spin")
+                        strEffectWithDirection = strEffectWithDirection + this.GetDirection();
+
+                    strEffectWithDirection = strEffectWithDirection + ".swf";
+                    retVal = installFolderPath + "Templates\\Shape\\" +
+                                                this.GetEffectMainGroup() + 
+                                                "\\" + strEffectWithDirection;
+                }
+                else
+                {
+                    retVal = installFolderPath + "Templates\\Shape\\" + 
+                                                 this.GetEffectMainGroup() + 
+                                                 "\\" + 
+                                                 this.GetEffectName() + 
+                                                 ".swf";
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            return retVal;
+        }
+
+
+        /// <summary>
+        /// Function is used to create appear swf file name with path whether the effect is  applied to text  or shape 
+        /// </summary>
+        /// <param name="installFolderPath">user install folder path</param>
+        /// <returns>appear template file name with path</returns>
+        public string GetAppearEffectTemplateNameWithPath(string installFolderPath)
+        {
+            string retVal = "";
+            Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref installFolderPath);
+
+            // EffectAppliedTo defaults to "Shape", so with no such element this gives
+            // Templates\Shape\Entrance\Appear.swf.
+            retVal = installFolderPath + "Templates\\" + this.GetEffectAppliedTo() + "\\" + "Entrance\\" + "Appear.swf";
+
+            return retVal;
+
+        }
+
+        /// <summary>
+        /// Function is used to check whether this is first custom animation entrance effect on this shape.
+        /// </summary>
+        /// <param name="sShapeID">shape id</param>
+        /// <returns>true if this is first effect otherwise false</returns>
+        public bool IsThisShapeFirstCAEntrance(string sShapeID, bool checkEffectAppliedToShape)
+        {
+            bool retVal = false;
+
+            // The pattern starts at the shape's <Shape> element and lazily runs to the nearest
+            // </Sequence>, so each match covers the rest of one sequence that names this shape.
+            // "[^~]+?" matches any run of characters up to that close tag, so it spans line
+            // breaks, but a '~' inside the sequence stops the match. sShapeID is not escaped, so
+            // regex characters in it change the pattern.
+            string strNodeToCheck = "<Shape>" + sShapeID + "</Shape>" + "[^~]+?" + "</Sequence>";
+            Regex findNode = new Regex(strNodeToCheck);
+
+            // slideNode must have been set through SlideIndex first, or this throws.
+            string localSlideNode = slideNode.OuterXml;
+
+            // Matches come in document order, so the first sequence for this shape that passes the
+            // checks below decides the result. Later sequences are never looked at after the
+            // break.
+            for (Match m = findNode.Match(localSlideNode); m.Success; m = m.NextMatch())
+            {
+                // The match begins inside the sequence, so "<Sequence>" is put in front to make a
+                // loadable fragment. Any elements that come before <Shape> in the sequence are
+                // left out of this fragment.
+                string strSeqNode = "<Sequence>" + m.Value;
+
+                XMLDocReader seqNodeReader = new XMLDocReader();
+                seqNodeReader.LoadDocumentXML(strSeqNode);
+
+                XmlNode effectMainGroupNode = seqNodeReader.GetNode("EffectMainGroup");
+                if (effectMainGroupNode != null)
+                {
+                    string sEffectMainGroup = effectMainGroupNode.InnerText;
+
+                    // Only EffectMainGroup is checked for null; if it is present but
+                    // EffectAppliedTo is missing, reading InnerText throws out of this method.
+                    effectMainGroupNode = seqNodeReader.GetNode("EffectAppliedTo");
+                    string sEffectAppliedTo = effectMainGroupNode.InnerText;
+
+                    // With checkEffectAppliedToShape set, sequences applied to text are skipped
+                    // and the first one applied to "Shape" decides the result. Without it, the
+                    // first sequence that has a main group decides it.
+                    if (checkEffectAppliedToShape)
+                    {
+                        if (sEffectAppliedTo == "Shape")
+                        {
+                            if (sEffectMainGroup == "Entrance")
+                            {
+                                retVal = true;
+                            }
+                            break;
+                        }
+                    }
+                    else
+                    {
+                        if (sEffectMainGroup == "Entrance")
+                        {
+                            retVal = true;
+                        }
+                        break;
+                    }
+                }
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// This function is used to find out , whether any one of the paragraph of a current shape has custom animation 
+        /// or not.
+        /// </summary>
+        /// <param name="sShapeID">shape id required for seeking any custom animation in this shape.</param>
+        /// <returns>true if any custom animation effect is found on any paragraph of this shape</returns>
+        public bool IsAnyOneOfParagraphInThisShapeHasCustomAnimation(string sShapeID)
+        {
+            bool retVal = false;
+            // This is the same lazy match as in IsThisShapeFirstCAEntrance, running from this
+            // shape's <Shape> element to the nearest </Sequence>. One sequence on the shape with
+            // EffectAppliedTo equal to "Text" is enough to return true.
+            string strNodeToCheck = "<Shape>" + sShapeID + "</Shape>" + "[^~]+?" + "</Sequence>";
+            Regex findNode = new Regex(strNodeToCheck);
+
+            string localSlideNode = slideNode.OuterXml;
+
+            for (Match m = findNode.Match(localSlideNode); m.Success; m = m.NextMatch())
+            {
+                string strSeqNode = "<Sequence>" + m.Value;
+
+                XMLDocReader seqNodeReader = new XMLDocReader();
+                seqNodeReader.LoadDocumentXML(strSeqNode);
+
+                XmlNode sequanceAppliedToNode = seqNodeReader.GetNode("EffectAppliedTo");
+                if ((sequanceAppliedToNode != null) && (sequanceAppliedToNode.InnerText == "Text"))
+                {
+                    retVal = true;
+                    break;
+                }
+            }
+
+            return retVal;
+        }
+    }
+}
