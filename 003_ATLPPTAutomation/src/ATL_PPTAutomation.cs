@@ -73,7 +73,7 @@ namespace ATL_PPTAutomation{
 	        {
 	            // Cleanup runs first. SuppressFinalize follows it, so the finalizer does not
 	            // repeat the same cleanup later.
-	            this.Finalize();
+	            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 	            System.GC.SuppressFinalize(this);
 	        }
 	    }
@@ -132,7 +132,7 @@ namespace ATL_PPTAutomation{
 	        /// </summary>
 	        public void Dispose()
 	        {
-	            this.Finalize();
+	            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 	            System.GC.SuppressFinalize(this);
 	        }
 	    }
@@ -183,7 +183,7 @@ namespace ATL_PPTAutomation{
 	        
 	        public void Dispose()
 	        {
-	            this.Finalize();
+	            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 	            System.GC.SuppressFinalize(this);
 	        }
 	    }
@@ -234,7 +234,7 @@ namespace ATL_PPTAutomation{
 	        
 	        public void Dispose()
 	        {
-	            this.Finalize();
+	            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 	            System.GC.SuppressFinalize(this);
 	        }
 	    }
@@ -340,5 +340,12 @@ namespace ATL_PPTAutomation{
 	        public virtual extern void CreateMainSequenceInfoXMLUsingIntermediateXML2007([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string bstrEffectInfoDatabaseFilePath_in, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string bstrFilePath_in, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string bstrIntermediateXMLFilePath_in);
 	        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Runtime)]
 	        public virtual extern void CreateIntermediateXMLForPPT2007([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string bstrPPTXZipFilePath, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string bstrInterMediateXmlFilePath);
+	        /// <summary>
+	        /// Read-only properties appended to ICommon1; the runtime forwards the getters like the
+	        /// methods above.
+	        /// </summary>
+	        public virtual extern int PowerPointVersionNumber { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; }
+	        public virtual extern string PresentationName { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; }
+	        public virtual extern string PresentationNameWithFullPath { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; }
 	    }
 }

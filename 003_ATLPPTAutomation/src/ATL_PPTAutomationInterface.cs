@@ -235,6 +235,13 @@ namespace ATL_PPTAutomation
 		/// </summary>
 		void CreateIntermediateXMLForPPT2007([MarshalAs(UnmanagedType.BStr)]  string bstrPPTXZipFilePath , 
 			[MarshalAs(UnmanagedType.BStr)]   string bstrInterMediateXmlFilePath);
+		/// <summary>
+		/// Version of the running PowerPoint (11 is 2003, 12 is 2007) and the name of the
+		/// presentation the server works on, with and without its folder.
+		/// </summary>
+		int PowerPointVersionNumber { get; }
+		string PresentationName { get; }
+		string PresentationNameWithFullPath { get; }
 		#endregion
 	}
 }

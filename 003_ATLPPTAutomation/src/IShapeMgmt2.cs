@@ -318,4 +318,50 @@ public interface IShapeMgmt2 : IShapeMgmt1
 
   [MethodImpl(MethodImplOptions.InternalCall)]
   void GetFirstLetteBoundInParagraph([In] int iParaIndex_in, out float fX1, out float fY1, out float fX2, out float fY2, out float fX3, out float fY3, out float fX4, out float fY4);
+
+  /// <summary>
+  /// Properties follow the methods. CurrentSlide and CurrentShape (1-based) select the shape the
+  /// other members read; CurrentParagraph, CurrentLine and CurrentWord select the text that the
+  /// OnParaLineWord getters take their character index in. The CharacterFont values are those of
+  /// the character last passed to a RetrieveFontInfo method.
+  /// </summary>
+  short CurrentSlide { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+  short CurrentShape { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+  short CurrentParagraph { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+  short CurrentLine { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+  short CurrentWord { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+  short CurrentCharacter { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+  string PublishPath { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+  string CustomAnimationEffectsDatabasePath { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+  int ID { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string ShapeType { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string PlaceHolderType { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int IsAutoShape { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int AutoShapeType { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  float TransparencyPercentage { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  float RotationAngle { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  short TextFrameOrientation { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int IsWordWrapText { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int FillVisible { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int LineVisible { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int ForeColor { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int GroupedItems { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int HasText { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int IsCustomAnimationApplied { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int ParagraphsCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int WordsCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int CharactersCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string TextAssociatedWithShape { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string alternativeText { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string filePath_linkedMedia { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string ProgID { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string FlashMoviePath { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int EmbeddedFlashMovie { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string CharacterFontName { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  float CharacterFontSize { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int CharacterFontBoldStatus { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int CharacterFontItalicStatus { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int CharacterFontUnderlineStatus { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int CharacterFontColor { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int BulletType { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 }

@@ -85,11 +85,37 @@ public interface ISlideMgmt1 : ISlideMgmt
   string get_TagValue([MarshalAs(UnmanagedType.BStr), In] string tagName);
 
   /// <summary>
-  /// This is the only member added beyond ISlideMgmt, so it occupies the last vtable slot. The
-  /// slide index is passed as a string to match the intermediate XML.
+  /// This is the only method added beyond ISlideMgmt, so it follows the redeclared ones; only the
+  /// properties come after it. The slide index is passed as a string to match the intermediate XML.
   /// </summary>
   [SpecialName]
   [MethodImpl(MethodImplOptions.InternalCall)]
   [return: MarshalAs(UnmanagedType.BStr)]
   string get_SlideTransEffectSoundNameFromIntermediateXML([MarshalAs(UnmanagedType.BStr), In] string bstrIntermediateXMLFilePath_in, [MarshalAs(UnmanagedType.BStr), In] string bstrSlideIndex);
+
+  /// <summary>
+  /// Properties follow the methods. CurrentSlide selects the slide (1-based) that every other
+  /// member reads, and ImgFileNameWithPath names the file the SaveAs methods write.
+  /// </summary>
+  short CurrentSlide { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+  int TotalSlidesCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int TotalShapesCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  float SlideWidth { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  float SlideHeight { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int IsHidden { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string SlideTransitionName { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int SlideTransEffefctSpeed { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  float AutomaticAdvanceTime { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string SlideNotes { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string SlideOutlineText { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int BackgroundColor { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int FollowMasterBackground { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int OmitBgGraphicsFromMaster { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  int DesignIndex { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string DesignName { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string MasterName { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+  string ImgFileNameWithPath { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+  string PublishedPresentationFolderPath { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+  string SlideTransEffectNameFilePath { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+  string SlideTransEffectSoundNameFromPublishedHTML { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 }

@@ -264,5 +264,47 @@ namespace ATL_PPTAutomation
         public virtual extern void GetFirstLetterPositionInParagraph([In] int iParaIndex_in, out float fLeft_out, out float fTop_out);
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetFirstLetteBoundInParagraph([In] int iParaIndex_in, out float fX1, out float fY1, out float fX2, out float fY2, out float fX3, out float fY3, out float fX4, out float fY4);
+        /// <summary>
+        /// The properties appended to IShapeMgmt2, in the same order.
+        /// </summary>
+        public virtual extern short CurrentSlide { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public virtual extern short CurrentShape { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public virtual extern short CurrentParagraph { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public virtual extern short CurrentLine { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public virtual extern short CurrentWord { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public virtual extern short CurrentCharacter { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public virtual extern string PublishPath { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public virtual extern string CustomAnimationEffectsDatabasePath { [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        public virtual extern int ID { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern string ShapeType { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern string PlaceHolderType { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int IsAutoShape { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int AutoShapeType { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern float TransparencyPercentage { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern float RotationAngle { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern short TextFrameOrientation { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int IsWordWrapText { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int FillVisible { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int LineVisible { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int ForeColor { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int GroupedItems { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int HasText { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int IsCustomAnimationApplied { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int ParagraphsCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int WordsCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int CharactersCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern string TextAssociatedWithShape { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern string alternativeText { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern string filePath_linkedMedia { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern string ProgID { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern string FlashMoviePath { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int EmbeddedFlashMovie { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern string CharacterFontName { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern float CharacterFontSize { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int CharacterFontBoldStatus { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int CharacterFontItalicStatus { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int CharacterFontUnderlineStatus { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int CharacterFontColor { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern int BulletType { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 }

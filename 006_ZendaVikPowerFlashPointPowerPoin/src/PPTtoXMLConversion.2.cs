@@ -25,15 +25,6 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		private const int msoTextOrientationHorizontalRotatedFarEast = 6;
 
 		/// <summary>
-		/// Backslashes are escaped first so the backslashes added for quotes and line breaks are
-		/// not doubled again.
-		/// </summary>
-		private static string EscapeActionScriptString(string sValue) {
-			return sValue.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("'", "\\'")
-				.Replace("\r", "\\r").Replace("\n", "\\n");
-		}
-
-		/// <summary>
 		/// This function creatse a sprite for the paragrpah in the shape in the current slide or the master slide.The parameters
 		/// The member function is used by character by character word writing style
 		/// </summary>
@@ -437,7 +428,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			ref FlashXMLDocWriter theFlashXMLWriter_in, 
 			ref ShapeParagraphsManip paragraphManip) {
 
-			PPTtoXMLAutomation.ShapeMgmt2Class theShapeMgmt = new PPTtoXMLAutomation.ShapeMgmt2Class();
+			PPTtoXMLAutomation.ShapeMgmtClass theShapeMgmt = new PPTtoXMLAutomation.ShapeMgmtClass();
 			theShapeMgmt.StartAutomation();
 
 			theShapeMgmt.CurrentSlide = (Int16)m_iCurrentSlide;
@@ -629,9 +620,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 	/// <param name="iIndex_in"></param>
 	/// <param name="theShapeMgmt_in"></param>
 	/// <param name="xmlWriter_in"></param>
-	public void CreateCurrentShapeTextXMLForThePara(int iIndex_in, ref PPTtoXMLAutomation.ShapeMgmtClass theShapeMgmt_in, 
+	public void CreateCurrentShapeTextXMLForTheParaWithByLetterByWord(int iIndex_in, ref PPTtoXMLAutomation.ShapeMgmtClass theShapeMgmt_in, 
 		ref XmlTextWriter xmlWriter_in) {
-
+			// The paragraph is built as a DOM node by CreateCurrentShapeTextXMLForThePara2 and
+			// copied into the text writer.
+			XMLDocWriter paraXMLWriter = new XMLDocWriter();
+			paraXMLWriter.CreateRootNode(PPTtoXMLConstants.XMLNodeParagraph);
+			CreateCurrentShapeTextXMLForThePara2(iIndex_in, ref theShapeMgmt_in, ref paraXMLWriter);
+			paraXMLWriter.xmlDocumentObject.DocumentElement.FirstChild.WriteTo(xmlWriter_in);
 		}
 	}
 }

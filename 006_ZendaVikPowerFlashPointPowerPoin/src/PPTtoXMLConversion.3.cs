@@ -7,12 +7,13 @@ using ATL_PPTAutomation;
 using System.Xml.XPath;
 using ZendaVik.Utils.ErrorTracker;
 using ZendaVik.PowerFlashPoint.PFPSoundInfoManip;
-using PFPGeneralFunctions_CS;
+using ZendaVik.PowerFlashPoint.PFPGeneralFunctions;
 using ZendaVik.Utils.SWFScoutSupporter;
 using ZendaVik.Utils.XML;
 using ZendaVik.PowerFlashPoint.PFPSoundInfoManip2007;
 using System.Runtime.InteropServices;
 using ZendaVik.Utils.ClipboardManager;
+using Microsoft.Office.Interop.PowerPoint;
 
 namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 {
@@ -610,7 +611,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 #region for gif support
 
-        private void ConvertGifToSwfForPPT2003(string sImgInfoStringOfOriginalHTM, string sImgInfoString, ref PowerFlashPointXML_CS.ShapeInfo theShapeInfo_in)
+        private void ConvertGifToSwfForPPT2003(string sImgInfoStringOfOriginalHTM, string sImgInfoString, ref ShapeInfo theShapeInfo_in)
         {
             int iShapeTextCount = sImgInfoStringOfOriginalHTM.Length;
 
@@ -661,7 +662,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             }
         }
 
-        private void ConvertGifToSwfForPPT2007(string pictureName, ref PowerFlashPointXML_CS.ShapeInfo theShapeInfo_in, int SlideIndex)
+        private void ConvertGifToSwfForPPT2007(string pictureName, ref ShapeInfo theShapeInfo_in, int SlideIndex)
         {
             // Looks first in the published folder and then treats the name as a full path. If
             // neither exists, nothing is converted.

@@ -659,21 +659,6 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
         }
 
         /// <summary>
-        /// Pack = 1 keeps this as eight bytes with no padding, matching the layout of an SWF file
-        /// header.
-        /// </summary>
-        [StructLayout(LayoutKind.Sequential, Pack = 1)] // Structure SWF
-        private struct swf
-        {
-            public byte header1;
-            public byte header2;
-            public byte header3;
-            public byte version;
-            public uint size;
-        }
-
-
-        /// <summary>
         /// Writes a separate one-frame movie holding the first slide thumbnail. It stays hidden
         /// unless _global.bThumbCreationFromSlideServe is true when it loads.
         /// </summary>

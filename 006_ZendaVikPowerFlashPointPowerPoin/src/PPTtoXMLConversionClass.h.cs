@@ -15,9 +15,10 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
     using ZendaVik.PowerFlashPoint.PFPGeneralFunctions;
     using ZendaVik.Utils.FlashConverter ;
     using ZendaVik.Utils.GeneralFunctions;
+    using Microsoft.Office.Core;
 
-    public delegate void ElementProcessing();
-    public delegate void ShapeProcessing();
+    public delegate void ElementProcessing(string message);
+    public delegate void ShapeProcessing(int index);
 
 
 
@@ -438,7 +439,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			shapeInfo.rectangle.Height = int.Parse(m_sMovieHeight );
 
 			FillStyleNodeInfo theFillStyleNodeInfo = new FillStyleNodeInfo( ) ;
-			if(m_theSlideBackgroundInfo.m_enmBackgroundType==BackGroundType.BG_COLOR)
+			if(m_theSlideBackgroundInfo.m_enmBackgroundType==enumSlideBackgroundType.BG_COLOR)
 			{
 				theFillStyleNodeInfo.style="1";
 				theFillStyleNodeInfo.hasAlpha=true;
@@ -817,7 +818,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             }
             long soundID = 1;
             
-            string sAnimateText = customAnimDocReader.GetAnimateText() ;
+            string sAnimateText = customAnimDocReader.GetAnimateText().ToString() ;
 
             // With auto play on, the parent movie always resumes after the last animation,
             // whatever the caller passed.

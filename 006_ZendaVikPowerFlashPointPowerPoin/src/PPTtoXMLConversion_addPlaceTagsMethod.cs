@@ -3,6 +3,8 @@ using System.Runtime.CompilerServices;
 using System.IO;
 using System.Xml.Serialization;
 using System.Windows.Forms;
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.PowerPoint;
 
 namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 {

@@ -1,5 +1,7 @@
 using System;
 using System.Drawing ; 
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.PowerPoint;
 #pragma warning disable 618
 namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 {

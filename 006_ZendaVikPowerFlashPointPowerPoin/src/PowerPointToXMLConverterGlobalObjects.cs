@@ -1,8 +1,8 @@
 using System.Windows.Forms ;
 
 
-using ZendaVik.PowerFlashPoint.SoundInfoManip;
-using ZendaVik.PowerFlashPoint.SoundInfoManip2007 ;
+using ZendaVik.PowerFlashPoint.PFPSoundInfoManip;
+using ZendaVik.PowerFlashPoint.PFPSoundInfoManip2007 ;
 
 using ZendaVik.Utils.XML;
 using ZendaVik.Utils.SWFScoutSupporter;

@@ -415,7 +415,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 #region Set private variables
                 bool slideWithAutoTiming = false;
                 swfFolderPath = tempFolderPath + "Output";
-                demofontSWFFile = tempFolderPath + "font.swf";
+                demofontSWFFile = tempFolderPath + @"Temp\font.swf";
                 
                 try
                 {
@@ -1466,10 +1466,9 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             // gives 45, and 99 gives 59. Only exactly "100" skips recompression.
             jpgCompression = (60 * jpgCompression) / 100;
 
-            // GetTypeFromProgID returns null when the ProgID is not registered, and CreateInstance
-            // then throws. Inside the slide loop that ends the whole conversion through the outer
-            // catch.
-            Type imgType = System.Type.GetTypeFromProgID("ImageLib.image");
+            // The class of the ImageLib server (ProgID "ImageLib.image"), named directly: no COM
+            // class lookup by ProgID here.
+            Type imgType = typeof(IMAGELIBLib.imageClass);
             object imgObj = System.Activator.CreateInstance(imgType);
             object[] parameters = new object[2];
             parameters[0] = slideFolderPath;
@@ -1517,6 +1516,10 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
         private void CallOnPPTToFlashConversion(int iSlideIndex, string sMessage)
         {
+            foreach (IPFPConverterSDKEvents ev in m_converterEventList)
+            {
+                ev.OnSlideConversionProgress(sMessage, iSlideIndex);
+            }
         }
 
         private void CopyDemoSlideThumnailIntoThumbnailFolder(int index)
@@ -1542,7 +1545,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             // 30.
             jpgCompression = (60 * jpgCompression) / 100;
 
-            Type imgType = System.Type.GetTypeFromProgID("ImageLib.image");
+            Type imgType = typeof(IMAGELIBLib.imageClass);
             object imgObj = System.Activator.CreateInstance(imgType);
             object[] parameters = new object[2];
             parameters[0] = slideThumbFolderPath;
