@@ -103,7 +103,7 @@ namespace PowerFlashPoint {
     [Guid("F3DCF659-BBF7-49DB-A7EB-6FB969DD2DD0")]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class PresentationConverterClass : IPresentationConverter, PresentationConverter, _IPresentationConverterEvents_Event {
+    public partial class PresentationConverterClass : IPresentationConverter, PresentationConverter, _IPresentationConverterEvents_Event {
         /// <summary>
         /// DispIds must match the IPresentationConverter declarations below. Ids 1 and 4 are not
         /// used here.
