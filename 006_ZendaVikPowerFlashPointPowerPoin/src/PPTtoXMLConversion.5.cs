@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Xml;
+using System.Collections;
 using System.Drawing;
 using ATL_PPTAutomation;
 using ZendaVik.Utils.XML;
@@ -46,6 +47,12 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			AddPlaceTags(ref theFlashXMLWriter);
 
 			AddScriptForStoppingSounds(ref theFlashXMLWriter);
+
+			// Static shows every shape as placed above; the other behaviours play the animations.
+			if (m_customAnimationBehavior != enumCustomAnimationBehavior.Static)
+			{
+				AddCustomAnimations(ref theFlashXMLWriter);
+			}
 
 			// With no shape on the slide the shape loop never set the highest depth; the objects
 			// added from here on take the depths after the fixed ones.
@@ -386,6 +393,224 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 						xmlWriter_in.AddAttribute(PPTtoXMLConstants.XMLCharHyperLink, theShapeMgmt_in.get_CharHyperLinkOnParaLineWord(iChar));
 					}
 				}
+			}
+		}
+			/// <summary>
+		/// Plays the custom animations of the current slide, in the order of its main sequence. A
+		/// step on a click (TriggerType 1) ends the frame and the slide waits there for the click;
+		/// a step with the previous one (2) joins its frame; a step after the previous one (3) ends
+		/// the frame, which the effects before it play on from when they end. The steps of one
+		/// frame on the same shape (or paragraph) are chained into one animation. With the Appear
+		/// behaviour a shape (or paragraph) only appears at its entrance and goes at its exit, and
+		/// the slide plays on by itself after previous steps.
+		/// </summary>
+		private void AddCustomAnimations(ref FlashXMLDocWriter theFlashXMLWriter_in)
+		{
+			CustomAnimDocReader caReader = CreateCustomAnimDocReaderForCurrentSlide();
+			int iSequanceCount = caReader.GetSequanceCount();
+			bool bAppearOnly = (m_customAnimationBehavior == enumCustomAnimationBehavior.AppearAtTimingWithNoTransition);
+			ArrayList exportedShapes = new ArrayList();
+			int iSeq = 1;
+			while (iSeq <= iSequanceCount && !stopConversion)
+			{
+				caReader.SequanceIndex = iSeq;
+				int iTrigger = caReader.GetTriggerType();
+				int iNextGroup = iSeq + 1;
+				for (caReader.SequanceIndex = iNextGroup; iNextGroup <= iSequanceCount && caReader.GetTriggerType() == 2; caReader.SequanceIndex = ++iNextGroup)
+				{
+				}
+				bool bIsNextCAAfterPrev = (iNextGroup <= iSequanceCount && caReader.GetTriggerType() == 3);
+
+				// The first step starts with the slide unless it waits for a click.
+				if (iTrigger == 1 || (iTrigger == 3 && iSeq > 1))
+				{
+					if (iTrigger == 1 || !bAppearOnly)
+					{
+						theFlashXMLWriter_in.AddScriptNode("stop();", true);
+					}
+					theFlashXMLWriter_in.AddShowFrameNode(1, true);
+				}
+
+				// Steps of this frame on the same shape, text and paragraph go together; a motion
+				// path always goes alone.
+				bool[] bDone = new bool[iNextGroup];
+				for (int iFirst = iSeq; iFirst < iNextGroup && !stopConversion; iFirst++)
+				{
+					if (bDone[iFirst])
+					{
+						continue;
+					}
+					caReader.SequanceIndex = iFirst;
+					string sKey = caReader.GetShapeID() + caReader.GetEffectAppliedTo() + caReader.GetParagraphIndex();
+					bool bMotionPath = caReader.GetMotionPathData() != "";
+					ArrayList sequences = new ArrayList();
+					for (int iOther = iFirst; iOther < iNextGroup; iOther++)
+					{
+						caReader.SequanceIndex = iOther;
+						if (!bDone[iOther] && !bMotionPath && caReader.GetMotionPathData() == ""
+							&& sKey == caReader.GetShapeID() + caReader.GetEffectAppliedTo() + caReader.GetParagraphIndex() || iOther == iFirst)
+						{
+							sequences.Add(iOther);
+							bDone[iOther] = true;
+						}
+					}
+					caReader.SequanceIndex = iFirst;
+					// A step on a shape that is not on the slide is left out, and so is a media step:
+					// its media shape plays the sound when clicked.
+					if (!m_shapeInfoList.ContainsKey(caReader.GetShapeID().ToString()) || caReader.GetPublishedMediaFileName() != "")
+					{
+						continue;
+					}
+					ShapeInfo shapeInfo = (ShapeInfo)m_shapeInfoList[caReader.GetShapeID().ToString()];
+					if (bAppearOnly)
+					{
+						AddAppearAtTimingWithNoTransition(ref theFlashXMLWriter_in, ref caReader, shapeInfo);
+					}
+					else
+					{
+						AddCustomAnimationStep(ref theFlashXMLWriter_in, ref caReader, ref shapeInfo, (int[])sequences.ToArray(typeof(int)), bIsNextCAAfterPrev, bMotionPath, exportedShapes);
+						m_shapeInfoList[shapeInfo.shapeID] = shapeInfo;
+					}
+				}
+				iSeq = iNextGroup;
+			}
+		}
+
+		/// <summary>
+		/// Adds the animation of one shape or paragraph made of the steps given, which run together;
+		/// the reader is on the first of them.
+		/// </summary>
+		private void AddCustomAnimationStep(ref FlashXMLDocWriter theFlashXMLWriter_in, ref CustomAnimDocReader caReader, ref ShapeInfo shapeInfo,
+			int[] withPreviousSeqArray, bool bIsNextCAAfterPrev, bool bMotionPath, ArrayList exportedShapes)
+		{
+			int iSeqIndex = withPreviousSeqArray[0];
+			int iSequenceCount = withPreviousSeqArray.Length;
+			int iAfterCustomAnimation = caReader.GetAfterAnimation();
+			int iPara = caReader.GetParagraphIndex();
+			string sMultiAnimSpriteExportName = "";
+			string sHolderName = "CA_Slide" + m_iCurrentSlide + "_Effect" + iSeqIndex;
+			bIsNextCAAfterPrev = bIsNextCAAfterPrev || m_bAutoAdvance;
+
+			if (caReader.GetEffectAppliedTo() == "Text" && caReader.GetAnimateText() != 0)
+			{
+				// Letter by letter or word by word: one text movie of its own for the paragraph.
+				string sTemplate = caReader.CreateSWFTemplateNameWithPathForThisEffect(pfpTargetFolder);
+				string sSound = caReader.GetPublishedSoundFileName();
+				string sExportSoundName = AddSoundTagForCustomAnim(ref theFlashXMLWriter_in, sSound == "" ? "" : m_sPublishedFilesPath + "\\" + sSound, m_iCurrentSlide, iSeqIndex);
+				if (bMotionPath)
+				{
+					CreateMotionPathTemplate(ref caReader, ref shapeInfo, sHolderName);
+				}
+				int iMovingEffectSeq = 0;
+				ArrangeSeqIndexForMultiEffectCustomAnimation(ref withPreviousSeqArray, iSequenceCount, ref caReader, ref iMovingEffectSeq);
+				AddMultiEffectCustomAnimationForLetterByLetterOrWordByWord(iMovingEffectSeq, ref m_sPublishedFilesPath, ref withPreviousSeqArray, ref iSequenceCount,
+					ref caReader, ref shapeInfo, sTemplate, bIsNextCAAfterPrev, sExportSoundName, ref theFlashXMLWriter_in, bMotionPath, iMovingEffectSeq != 0, iSeqIndex);
+				return;
+			}
+
+			int iDepth = shapeInfo.shapeDepth;
+			int iLeft = shapeInfo.shapeDimension.left;
+			int iTop = shapeInfo.shapeDimension.top;
+			string sContentExportName = "export_Sprite_" + shapeInfo.shapeXMLID;
+			if (caReader.GetEffectAppliedTo() == "Text")
+			{
+				iDepth += iPara;
+				shapeInfo.paragraphsManip.CurrentParagraphIndex = iPara;
+				shapeInfo.paragraphsManip.GetParagraphPosition(ref iLeft, ref iTop);
+				sContentExportName = "export_sld" + m_iCurrentSlide + "shp" + shapeInfo.shapeID + "para" + iPara + "sprt";
+			}
+			else if (!exportedShapes.Contains(shapeInfo.shapeID))
+			{
+				// The shape sprite, exported so that the effect templates can attach it.
+				exportedShapes.Add(shapeInfo.shapeID);
+				theFlashXMLWriter_in.AddSpriteNode("CA_Sprite_" + shapeInfo.shapeXMLID, sContentExportName);
+				theFlashXMLWriter_in.AddPlaceObjectNode("Sprite_" + shapeInfo.shapeXMLID, "1", "Sprite", false);
+			}
+
+			theFlashXMLWriter_in.AddRemoveObjectNode(iDepth, true);
+			if (bMotionPath)
+			{
+				// The path movie moves its "effect" sprite, and the content in it, from where the
+				// shape is now; afterwards the shape stays where the path ends.
+				string sPathSWFFile = CreateMotionPathTemplate(ref caReader, ref shapeInfo, sHolderName);
+				theFlashXMLWriter_in.AddExtSpriteNode(sHolderName, sPathSWFFile);
+				theFlashXMLWriter_in.AddPlaceObjectNode(sHolderName, sHolderName, iDepth.ToString(), "Sprite", true);
+				theFlashXMLWriter_in.AddTranslateNode(iLeft, iTop, true);
+				theFlashXMLWriter_in.AddSpriteScriptNode(CreateOnClipEventScriptHeaderForCATemplate(ref caReader, bIsNextCAAfterPrev) + "var CADelay=" + caReader.GetDelay() + ";}", true);
+				theFlashXMLWriter_in.AddScriptNode(sHolderName + ".effect.temp.attachMovie(\"" + sContentExportName + "\",\"temp1\",2);", true);
+				shapeInfo.shapeDimension = caReader.GetShapeInfoAfterMotionPathEfect().shapeDimension;
+				return;
+			}
+
+			if (caReader.GetEffectAppliedTo() == "Text")
+			{
+				AddMultiEffectCustomAnimationToParagraph(ref sMultiAnimSpriteExportName, "", sContentExportName, withPreviousSeqArray, iSequenceCount, iSeqIndex,
+					m_sPublishedFilesPath, ref bIsNextCAAfterPrev, ref iAfterCustomAnimation, ref shapeInfo.paragraphsManip, ref shapeInfo, ref theFlashXMLWriter_in, ref caReader);
+			}
+			else
+			{
+				int iColor = shapeInfo.forColor;
+				string sFrontColor = "0x" + (((iColor & 0xFF) << 16) | (iColor & 0xFF00) | ((iColor >> 16) & 0xFF)).ToString("X6");
+				int iSoundSeqIndex = iSeqIndex - 1;
+				AddMultiEffectCustomAnimationToShape(ref sMultiAnimSpriteExportName, ref sContentExportName, ref withPreviousSeqArray, ref iSequenceCount, ref shapeInfo,
+					ref sFrontColor, ref bIsNextCAAfterPrev, ref iAfterCustomAnimation, ref iSoundSeqIndex, ref m_sPublishedFilesPath, ref theFlashXMLWriter_in, ref caReader);
+			}
+
+			// An empty sprite at the shape's place holds the chain of effects.
+			theFlashXMLWriter_in.AddSpriteNode(sHolderName);
+			theFlashXMLWriter_in.AddPlaceObjectNode(sHolderName, sHolderName, iDepth.ToString(), "Sprite", true);
+			theFlashXMLWriter_in.AddTranslateNode(iLeft, iTop, true);
+			theFlashXMLWriter_in.AddScriptNode(sHolderName + ".attachMovie(\"" + sMultiAnimSpriteExportName + "\",\"effect\",1);", true);
+		}
+
+		/// <summary>
+		/// Writes and converts the motion path movie of the step the reader is on, for the shape
+		/// where it is now; returns the movie file.
+		/// </summary>
+		private string CreateMotionPathTemplate(ref CustomAnimDocReader caReader, ref ShapeInfo shapeInfo, string sName_in)
+		{
+			if (!shapeInfo.IsInitialPositionSet)
+			{
+				shapeInfo.Initial_Left = shapeInfo.shapeDimension.left;
+				shapeInfo.Initial_Top = shapeInfo.shapeDimension.top;
+				shapeInfo.IsInitialPositionSet = true;
+			}
+			string sFolder = caReader.CreateMotionPathSWFTemplatesXMLAndReturnOutputFilePath(shapeInfo, float.Parse(m_sMovieHeight), float.Parse(m_sMovieWidth),
+				float.Parse(m_sMovieFrameRate), m_sPFPTempFolder, pfpTargetFolder, sName_in + ".xml");
+			XMLToFlashConverter converter = new XMLToFlashConverter();
+			converter.SetFileNames(sFolder + sName_in + ".xml", sFolder + sName_in + ".swf");
+			converter.StartConversion();
+			// The next path of the shape starts where this one ends.
+			shapeInfo.Initial_Left = caReader.GetShapeInfoAfterMotionPathEfect().shapeDimension.left;
+			shapeInfo.Initial_Top = caReader.GetShapeInfoAfterMotionPathEfect().shapeDimension.top;
+			return sFolder + sName_in + ".swf";
+		}
+
+		/// <summary>
+		/// The Appear behaviour: an entrance places the shape (or paragraph) sprite as it is, an
+		/// exit removes it, other effects change nothing.
+		/// </summary>
+		private void AddAppearAtTimingWithNoTransition(ref FlashXMLDocWriter theFlashXMLWriter_in, ref CustomAnimDocReader caReader, ShapeInfo shapeInfo)
+		{
+			int iDepth = shapeInfo.shapeDepth;
+			int iLeft = shapeInfo.shapeDimension.left;
+			int iTop = shapeInfo.shapeDimension.top;
+			string sSpriteID = "Sprite_" + shapeInfo.shapeXMLID;
+			if (caReader.GetEffectAppliedTo() == "Text")
+			{
+				iDepth += caReader.GetParagraphIndex();
+				shapeInfo.paragraphsManip.CurrentParagraphIndex = caReader.GetParagraphIndex();
+				shapeInfo.paragraphsManip.GetParagraphPosition(ref iLeft, ref iTop);
+				sSpriteID = "sld" + m_iCurrentSlide + "shp" + shapeInfo.shapeID + "para" + caReader.GetParagraphIndex() + "sprt";
+			}
+			if (caReader.GetEffectMainGroup() == "Entrance")
+			{
+				theFlashXMLWriter_in.AddPlaceObjectNode(sSpriteID, iDepth.ToString(), "Sprite", true);
+				theFlashXMLWriter_in.AddTranslateNode(iLeft, iTop, true);
+			}
+			else if (caReader.GetEffectMainGroup() == "Exit")
+			{
+				theFlashXMLWriter_in.AddRemoveObjectNode(iDepth, true);
 			}
 		}
 	}

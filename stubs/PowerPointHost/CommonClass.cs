@@ -10,7 +10,7 @@
 //       <v:shape id="ID"><v:imagedata src="FILE" o:title="TITLE"/></v:shape>   per picture shape
 //       <transitionsound src="FILE">                                           the transition sound
 //       <bgsound src="FILE" loop="N" stopafterslides="M" shapeid="ID">         per inserted sound
-//   and every FILE named there (pictures, sounds, custom animation sounds) copied beside them.
+//   and every FILE named there (pictures, sounds, custom animation sounds and media) copied beside them.
 
 using System.IO;
 using System.Text;
@@ -60,7 +60,7 @@ namespace ATL_PPTAutomation
                 foreach (XmlElement sound in slide.SelectNodes("Sound"))
                     body.AppendFormat("<bgsound src=\"{0}\" loop=\"{1}\" stopafterslides=\"{2}\" shapeid=\"{3}\">\r\n", CopyTo(folder, sound.GetAttribute("File")),
                         Presentation.Str(sound, "Loop", "1"), Presentation.Str(sound, "StopAfterSlides", "1"), Presentation.Str(sound, "ShapeID", "0"));
-                foreach (XmlElement sound in slide.SelectNodes("Sequence/PublishedCASound[text()]"))
+                foreach (XmlElement sound in slide.SelectNodes("Sequence/PublishedCASound[text()] | Sequence/PublishedMedia[text()]"))
                     CopyTo(folder, sound.InnerText);
                 File.WriteAllText(Path.Combine(folder, slideFile), "<html>\r\n<body>\r\n" + body + "</body>\r\n</html>\r\n");
             }
@@ -112,7 +112,8 @@ namespace ATL_PPTAutomation
 
         /// <summary>
         /// Writes the custom animation XML CustomAnimDocReader reads: a root with one Slide element
-        /// per slide of the whole presentation, in order, holding that slide's Sequence elements.
+        /// per slide of the whole presentation, in order, holding that slide's Sequence elements, each
+        /// with its Shape element moved first.
         /// The effect database (the .ini) is not needed: the steps are stored ready in the file.
         /// </summary>
         public void CreateMainSequenceInfoXMLFile(string bstrEffectInfoDatabaseFilePath_in, string bstrFilePath_in)
@@ -123,7 +124,12 @@ namespace ATL_PPTAutomation
             {
                 XmlElement node = (XmlElement)root.AppendChild(doc.CreateElement("Slide"));
                 foreach (XmlNode sequence in slide.SelectNodes("Sequence"))
-                    node.AppendChild(doc.ImportNode(sequence, true));
+                {
+                    // The reader reads a step's group and target from after its Shape element.
+                    XmlNode step = node.AppendChild(doc.ImportNode(sequence, true));
+                    if (step.SelectSingleNode("Shape") != null)
+                        step.PrependChild(step.SelectSingleNode("Shape"));
+                }
             }
             doc.Save(Presentation.Local(bstrFilePath_in));
         }

@@ -21,16 +21,33 @@
 //     </Shape>
 //     <Sound File Loop[1] StopAfterSlides[1] ShapeID[0]/>   an inserted sound, published as bgsound
 //     <Tag Name Value/>                                      answers get_TagValue
-//     <Sequence>...</Sequence>   custom animation steps, copied as they are into the XML that
-//                                CreateMainSequenceInfoXMLFile writes (CustomAnimDocReader's format)
+//     <Sequence>...</Sequence>   one step of the slide's custom animation, see below
 //   </Slide>
 // </Presentation>
+//
+// A Sequence is already in the format CustomAnimDocReader reads, and CreateMainSequenceInfoXMLFile
+// copies the slide's Sequence elements as they are, in order (the main sequence). Its child
+// elements, each optional: Shape (the shape ID), EffectName (e.g. Fly; names the template
+// Templates\Shape\<EffectMainGroup>\<EffectName>[<Direction>].swf of the install folder),
+// EffectMainGroup (Entrance, Emphasis, Exit or MotionPath), Effect (PowerPoint's effect id, 0 with a
+// MotionPathData), Direction (>0 is added to the template name), TriggerType (1 on click, 2 with
+// previous, 3 after previous), Speed and Delay (seconds), Repeat, AfterAnimation, EffectAppliedTo
+// (Shape or Text), ParagraphIndex (the animated paragraph of a Text step), AnimateText (0 all at
+// once, 1 by letter, 2 by word), DelayBetLetters, PublishedCASound (the step's sound), PublishedMedia
+// (the sound a media shape plays), MotionPathData (PowerPoint's path, e.g. "M 0 0 L 0.25 0.1 E", in
+// fractions of the slide size). Sound and media files are plain names of files beside the
+// presentation; publishing copies them into the "_files" folder. <Shape> and <Sequence> take no
+// attributes: the reader finds a shape's steps by the text "<Shape>ID</Shape>" and reads what
+// follows it, so the copy puts Shape first.
 //
 // ShapeType codes are Office's MsoShapeType: 1 autoshape, 6 group, 7 OLE object, 11 linked
 // picture, 12 OLE control, 13 picture, 14 placeholder, 15 WordArt, 16 media, 17 text box.
 // PlaceHolderType is PpPlaceholderType (1 title, 2 body, 3 centre title). IsHidden is 1 for a
 // hidden slide. A picture needs FillVisible or LineVisible 1: with neither, the converter places a
-// transparent rectangle instead of its image. Run and Paragraph take
+// transparent rectangle instead of its image. An animated GIF is a picture whose ImagePath is a .gif;
+// a video is a media shape with a VideoFilePath (.avi, .mpg, .wmv); a Flash movie is an OLE object
+// with ProgID ShockwaveFlash.ShockwaveFlash.10 and a FlashMoviePath (a .swf file, or a YouTube URL),
+// and EmbeddedFlashMovie 1 when the movie is embedded (CopyShape then serves it). Run and Paragraph take
 // FontName, FontSize, FontBold, FontItalic, FontUnderline (1 = on), FontColor and HyperLink; font
 // and colour attributes not given are taken from the Paragraph, Shape, Slide and Presentation
 // around them. Colours are "#RRGGBB" or Office's integer 0x00BBGGRR, answered as the integer. A

@@ -82,7 +82,7 @@ namespace ATL_PPTAutomation
         string FileOf(string name)
         {
             string file = Presentation.Str(Shape, name, "");
-            return file == "" ? "" : Pres.Resolve(file);
+            return file == "" || file.Contains("://") ? file : Pres.Resolve(file);
         }
 
         /// <summary>The slide's page in the folder the SDK's presentation was last published to.</summary>
@@ -148,9 +148,22 @@ namespace ATL_PPTAutomation
             return IdOf((XmlElement)Pres.Slide(slide).SelectNodes("Shape")[iShapeIndex_in - 1]).ToString();
         }
 
-        /// <summary>The stand-in has no clipboard formats of its own to put a shape on.</summary>
+        /// <summary>
+        /// Puts an embedded Flash movie on the clipboard as PowerPoint puts an OLE object there:
+        /// its "Native" data, the object's stream, which for a Flash movie is a header (the magic
+        /// 0x55665566 and the movie's length) and then the movie, here the FlashMoviePath file.
+        /// </summary>
         public void CopyShape()
         {
+            if (EmbeddedFlashMovie == 1 && File.Exists(FlashMoviePath))
+            {
+                byte[] movie = File.ReadAllBytes(FlashMoviePath);
+                MemoryStream native = new MemoryStream();
+                native.Write(BitConverter.GetBytes(0x55665566), 0, 4);
+                native.Write(BitConverter.GetBytes(movie.Length), 0, 4);
+                native.Write(movie, 0, movie.Length);
+                System.Windows.Forms.Clipboard.SetDataObject(new System.Windows.Forms.DataObject("Native", native), false);
+            }
         }
         #endregion
 

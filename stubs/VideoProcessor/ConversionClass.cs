@@ -20,7 +20,8 @@ namespace ATL_VideoProcessor
 		{
 			string engine = File.Exists(ConverterEnginePath) ? ConverterEnginePath : "ffmpeg";
 			string quality = VideoQuality == 100 ? " -q:v 1" : "";
-			var info = new ProcessStartInfo(engine, "-y -loglevel error -i " + SourcePath + " -s " + VideoSize + quality + " -ar 44100 -f swf " + TargetPath)
+			// The converter builds Windows paths; ffmpeg here takes them with slashes.
+			var info = new ProcessStartInfo(engine, ("-y -loglevel error -i " + SourcePath + " -s " + VideoSize + quality + " -ar 44100 -f swf " + TargetPath).Replace('\\', '/'))
 			{
 				UseShellExecute = false
 			};
