@@ -136,6 +136,20 @@ namespace PowerFlashPoint.Tests
 		}
 
 		[Fact]
+		public void StandaloneModeForwardsTheFlashCompilersProgress()
+		{
+			Open(TitleSlide);
+			var converter = new ZendaVik.PowerFlashPoint.PFPConverterSDK.PFPConverter();
+			Assert.NotNull(Convert(converter));
+			Assert.DoesNotContain(listener.Events, e => e.StartsWith("slide progress 1 Converting "));
+
+			listener.Events.Clear();
+			converter = new ZendaVik.PowerFlashPoint.PFPConverterSDK.PFPConverter { m_bStandAloneMode = true };
+			Assert.NotNull(Convert(converter));
+			Assert.Contains("slide progress 1 Converting Shape BkgShpID", listener.Events);
+		}
+
+		[Fact]
 		public void FailuresComeBackAsZeroWithTheirMessage()
 		{
 			Open(HiddenSlide);

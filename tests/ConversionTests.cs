@@ -23,7 +23,7 @@ namespace PowerFlashPoint.Tests
 		public void OnConversionProgress(string sMessage, int iCurrentSlide) { Events.Add("progress " + iCurrentSlide + " " + sMessage); }
 		public void OnConversionEnd() { Events.Add("end"); }
 		public void OnSlideConversionStart(int iTotalNoOfItems) { Events.Add("slide start " + iTotalNoOfItems); }
-		public void OnSlideConversionProgress(string sMessage, int itemIndex) { Events.Add("slide progress"); }
+		public void OnSlideConversionProgress(string sMessage, int itemIndex) { Events.Add("slide progress " + itemIndex + " " + sMessage); }
 		public void OnSlideConversionEnd() { Events.Add("slide end"); }
 	}
 
