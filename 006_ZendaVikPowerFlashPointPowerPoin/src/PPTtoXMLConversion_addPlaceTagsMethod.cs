@@ -430,6 +430,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             else
             {
                 m_soundInfoManip2007.GetSoundInfoFromMainSequance(ref soundInfo2007, slideIndex, soundIndex);
+                orignalSoundFile = m_sPublishedFilesPath + "\\" + soundInfo2007.soundFilename;
                  objectName = soundInfo2007.soundObjectNameForACScript;
                 repeatCount = soundInfo2007.repeatCount;
                 flashSoundIndex = soundInfo2007.soundIndex;
@@ -438,9 +439,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             }
 
             // When the main-sequence file is missing, the published sound name is tried. On
-            // version 12 and later it is tried as given and then under m_sPublishedFilesPath. For
-            // the version 12 path, orignalSoundFile is still empty when this check runs, so the
-            // fallback is always taken.
+            // version 12 and later it is tried as given and then under m_sPublishedFilesPath.
             if (!System.IO.File.Exists(orignalSoundFile))
             {
                 if (m_iPowerPointVersion < 12)

@@ -11,8 +11,20 @@
 //       <transitionsound src="FILE">                                           the transition sound
 //       <bgsound src="FILE" loop="N" stopafterslides="M" shapeid="ID">         per inserted sound
 //   and every FILE named there (pictures, sounds, custom animation sounds and media) copied beside them.
+//
+// Intermediate XML of a PowerPoint 2007 copy, written by CreateIntermediateXMLForPPT2007 from the
+// package ATL_PPTXAutomation's SaveCopyAsPPTX saved (<dir>\<name>.zip), which it unpacks into
+// <dir>\<name>\ (so its media are in <dir>\<name>\ppt\media\); FILE is a file name there:
+//   <Presentation>
+//     <Slide Index="s" TransitionSound="FILE">       one per slide, in order; TransitionSound if it has one
+//       <Picture ShapeID="ID" File="FILE"/>           per picture shape
+//       <Sound File="FILE" Loop="N" StopAfterSlides="M" ShapeID="ID"/>   per inserted sound
+//       <Sequence>...</Sequence>                      the main sequence, as in the presentation file,
+//     </Slide>                                        its PublishedCASound and PublishedMedia as FILEs
+//   </Presentation>
 
 using System.IO;
+using System.IO.Compression;
 using System.Text;
 using System.Xml;
 
@@ -118,9 +130,27 @@ namespace ATL_PPTAutomation
         /// </summary>
         public void CreateMainSequenceInfoXMLFile(string bstrEffectInfoDatabaseFilePath_in, string bstrFilePath_in)
         {
+            WriteMainSequences(Pres.Slides, bstrFilePath_in);
+        }
+
+        public void CreateMainSequenceInfoXMLFileForPowerPoint2007(string bstrEffectInfoDatabaseFilePath_in, string bstrFilePath_in)
+        {
+            CreateMainSequenceInfoXMLFile(bstrEffectInfoDatabaseFilePath_in, bstrFilePath_in);
+        }
+
+        /// <summary>The same custom animation XML, from the slides of an intermediate XML.</summary>
+        public void CreateMainSequenceInfoXMLUsingIntermediateXML2007(string bstrEffectInfoDatabaseFilePath_in, string bstrFilePath_in, string bstrIntermediateXMLFilePath_in)
+        {
+            XmlDocument intermediate = new XmlDocument();
+            intermediate.Load(Presentation.Local(bstrIntermediateXMLFilePath_in));
+            WriteMainSequences(intermediate.DocumentElement.SelectNodes("Slide"), bstrFilePath_in);
+        }
+
+        static void WriteMainSequences(XmlNodeList slides, string bstrFilePath_in)
+        {
             XmlDocument doc = new XmlDocument();
             XmlElement root = (XmlElement)doc.AppendChild(doc.CreateElement("CustomAnimations"));
-            foreach (XmlElement slide in Pres.Slides)
+            foreach (XmlElement slide in slides)
             {
                 XmlElement node = (XmlElement)root.AppendChild(doc.CreateElement("Slide"));
                 foreach (XmlNode sequence in slide.SelectNodes("Sequence"))
@@ -134,23 +164,50 @@ namespace ATL_PPTAutomation
             doc.Save(Presentation.Local(bstrFilePath_in));
         }
 
-        public void CreateMainSequenceInfoXMLFileForPowerPoint2007(string bstrEffectInfoDatabaseFilePath_in, string bstrFilePath_in)
-        {
-            CreateMainSequenceInfoXMLFile(bstrEffectInfoDatabaseFilePath_in, bstrFilePath_in);
-        }
-
-        public void CreateMainSequenceInfoXMLUsingIntermediateXML2007(string bstrEffectInfoDatabaseFilePath_in, string bstrFilePath_in, string bstrIntermediateXMLFilePath_in)
-        {
-            CreateMainSequenceInfoXMLFile(bstrEffectInfoDatabaseFilePath_in, bstrFilePath_in);
-        }
-
         /// <summary>
-        /// The intermediate XML of a PowerPoint 2007 copy is the presentation file itself, which is
-        /// what ATL_PPTXAutomation's SaveCopyAsPPTX wrote as the copy.
+        /// Unpacks a saved PowerPoint 2007 copy beside itself and writes its intermediate XML, as
+        /// the header comment describes. It reads the package only, not the open presentation.
         /// </summary>
         public void CreateIntermediateXMLForPPT2007(string bstrPPTXZipFilePath, string bstrInterMediateXmlFilePath)
         {
-            File.Copy(Presentation.Local(bstrPPTXZipFilePath), Presentation.Local(bstrInterMediateXmlFilePath), true);
+            string zip = Presentation.Local(bstrPPTXZipFilePath);
+            string folder = Path.Combine(Path.GetDirectoryName(zip), Path.GetFileNameWithoutExtension(zip));
+            XmlDocument pres = new XmlDocument(), doc = new XmlDocument();
+            using (ZipArchive package = ZipFile.OpenRead(zip))
+                foreach (ZipArchiveEntry entry in package.Entries)
+                {
+                    string file = Path.Combine(folder, Presentation.Local(entry.FullName));
+                    Directory.CreateDirectory(Path.GetDirectoryName(file));
+                    entry.ExtractToFile(file, true);
+                }
+            pres.Load(Path.Combine(folder, "ppt", "presentation.xml"));
+            foreach (XmlNode file in pres.SelectNodes(ATL_PPTXAutomation.CommonClass.Media))
+                file.InnerText = ATL_PPTXAutomation.CommonClass.MediaName(file.InnerText);
+            XmlElement root = (XmlElement)doc.AppendChild(doc.CreateElement("Presentation"));
+            int index = 0;
+            foreach (XmlElement slide in pres.DocumentElement.SelectNodes("Slide"))
+            {
+                XmlElement node = (XmlElement)root.AppendChild(doc.CreateElement("Slide"));
+                node.SetAttribute("Index", (++index).ToString());
+                if (Presentation.Str(slide, "SlideTransEffectSound", "") != "")
+                    node.SetAttribute("TransitionSound", slide.GetAttribute("SlideTransEffectSound"));
+                foreach (XmlElement shape in slide.SelectNodes("Shape[@ImagePath]"))
+                    Add(node, "Picture", "ShapeID", ShapeMgmtClass.IdOf(shape).ToString(), "File", shape.GetAttribute("ImagePath"));
+                foreach (XmlElement sound in slide.SelectNodes("Sound"))
+                    Add(node, "Sound", "File", sound.GetAttribute("File"), "Loop", Presentation.Str(sound, "Loop", "1"),
+                        "StopAfterSlides", Presentation.Str(sound, "StopAfterSlides", "1"), "ShapeID", Presentation.Str(sound, "ShapeID", "0"));
+                foreach (XmlNode sequence in slide.SelectNodes("Sequence"))
+                    node.AppendChild(doc.ImportNode(sequence, true));
+            }
+            doc.Save(Presentation.Local(bstrInterMediateXmlFilePath));
+        }
+
+        /// <summary>Adds an element with the attributes given as name, value pairs.</summary>
+        static void Add(XmlElement parent, string name, params string[] attributes)
+        {
+            XmlElement element = (XmlElement)parent.AppendChild(parent.OwnerDocument.CreateElement(name));
+            for (int i = 0; i < attributes.Length; i += 2)
+                element.SetAttribute(attributes[i], attributes[i + 1]);
         }
 
         /// <summary>Published slides hold no gfxdata here, so there is nothing to remove.</summary>

@@ -132,15 +132,19 @@ namespace ATL_PPTAutomation
             CalculateRectOnSlideForShapeIMG(bWithoutText);
         }
 
-        /// <summary>The picture file of a shape, read from an intermediate XML (a presentation file).</summary>
+        /// <summary>
+        /// The picture of a shape, a file name in the media folder of the intermediate XML's copy, or
+        /// "". PowerPoint 2007 (version 12) has no Shapes.FindById: there only a shape whose ID is in
+        /// the ShapeIDsArray handed over is found.
+        /// </summary>
         public string get_ImagePathNameFromInterMediateXML(string bstrInterMediateXmlFilePath, string bstrSlideIndex, string bstrShapeID)
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(Presentation.Local(bstrInterMediateXmlFilePath));
-            foreach (XmlElement picture in doc.DocumentElement.SelectNodes("Slide")[int.Parse(bstrSlideIndex) - 1].SelectNodes("Shape[@ImagePath]"))
-                if (IdOf(picture).ToString() == bstrShapeID)
-                    return Pres.Resolve(picture.GetAttribute("ImagePath"));
-            return "";
+            XmlElement picture = (XmlElement)doc.SelectSingleNode("/Presentation/Slide[@Index='" + bstrSlideIndex + "']/Picture[@ShapeID='" + bstrShapeID + "']");
+            if (picture == null || Pres.Version == 12 && Array.IndexOf((ShapeIDsArray ?? "").Split(','), bstrShapeID) < 0)
+                return "";
+            return picture.GetAttribute("File");
         }
 
         public string get_ShapeIDFromPublishedHTMLForPowerPoint2007(int iShapeIndex_in)

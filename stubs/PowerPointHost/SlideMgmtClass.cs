@@ -120,11 +120,16 @@ namespace ATL_PPTAutomation
         /// <summary>Maps transition ids to names for the native server; names are stored ready here.</summary>
         public string SlideTransEffectNameFilePath { get; set; }
 
-        /// <summary>The slide's transition sound in the published folder, or "" when it has none.</summary>
+        /// <summary>
+        /// The slide's transition sound in the published folder, or "" when it has none or the folder
+        /// holds no published presentation (PowerPoint 2007 and later publish none).
+        /// </summary>
         public string SlideTransEffectSoundNameFromPublishedHTML
         {
             get
             {
+                if (!File.Exists(Presentation.Local(PublishedPresentationFolderPath + "\\filelist.xml")))
+                    return "";
                 Match sound = Regex.Match(PublishedSlideHTM(), "<transitionsound src=\"([^\"]*)\">");
                 return sound.Success ? PublishedPresentationFolderPath + "\\" + sound.Groups[1].Value : "";
             }
@@ -245,13 +250,12 @@ namespace ATL_PPTAutomation
             return tag == null ? "" : tag.GetAttribute("Value");
         }
 
-        /// <summary>The intermediate XML is a presentation file (see CreateIntermediateXMLForPPT2007).</summary>
+        /// <summary>The slide's transition sound, a file name in the media folder of the intermediate XML's copy.</summary>
         public string get_SlideTransEffectSoundNameFromIntermediateXML(string bstrIntermediateXMLFilePath_in, string bstrSlideIndex)
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(Presentation.Local(bstrIntermediateXMLFilePath_in));
-            XmlElement slide = (XmlElement)doc.DocumentElement.SelectNodes("Slide")[int.Parse(bstrSlideIndex) - 1];
-            return Path.GetFileName(Presentation.Local(Presentation.Str(slide, "SlideTransEffectSound", "")));
+            return ((XmlElement)doc.SelectSingleNode("/Presentation/Slide[@Index='" + bstrSlideIndex + "']")).GetAttribute("TransitionSound");
         }
     }
 }

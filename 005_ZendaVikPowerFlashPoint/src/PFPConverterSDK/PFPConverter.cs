@@ -504,10 +504,9 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
                                 objCommon.CreateIntermediateXMLForPPT2007(m_sPFPFilePath, m_sPFPIntermediateXmlPath);
                                 m_sPFPFilePath2007 = m_sPFPFilePath.Replace("zip", "pptx");
-                                // File.Copy without overwrite throws if Modified.pptx already
-                                // exists. The earlier ClearTempFolders call removes the temp tree
-                                // only when the install folder checks pass.
-                                System.IO.File.Copy(m_sPFPFilePath, m_sPFPFilePath.Replace("zip", "pptx"));
+                                // Overwrites the Modified.pptx of an earlier run, which stays when
+                                // ClearTempFolders leaves the temp tree (install folder checks).
+                                System.IO.File.Copy(m_sPFPFilePath, m_sPFPFilePath.Replace("zip", "pptx"), true);
                                 System.IO.File.Delete(m_sPFPFilePath);
 
                                 // The media folder is created if missing. Transition sound names
