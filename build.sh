@@ -12,4 +12,11 @@ if [ -n "$need" ]; then
 fi
 dotnet build tests/Tests.csproj -nologo -v q -clp:ErrorsOnly
 runner="$(dotnet nuget locals global-packages -l | sed 's/^[^:]*: *//')/xunit.runner.console/2.9.3/tools/net452/xunit.console.exe"
-xvfb-run -a mono "$runner" tests/bin/Tests.dll -noshadow -parallel none "$@"
+log=$(mktemp)
+status=0
+xvfb-run -a mono "$runner" tests/bin/Tests.dll -noshadow -parallel none "$@" | tee "$log" || status=$?
+# The runner's summary as a plain closing line: "N passed, N failed".
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$log" |
+  awk '{ print $1 - $2 - $3 - $4 " passed, " $2 + $3 " failed" }'
+rm -f "$log"
+exit $status
