@@ -3,8 +3,11 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Xml;
+using ATL_PPTAutomation;
 using Xunit;
+using ZendaVik.PowerFlashPoint.PowerPointToXMLConverter;
 using ZendaVik.Utils.SWFScoutSupporter;
 
 namespace PowerFlashPoint.Tests
@@ -193,6 +196,34 @@ namespace PowerFlashPoint.Tests
 			Assert.Null(slide.SelectSingleNode("//ExternalSprite[@id='template_Slide1_Effect1_Para0_Mult1']"));
 			Assert.Contains("PlaceObject Sprite_slide1_shp3 6", Root(slide));
 			Assert.Contains("Templates\\Shape\\Emphasis\\Spin.swf", Attr(slide, "//ExternalSprite[@id='template_Slide1_Effect2_Para0_Mult1']"));
+		}
+
+		[Fact]
+		public void AShapesTextDetailsAreSavedCharByCharOnlyWhenItIsAnimatedLetterByLetter()
+		{
+			Open("<Slide>" + Points.Replace("First", "Hi you").Replace("Second", "Go") + Box.Replace("/>", "><Paragraph>Still</Paragraph></Shape>") +
+				Step(4, "Entrance", "Appear", 1, "<EffectAppliedTo>Text</EffectAppliedTo><ParagraphIndex>1</ParagraphIndex><AnimateText>1</AnimateText>") + "</Slide>");
+			string sequences = Path.Combine(dir, "CustomAnimations.xml"), details = Path.Combine(dir, "Text.xml");
+			var common = new CommonClass();
+			common.StartAutomation();
+			common.CreateMainSequenceInfoXMLFile("", sequences);
+			// The slide conversion sets the current slide before the shapes' text is read.
+			var converter = new PPTtoXMLConversion { CustomAnimationsXMLFilePath = sequences };
+			typeof(PPTtoXMLConversion).GetField("m_iCurrentSlide", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(converter, 1);
+			string[] Paragraphs() => Xml(details).SelectNodes("/Paragraph/SpriteScript").Cast<XmlNode>()
+				.Select(p => string.Concat(p.SelectNodes("Line/Char/@Text").Cast<XmlNode>().Select(c => c.Value))).ToArray();
+
+			converter.SaveShapeTextDetailsInXMLFile2(details, 1);
+			Assert.Equal(new[] { "Hi you", "Go" }, Paragraphs());
+			int[] x = Xml(details).SelectNodes("/Paragraph/SpriteScript[1]/Line[1]/Char/@X").Cast<XmlNode>().Select(c => int.Parse(c.Value)).ToArray();
+			Assert.Equal(6, x.Length);
+			Assert.True(x.Zip(x.Skip(1), (a, b) => a < b).All(grows => grows), string.Join(" ", x));
+
+			// The first form writes the paragraphs only for a shape animated letter by letter.
+			converter.SaveShapeTextDetailsInXMLFile(details, 2);
+			Assert.False(Xml(details).DocumentElement.HasChildNodes);
+			converter.SaveShapeTextDetailsInXMLFile(details, 1);
+			Assert.Equal(new[] { "Hi you", "Go" }, Paragraphs());
 		}
 	}
 }
