@@ -119,6 +119,8 @@ namespace PowerFlashPoint.Tests
 
 			// The hidden slide is left out: two slide movies, numbered by position.
 			Assert.True(File.Exists(TempFile("Output/Slides/Slide2.swf")));
+			// The font movie the slides share is written where they read it.
+			Assert.True(File.Exists(TempFile("Temp/font.swf")));
 			Assert.False(File.Exists(TempFile("Output/Slides/Slide3.swf")));
 			string slide1 = File.ReadAllText(TempFile("Temp/Slides/Slide1.xml"));
 			Assert.Contains("BkgShpID", slide1);

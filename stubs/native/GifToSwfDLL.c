@@ -3,7 +3,7 @@
  * that size at the frame rate given with one empty frame per image (the images themselves are not
  * converted). The shape size and rotation are the caller's to apply; they are not used here. */
 #include <string.h>
-#include <stdio.h>
+#include "swf.h"
 
 /* Skips the data sub-blocks that follow a GIF block, up to and including the terminator. */
 static void skip_sub_blocks(FILE *gif)
@@ -26,16 +26,11 @@ static void put_bits(unsigned char *buffer, int *pos, unsigned value, int bits)
 int GifToSwfConvertion(const char *gifPath, const char *swfPath, float width, float height, float rotateAngle, float frameRate)
 {
 	unsigned char header[13], movie[64] = { 'F', 'W', 'S', 6 };
-	char path[4096];
 	int frames = 0, block, pos = 8 * 8, length, i;
 	FILE *gif, *swf;
 	unsigned twipsWidth, twipsHeight;
 
-	/* The converter builds Windows paths. */
-	for (i = 0; gifPath[i] != 0 && i < 4095; i++)
-		path[i] = gifPath[i] == '\\' ? '/' : gifPath[i];
-	path[i] = 0;
-	gif = fopen(path, "rb");
+	gif = open_file(gifPath, "rb");
 	if (gif == NULL)
 		return 0;
 	if (fread(header, 1, 13, gif) != 13 || memcmp(header, "GIF", 3) != 0) {
@@ -75,10 +70,7 @@ int GifToSwfConvertion(const char *gifPath, const char *swfPath, float width, fl
 	movie[length++] = (unsigned char)(frameRate);
 	movie[length++] = (unsigned char)(frames & 0xFF);
 	movie[length++] = (unsigned char)(frames >> 8);
-	for (i = 0; swfPath[i] != 0 && i < 4095; i++)
-		path[i] = swfPath[i] == '\\' ? '/' : swfPath[i];
-	path[i] = 0;
-	swf = fopen(path, "wb");
+	swf = open_file(swfPath, "wb");
 	if (swf == NULL)
 		return 0;
 	movie[4] = (unsigned char)(length + 2 * frames + 2);
