@@ -143,6 +143,22 @@ namespace PowerFlashPoint.Tests
 			Assert.Contains("Course_ID=C001", entries["a.crs"]);
 		}
 
+		[Theory]
+		[InlineData("SCORM 1.2")]
+		[InlineData("SCORM 2004 [ 3rd Edition ]")]
+		public void AMainResourceInAFolderIsLaunchedFromThatFolder(string type)
+		{
+			var author = new LMSCourseAuthor();
+			Assert.True(author.SetCourseType(type));
+			author.SetDestinationPath(work);
+			author.SetMainResourse(Path.Combine(content, "Intro.swf"), "pres\\Intro.swf");
+			string zip = Path.Combine(dir, "c.zip");
+			Assert.True(author.CreateCourse(zip));
+			var entries = Entries(zip);
+			Assert.Contains("pres/Intro.swf", entries.Keys);
+			Assert.Equal("pres/Intro.swf", Manifest(entries, out var ns).SelectSingleNode("//m:resource/@href", ns).Value);
+		}
+
 		[Fact]
 		public void UnsupportedCourseTypeIsRefusedAndWritesNothing()
 		{

@@ -216,10 +216,9 @@ namespace ZendaVik.PowerFlashPoint.LMSsupport 					// using the LMSsupport names
 
 
 				xmlTextWriter.WriteStartElement("resource");
-				// Only the file name of the main resource's target path is kept. If the main
-				// resource was given a target inside a folder, such as "pres\\a.swf", the href
-				// becomes "a.swf".
-				xmlTextWriter.WriteAttributeString("href",Path.GetFileName(this.mainResTargetPath));
+				// The launch href is the main resource's whole target path, with forward slashes,
+				// so a target inside a folder, such as "pres\\a.swf", gives "pres/a.swf".
+				xmlTextWriter.WriteAttributeString("href",this.mainResTargetPath.Replace('\\', '/'));
 				xmlTextWriter.WriteAttributeString("identifier","Res_1");
 				xmlTextWriter.WriteAttributeString("type","webcontent");
 				xmlTextWriter.WriteAttributeString("adlcp:scormtype","sco");
@@ -326,7 +325,8 @@ namespace ZendaVik.PowerFlashPoint.LMSsupport 					// using the LMSsupport names
 
 				xmlTextWriter.WriteElementString("title", this.LessonTitle);
 				// Sequencing specific elements
-				if (MaxTimeAllowed != null && MaxTimeAllowed != String.Empty)
+				// As in SCORM 1.2, a max time that evaluates to zero means no limit.
+				if (MaxTimeAllowed != null && MaxTimeAllowed != String.Empty && SCORMHelper.IsTimeZero(MaxTimeAllowed) == false)
 				{
 					xmlTextWriter.WriteElementString("adlcp:timeLimitAction", "continue,no message");
 
@@ -349,9 +349,8 @@ namespace ZendaVik.PowerFlashPoint.LMSsupport 					// using the LMSsupport names
 
 
 				xmlTextWriter.WriteStartElement("resource");
-				// Same as SCORM 1.2: the folder part of the main resource's target path is dropped
-				// from the launch href.
-				xmlTextWriter.WriteAttributeString("href", Path.GetFileName(this.mainResTargetPath));
+				// Same as SCORM 1.2: the launch href is the main resource's whole target path.
+				xmlTextWriter.WriteAttributeString("href", this.mainResTargetPath.Replace('\\', '/'));
 				xmlTextWriter.WriteAttributeString("identifier", "Res_1");
 				xmlTextWriter.WriteAttributeString("type", "webcontent");
 				xmlTextWriter.WriteAttributeString("adlcp:scormType", "sco");
@@ -726,7 +725,7 @@ namespace ZendaVik.PowerFlashPoint.LMSsupport 					// using the LMSsupport names
 			string strHeaderText = "\"System_ID\",\"Type\",\"Command_Line\",\"File_Name\"";
 			// The header row and the content row are built in step, so each optional field added
 			// to one must be added to the other. Otherwise the CSV columns no longer line up.
-			string strContentText = "\"A001\",\"Presentation\",\"\",\"" + Path.GetFileName(this.mainResTargetPath) + "\"";
+			string strContentText = "\"A001\",\"Presentation\",\"\",\"" + this.mainResTargetPath.Replace('\\', '/') + "\"";
 
 			if (MaxTimeAllowed != null && MaxTimeAllowed != String.Empty)
 			{

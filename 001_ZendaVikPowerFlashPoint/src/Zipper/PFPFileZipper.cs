@@ -57,29 +57,32 @@ namespace ZendaVik.PowerFlashPoint.Zipper
         public void ZipFiles(string outputFullPath, string password)
         {
 
-            ZipOutputStream s = new ZipOutputStream(File.Create(outputFullPath));
-            if (password != null && password != String.Empty)
+            // Closing the zip stream closes the archive file too, also when a source file fails.
+            using (ZipOutputStream s = new ZipOutputStream(File.Create(outputFullPath)))
             {
-                s.Password = password;
-            }
-            s.SetLevel(9);
-            s.UseZip64 = UseZip64.Off;
-            for (int i = 0; i < lstFiles.Count; i++)
-            {
-                ZipEntry entry = new ZipEntry(ZipEntry.CleanName(lstTargetPath[i]));
-                s.PutNextEntry(entry);
-                // Directory entries carry no data, so only real files are read.
-                if (!lstFiles[i].EndsWith("/"))
+                if (password != null && password != String.Empty)
                 {
-                    FileStream fs = File.OpenRead(lstFiles[i]);
-                    byte[] b = new byte[fs.Length];
-                    fs.Read(b, 0, b.Length);
-                    s.Write(b, 0, b.Length);
-                    fs.Close();
+                    s.Password = password;
                 }
+                s.SetLevel(9);
+                s.UseZip64 = UseZip64.Off;
+                for (int i = 0; i < lstFiles.Count; i++)
+                {
+                    ZipEntry entry = new ZipEntry(ZipEntry.CleanName(lstTargetPath[i]));
+                    s.PutNextEntry(entry);
+                    // Directory entries carry no data, so only real files are read.
+                    if (!lstFiles[i].EndsWith("/"))
+                    {
+                        using (FileStream fs = File.OpenRead(lstFiles[i]))
+                        {
+                            byte[] b = new byte[fs.Length];
+                            fs.Read(b, 0, b.Length);
+                            s.Write(b, 0, b.Length);
+                        }
+                    }
+                }
+                s.Finish();
             }
-            s.Finish();
-            s.Close();
             // Both lists are emptied after writing, so each batch is zipped once.
             Clear();
         }
