@@ -58,11 +58,10 @@ namespace PowerFlashPoint.Tests
 			// The GIF is found through the intermediate XML; on version 12 only with the shape ID list handed over.
 			Assert.Contains("PPTtoXML\\Sld22gif.swf", Attr(Xml(TempFile("Temp/Slides/Slide2.xml")), "//ExternalSprite[@id='slide2_shp2_Video']"));
 
-			// Only version 12 reads the transition sound from the intermediate XML; later versions
-			// read the published HTML, which they do not write, and lose it.
+			// The transition sound comes from the intermediate XML, on later versions too.
 			string transSound = ((XmlElement)Xml(TempFile("Temp/TransInfo.xml")).SelectSingleNode("//Transition[@SlideIndex='1']")).GetAttribute("SoundFileName");
-			Assert.Equal(version == 12 ? Temp + "\\" + Media + "chime.wav" : "", transSound);
-			Assert.Equal(version == 12, Attr(pres, "//Sound[@id='TransSound1']").Contains(Media + "chime.wav"));
+			Assert.Equal(Temp + "\\" + Media + "chime.wav", transSound);
+			Assert.Contains(Media + "chime.wav", Attr(pres, "//Sound[@id='TransSound1']"));
 		}
 
 		[Fact]

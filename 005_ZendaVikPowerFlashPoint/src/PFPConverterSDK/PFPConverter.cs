@@ -434,8 +434,8 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
                 #region create Slide details
                 // This fills transitionAppliedForFirstSlide, so it must run before that flag is
-                // passed on. Exceptions inside it are swallowed, so the list may be partial or
-                // empty. An empty list leads to the "no slide" error.
+                // passed on. An automation failure inside it ends the conversion with that
+                // failure's message; an empty list leads to the "no slide" error.
                 CreateSlidesList(ref slideInfoList);
                 pptToXMLConverter.transitionAppliedForFirstSlide = transitionAppliedForFirstSlide;
                 //creat folders and start conversion
@@ -706,10 +706,9 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
                             // Give the published presenation folder path
                             SlideObj.PublishedPresentationFolderPath = tempFolderPath + @"Temp\Publish\Original_files";
-                            // Only version 12 exactly reads transition sounds from the
-                            // intermediate XML. Every other version, including later ones, reads
-                            // the published HTML folder.
-                            if (m_iPowerPointVersion != 12)
+                            // Versions before 12 read transition sounds from the published
+                            // HTML folder; version 12 and later read the intermediate XML.
+                            if (m_iPowerPointVersion < 12)
                             {
                                 transInfo.SoundFileName = SlideObj.SlideTransEffectSoundNameFromPublishedHTML;
                             }
@@ -1014,9 +1013,10 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 }
                 catch (Exception onErrorInSavingEXE)
                 {
-                    // A failure here is recorded but does not stop the method, so the autorun file
-                    // is still written.
+                    // A failure here is recorded and ends the conversion, so no autorun file
+                    // names a missing executable.
                     m_sPFPErrorMessage = onErrorInSavingEXE.Message;
+                    throw;
                 }
 
                 //Make CD Package
@@ -1347,7 +1347,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                     }
                 }
             }
-            catch (Exception exceptionOnCreatingSlideList) { }
+            catch (Exception exceptionOnCreatingSlideList) { throw; }
         }
 
         /// <summary>

@@ -29,6 +29,7 @@ namespace ZendaVik.PowerFlashPoint.ProductManagement
                     if (installFolder.Substring(installFolder.Length - 1) != @"\")
                         installFolder = installFolder + @"\";
                 }
+                reg.Close();
 
             }
         }
