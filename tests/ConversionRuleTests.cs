@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Xml;
 using Xunit;
 using ZendaVik.Utils.SWFScoutSupporter;
@@ -118,6 +120,41 @@ namespace PowerFlashPoint.Tests
 			Assert.DoesNotContain("ID_DelayBetweenAutoAdvances", File.ReadAllText(TempFile("Temp/Slides/Slide1.xml")));
 			Assert.Contains("stop();", File.ReadAllText(TempFile("Temp/Slides/Slide1.xml")));
 			Assert.Contains("ID_DelayBetweenAutoAdvances", File.ReadAllText(TempFile("Temp/Slides/Slide2.xml")));
+		}
+
+		[Fact]
+		public void ScriptNumbersKeepTheirDecimalPointUnderACommaCulture()
+		{
+			Open("<Slide AutomaticAdvanceTime=\"2.5\"><Shape ID=\"3\" ShapeType=\"1\" Left=\"60\" Top=\"140\" Width=\"200\" Height=\"100\" FillVisible=\"1\"/>" +
+				"<Sequence><Shape>3</Shape><EffectMainGroup>Entrance</EffectMainGroup><EffectName>Fade</EffectName><TriggerType>1</TriggerType>" +
+				"<Speed>0,5</Speed><Delay>1,5</Delay><EffectAppliedTo>Shape</EffectAppliedTo></Sequence></Slide>");
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				Assert.NotNull(Convert());
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+
+			string slide = File.ReadAllText(TempFile("Temp/Slides/Slide1.xml"));
+			Assert.Contains("var delay =2.5;", slide);
+			Assert.Contains("var CADelay =1.5;", slide);
+			Assert.Contains("var nSpeed= 0.5;", slide);
+		}
+
+		[Fact]
+		public void TheOriginalPresentationIsPublishedIntoThePublishFolder()
+		{
+			Open(TitleSlide);
+			if (Directory.Exists(TempFile("Temp/Publish")))
+				Directory.Delete(TempFile("Temp/Publish"), true);
+			new ZendaVik.PowerFlashPoint.PowerPointToXMLConverter.PPTtoXMLConversion().PublishPresentationToTempFolder();
+
+			Assert.True(File.Exists(TempFile("Temp/Publish/Original.htm")));
+			Assert.True(File.Exists(TempFile("Temp/Publish/Original_files/slide0001.htm")));
 		}
 
 		[Fact]

@@ -8,6 +8,7 @@ using System.Xml;
 using ATL_PPTAutomation;
 using Xunit;
 using ZendaVik.PowerFlashPoint.PowerPointToXMLConverter;
+using ZendaVik.Utils.FlashConverter;
 using ZendaVik.Utils.SWFScoutSupporter;
 
 namespace PowerFlashPoint.Tests
@@ -55,6 +56,7 @@ namespace PowerFlashPoint.Tests
 			Assert.Contains("attachMovie(\"export_Sprite_slide1_shp3\"", slide.SelectSingleNode("//Sprite[@id='slide1_Effect1_Mult1']/Script").InnerText);
 			Assert.True(Index(root, "Script CA_Slide1_Effect1.attachMovie(\"export_slide1_Effect1_Para0_Mult1\"") > 0);
 			Assert.Contains("Modified_files\\chime.wav", Attr(slide, "//Sound[@id='slide1_ca_sound1']"));
+			Assert.Contains("var exportSoundName=\"export_slide1_ca_sound1\"", slide.SelectSingleNode("//Sprite[@id='slide1_Effect1_Mult1']/SpriteScript").InnerText);
 		}
 
 		[Fact]
@@ -224,6 +226,58 @@ namespace PowerFlashPoint.Tests
 			Assert.False(Xml(details).DocumentElement.HasChildNodes);
 			converter.SaveShapeTextDetailsInXMLFile(details, 1);
 			Assert.Equal(new[] { "Hi you", "Go" }, Paragraphs());
+		}
+
+		[Fact]
+		public void CharByCharTextReadsEachParagraphsOwnCharacters()
+		{
+			Open("<Slide>" + Points.Replace("First", "Hi").Replace("Second", "Go") + "</Slide>");
+			Directory.CreateDirectory(TempFile("PPTtoXML"));
+			var converter = new PPTtoXMLConversion { MovieFrameRate = "12", MovieVersion = "8", MovieCompressed = "False", JpegCompression = "80" };
+			typeof(PPTtoXMLConversion).GetField("m_iCurrentSlide", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(converter, 1);
+			var writer = new FlashXMLDocWriter();
+			writer.CreateMovieHeaderNode(new MovieAttributes());
+			var paragraphs = new ShapeParagraphsManip();
+			paragraphs.CreateShapeParagraphsXML();
+			typeof(PPTtoXMLConversion).GetMethod("AddSpriteForParagraphsInThisShapeByCharByChar", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(converter, new object[] { new ShapeInfo { shapeIndex = 1, shapeID = "4" }, writer, paragraphs });
+
+			Assert.Equal("G", Xml(TempFile("PPTtoXML/sld1shp4para2line1char1.xml")).SelectSingleNode("//Text2").InnerText);
+		}
+
+		[Fact]
+		public void RotatedParagraphBoundsAreSetWhereTheyAreRead()
+		{
+			var paragraphs = new ShapeParagraphsManip();
+			paragraphs.CreateShapeParagraphsXML();
+			paragraphs.CreateParagraphNode(1, 100, 20, 0, 0, 100, 0, 100, 20, 0, 20);
+			var block = new structBlockNodeInfo();
+			block.SetBlockInfo("0", "0", "1", "c1", "Text", "");
+			paragraphs.CreateBlockNode(block);
+			paragraphs.InitDocReading();
+			paragraphs.CurrentParagraphIndex = 1;
+
+			paragraphs.SetParagraphRotatedBounds(1, 2, 3, 4, 5, 6, 7, 8);
+			int[] c = new int[8];
+			paragraphs.GetParagraphRotatedBounds(ref c[0], ref c[1], ref c[2], ref c[3], ref c[4], ref c[5], ref c[6], ref c[7]);
+			Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, c);
+		}
+
+		[Fact]
+		public void ANewDelayIsSavedIntoTheSelectedStep()
+		{
+			Open("<Slide>" + Box + Step(3, "Entrance", "Fade", 1, "<Delay>0</Delay>") + Step(3, "Exit", "Fade", 1, "<Delay>0</Delay>") + "</Slide>");
+			string sequences = Path.Combine(dir, "CustomAnimations.xml");
+			var common = new CommonClass();
+			common.StartAutomation();
+			common.CreateMainSequenceInfoXMLFile("", sequences);
+			var reader = new CustomAnimDocReader();
+			reader.LoadCustomAnimDoc(sequences);
+			reader.SlideIndex = 1;
+			reader.SequanceIndex = 1;
+
+			Assert.True(reader.SetAndSaveDelay(2, sequences));
+			Assert.Equal(new[] { "2", "0" }, Xml(sequences).SelectNodes("//Sequence/Delay").Cast<XmlNode>().Select(n => n.InnerText));
 		}
 	}
 }

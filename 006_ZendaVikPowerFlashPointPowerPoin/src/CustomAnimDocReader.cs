@@ -264,12 +264,11 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             {
                 if (sequanceNode != null)
                 {
-                    // This uses ChildNodes.Item(sequanceIndex) on the slide node, which is
-                    // 0-based, while SequanceIndex counts from 1 over "Sequence" elements. For
-                    // example, index 2 reads the third child node. The write goes into the loaded
-                    // document itself, not into the copy that sequanceNode points into, and that
-                    // is why SaveDocument stores it.
-                    XmlNode currentSequanceNode = slideNode.ChildNodes.Item(sequanceIndex);
+                    // ChildNodes is 0-based while SequanceIndex counts from 1, so index 2 reads
+                    // the second child node. The write goes into the loaded document itself, not
+                    // into the copy that sequanceNode points into, and that is why SaveDocument
+                    // stores it.
+                    XmlNode currentSequanceNode = slideNode.ChildNodes.Item(sequanceIndex - 1);
                     XmlNode delayNode = XMLDocReader.GetChildNode(currentSequanceNode, "Delay");
                     if (delayNode != null)
                     {

@@ -444,9 +444,12 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 				int iParagraphWidth = (int)theShapeMgmt.get_ParagraphWidth(iPara);
 				int iParagraphHeight = (int)theShapeMgmt.get_ParagraphHeight(iPara);
 				paragraphManip.CreateParagraphNode(iPara, iParagraphWidth, iParagraphHeight);
+				// The line and character calls below read the current paragraph and line.
+				theShapeMgmt.CurrentParagraph = (Int16)iPara;
 
 				int iLinesCountInThePara = theShapeMgmt.get_LinesCountInTheParagraph(iPara);
 				for (int iLine = 1; (iLine <= iLinesCountInThePara) && (!stopConversion); iLine++) {
+					theShapeMgmt.CurrentLine = (Int16)iLine;
 					int iCharactersCountInTheLine = theShapeMgmt.get_CharactersCountInTheLine(iLine);
 					for (int iChar = 1; (iChar <= iCharactersCountInTheLine) && (!stopConversion); iChar++) {
 						CallElementProcessingEvent("Processing text information for line " + iLine + " of shape " + theShapeInfo.shapeID);

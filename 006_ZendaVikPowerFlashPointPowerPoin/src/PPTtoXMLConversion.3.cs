@@ -756,42 +756,51 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             FileStream fs = File.Open(tempFileName, FileMode.Open,
                                                            FileAccess.Read,
                                                            FileShare.Read);
-            // Scans every byte offset for an SWF signature, because the native clipboard data
-            // wraps the movie in a header of unknown length. The loop stops 8 bytes short of the
-            // end so that the 8-byte header read at offset i never runs past the file.
-            for (int i = 0; i < fs.Length - 8; i++)
+            try
             {
+                // Scans every byte offset for an SWF signature, because the native clipboard data
+                // wraps the movie in a header of unknown length. The loop stops 8 bytes short of the
+                // end so that the 8-byte header read at offset i never runs past the file.
+                for (int i = 0; i < fs.Length - 8; i++)
+                {
 
-                fs.Position = i;
-                fs.Read(swfBytes, 0, 8); //reading the first 8 bytes (containing tag length data)
+                    fs.Position = i;
+                    fs.Read(swfBytes, 0, 8); //reading the first 8 bytes (containing tag length data)
 
-                //converting byte array into structure
-                IntPtr p = Marshal.AllocHGlobal(swfBytes.Length);
-                Marshal.Copy(swfBytes, 0, p, swfBytes.Length);
-                swf ss = (swf)Marshal.PtrToStructure(p, typeof(swf));
-                Marshal.FreeHGlobal(p);
+                    //converting byte array into structure
+                    IntPtr p = Marshal.AllocHGlobal(swfBytes.Length);
+                    Marshal.Copy(swfBytes, 0, p, swfBytes.Length);
+                    swf ss = (swf)Marshal.PtrToStructure(p, typeof(swf));
+                    Marshal.FreeHGlobal(p);
 
-                // The check is on "FWS", the uncompressed SWF signature, followed by a version
-                // byte and a little-endian 32-bit total length. For example, a length of 5000
-                // found at offset 120 is accepted only if the file holds at least 5120 bytes; the
-                // first match that fits wins.
-                if (ss.header1 == 'F' && ss.header2 == 'W' && ss.header3 == 'S')
-                    if (ss.size + i <= fs.Length)
-                    {
-                        FileStream swfFile = File.OpenWrite(outputSWFFileName);
-                        //writing the swf binary into the temp file
+                    // The check is on "FWS", the uncompressed SWF signature, followed by a version
+                    // byte and a little-endian 32-bit total length. For example, a length of 5000
+                    // found at offset 120 is accepted only if the file holds at least 5120 bytes; the
+                    // first match that fits wins.
+                    if (ss.header1 == 'F' && ss.header2 == 'W' && ss.header3 == 'S')
+                        if (ss.size + i <= fs.Length)
+                        {
+                            // File.Create empties a movie left by an earlier run, and the using
+                            // closes it also when the write fails.
+                            using (FileStream swfFile = File.Create(outputSWFFileName))
+                            {
+                                //writing the swf binary into the temp file
 
-                        byte[] swfBinary = new byte[ss.size];
-                        fs.Position = i;
-                        fs.Read(swfBinary, 0, (int)ss.size);
-                        swfFile.Write(swfBinary, 0, swfBinary.Length);
-                        swfFile.Close();
+                                byte[] swfBinary = new byte[ss.size];
+                                fs.Position = i;
+                                fs.Read(swfBinary, 0, (int)ss.size);
+                                swfFile.Write(swfBinary, 0, swfBinary.Length);
+                            }
 
-                        bRetVar = true;
-                        break;
-                    }
+                            bRetVar = true;
+                            break;
+                        }
+                }
             }
-            fs.Close();
+            finally
+            {
+                fs.Close();
+            }
 
             return bRetVar;
         }

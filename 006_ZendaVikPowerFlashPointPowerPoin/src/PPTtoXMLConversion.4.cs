@@ -89,7 +89,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
                 // Sound tags are numbered from the main sequence index plus the pass number plus
                 // one, so every pass gets its own number.
-                AddSoundTagForCustomAnim(ref theFlashXMLWriter_in, caSoundFilePath, currentSlideNo, (seqIndex + iTemp + 1));
+                string exportSoundName = AddSoundTagForCustomAnim(ref theFlashXMLWriter_in, caSoundFilePath, currentSlideNo, (seqIndex + iTemp + 1));
 
                 int para_Index = customAnimDocReader.GetParagraphIndex();
 
@@ -149,9 +149,9 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
                 }
 
                 // The load script sets the variables the template reads; the video id is the shape
-                // XML id with "_Video" added, and exportSoundName stays empty here.
-                string scriptCodeString = "onClipEvent(load){var CADelay =" + temp2 + ";var bPlayParentMovieAfterAllAnimation =" + tempIsNextCAAfterPrev.ToString().ToLower() + ";var hyperlink = \"" + shapeInfo.shapeHyperLink + "\";var movieWidth=" + MovieWidth
-                        + ";var movieHeight=" + MovieHeight + ";var exportSoundName=\"\"; var nSpeed= " + fSpeed + "; var afterCustomAnimation= " + afterCustomAnimation
+                // XML id with "_Video" added, and exportSoundName names this pass's sound, if any.
+                string scriptCodeString = "onClipEvent(load){var CADelay =" + temp2.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";var bPlayParentMovieAfterAllAnimation =" + tempIsNextCAAfterPrev.ToString().ToLower() + ";var hyperlink = \"" + EscapeActionScriptString(shapeInfo.shapeHyperLink) + "\";var movieWidth=" + MovieWidth
+                        + ";var movieHeight=" + MovieHeight + ";var exportSoundName=\"" + exportSoundName + "\"; var nSpeed= " + fSpeed.ToString(System.Globalization.CultureInfo.InvariantCulture) + "; var afterCustomAnimation= " + afterCustomAnimation
                         + ";_global.bStopAnimation = false;_global.bAnimStoped = false; var shapeHeight=" + shapeInfo.shapeDimension.height.ToString()
                         + "; var shapeWidth= " + shapeInfo.shapeDimension.width.ToString() + ";var shapeLeft = " + shapeInfo.shapeDimension.left.ToString()
                         + ";var shapeTop = " + shapeInfo.shapeDimension.top.ToString() + ";var shapeColor=" + frontColor + "; var shapeXMLID = \"" + shapeInfo.shapeXMLID.ToString()
@@ -294,8 +294,8 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
                     // template can play this pass's sound.
                     string exportSoundName = AddSoundTagForCustomAnim(ref theFlashXMLWriter_in, caSoundFilePath, currentSlideNo, (seqIndex + iTemp + 1));
 
-                    spriteScript = "onClipEvent(load){ var CADelay =" + temp2 + ";var bPlayParentMovieAfterAllAnimation =" + bPBPMAAA.ToString().ToLower() + ";var hyperlink = \"" + shapeInfo.shapeHyperLink + "\";var movieWidth=" + MovieWidth
-                        + ";var movieHeight=" + MovieHeight + ";var exportSoundName=\"" + exportSoundName + "\"; var nSpeed= " + fSpeed + "; var afterCustomAnimation= " + afterCustomAnimation
+                    spriteScript = "onClipEvent(load){ var CADelay =" + temp2.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";var bPlayParentMovieAfterAllAnimation =" + bPBPMAAA.ToString().ToLower() + ";var hyperlink = \"" + EscapeActionScriptString(shapeInfo.shapeHyperLink) + "\";var movieWidth=" + MovieWidth
+                        + ";var movieHeight=" + MovieHeight + ";var exportSoundName=\"" + exportSoundName + "\"; var nSpeed= " + fSpeed.ToString(System.Globalization.CultureInfo.InvariantCulture) + "; var afterCustomAnimation= " + afterCustomAnimation
                         + ";_global.bStopAnimation = false;_global.bAnimStoped = false; var shapeHeight=" + shapeInfo.shapeDimension.height.ToString() + "; var shapeWidth= "
                         + shapeInfo.shapeDimension.width.ToString() + ";" + "var shapeLeft = " + shapeInfo.shapeDimension.left.ToString() + ";var shapeTop = "
                         + shapeInfo.shapeDimension.top.ToString() + "; }";
@@ -582,9 +582,9 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
                     // is it one of our video file extension types
                     string sVideoFileExtension = ".mpg .avi .wmv";
 
-                    // This is a substring test on the list, so an extension such as ".mp" or ".av"
-                    // also counts as a match.
-                    if (true == sVideoFileExtension.Contains(sFileExt))
+                    // Only a whole extension of the list counts, not an empty or partial one such
+                    // as ".mp".
+                    if (true == (Array.IndexOf(sVideoFileExtension.Split(' '), sFileExt) >= 0))
                     {
                         // convert the video using FFMPEG.EXE
                         // create a ConversionClass object and call the Convert method

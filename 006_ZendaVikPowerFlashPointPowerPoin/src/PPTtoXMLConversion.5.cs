@@ -536,7 +536,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 				theFlashXMLWriter_in.AddExtSpriteNode(sHolderName, sPathSWFFile);
 				theFlashXMLWriter_in.AddPlaceObjectNode(sHolderName, sHolderName, iDepth.ToString(), "Sprite", true);
 				theFlashXMLWriter_in.AddTranslateNode(iLeft, iTop, true);
-				theFlashXMLWriter_in.AddSpriteScriptNode(CreateOnClipEventScriptHeaderForCATemplate(ref caReader, bIsNextCAAfterPrev) + "var CADelay=" + caReader.GetDelay() + ";}", true);
+				theFlashXMLWriter_in.AddSpriteScriptNode(CreateOnClipEventScriptHeaderForCATemplate(ref caReader, bIsNextCAAfterPrev) + "var CADelay=" + caReader.GetDelay().ToString(System.Globalization.CultureInfo.InvariantCulture) + ";}", true);
 				theFlashXMLWriter_in.AddScriptNode(sHolderName + ".effect.temp.attachMovie(\"" + sContentExportName + "\",\"temp1\",2);", true);
 				shapeInfo.shapeDimension = caReader.GetShapeInfoAfterMotionPathEfect().shapeDimension;
 				return;

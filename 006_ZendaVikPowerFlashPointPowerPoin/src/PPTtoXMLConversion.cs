@@ -20,61 +20,67 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			// Create XMLTextWriter:
 			XmlTextWriter objXMLWriter = new XmlTextWriter( sFilePath_in, System.Text.Encoding.UTF8 );
 
-			// Helper vars
-			int iParaCount = 0;
-		
-			// create and start ShapeMgmt class	
-			ATL_PPTAutomation.ShapeMgmtClass theShapeMgmt = new ATL_PPTAutomation.ShapeMgmtClass();
-			theShapeMgmt.StartAutomation();
-
-			// The slide must be set before the shape index, because the shape index is read within
-			// the current slide.
-			theShapeMgmt.CurrentSlide = (short)m_iCurrentSlide;
-
-			// set to shape which contains text
-			theShapeMgmt.CurrentShape = (short)iIndex_in;
-
-			// Get the left,top,height and width of the shape 
-			m_theTextInfo.iShapeLeft	= m_currentShapeRect.left;
-			// Left and top come from the stored shape rectangle, while height and width come from
-			// automation; the second variant reads all four from automation.
-			m_theTextInfo.iShapeTop		= m_currentShapeRect.top; 
-			m_theTextInfo.iShapeHeight	= (int) theShapeMgmt.Height;
-			m_theTextInfo.iShapeWidth	= (int) theShapeMgmt.Width;
-
-			// Begin writing document
-			objXMLWriter.Formatting = Formatting.Indented;
-			objXMLWriter.WriteStartDocument();
-			objXMLWriter.WriteStartElement( "Paragraph" );
-			
-			iParaCount = theShapeMgmt.ParagraphsCount;
-			// The paragraph count is stored on the instance even when no paragraph details are
-			// written.
-			m_iNumberOfTextParagraphs = iParaCount;
-
-			CustomAnimDocReader objCustomAnimDocReader = new CustomAnimDocReader();
-			objCustomAnimDocReader.LoadCustomAnimDoc( m_sCustomAnimationsXMLFilePath );
-			objCustomAnimDocReader.SlideIndex = (int) m_iCurrentSlide;
-
-			bool bContainsLetterByLetter = objCustomAnimDocReader.DoesThisShapeContainsLetterByLetterOrWordByWordCustomAnimation(
-				(int) theShapeMgmt.ID );
-
-			// Paragraph details are only written for shapes with letter-by-letter or word-by-word animation
-			if( bContainsLetterByLetter )
+			try
 			{
-				// Loop through all paragraph elements that need to create XML			
-				for( int iCurPara = 1; iCurPara <= iParaCount && ! stopConversion; iCurPara ++ )
-				{	
-					CreateCurrentShapeTextXMLForTheParaWithByLetterByWord( iCurPara, ref theShapeMgmt, ref objXMLWriter );
-				}
-			}
+				// Helper vars
+				int iParaCount = 0;
+		
+				// create and start ShapeMgmt class	
+				ATL_PPTAutomation.ShapeMgmtClass theShapeMgmt = new ATL_PPTAutomation.ShapeMgmtClass();
+				theShapeMgmt.StartAutomation();
 
-			// Write Closing Elements of Document in the file.
-			objXMLWriter.WriteEndElement();
-			objXMLWriter.WriteEndDocument();
-			// Closing the writer flushes the file to disk; no path out of this method skips it
-			// unless an exception is thrown.
-			objXMLWriter.Close();
+				// The slide must be set before the shape index, because the shape index is read within
+				// the current slide.
+				theShapeMgmt.CurrentSlide = (short)m_iCurrentSlide;
+
+				// set to shape which contains text
+				theShapeMgmt.CurrentShape = (short)iIndex_in;
+
+				// Get the left,top,height and width of the shape 
+				m_theTextInfo.iShapeLeft	= m_currentShapeRect.left;
+				// Left and top come from the stored shape rectangle, while height and width come from
+				// automation; the second variant reads all four from automation.
+				m_theTextInfo.iShapeTop		= m_currentShapeRect.top; 
+				m_theTextInfo.iShapeHeight	= (int) theShapeMgmt.Height;
+				m_theTextInfo.iShapeWidth	= (int) theShapeMgmt.Width;
+
+				// Begin writing document
+				objXMLWriter.Formatting = Formatting.Indented;
+				objXMLWriter.WriteStartDocument();
+				objXMLWriter.WriteStartElement( "Paragraph" );
+			
+				iParaCount = theShapeMgmt.ParagraphsCount;
+				// The paragraph count is stored on the instance even when no paragraph details are
+				// written.
+				m_iNumberOfTextParagraphs = iParaCount;
+
+				CustomAnimDocReader objCustomAnimDocReader = new CustomAnimDocReader();
+				objCustomAnimDocReader.LoadCustomAnimDoc( m_sCustomAnimationsXMLFilePath );
+				objCustomAnimDocReader.SlideIndex = (int) m_iCurrentSlide;
+
+				bool bContainsLetterByLetter = objCustomAnimDocReader.DoesThisShapeContainsLetterByLetterOrWordByWordCustomAnimation(
+					(int) theShapeMgmt.ID );
+
+				// Paragraph details are only written for shapes with letter-by-letter or word-by-word animation
+				if( bContainsLetterByLetter )
+				{
+					// Loop through all paragraph elements that need to create XML			
+					for( int iCurPara = 1; iCurPara <= iParaCount && ! stopConversion; iCurPara ++ )
+					{	
+						CreateCurrentShapeTextXMLForTheParaWithByLetterByWord( iCurPara, ref theShapeMgmt, ref objXMLWriter );
+					}
+				}
+
+				// Write Closing Elements of Document in the file.
+				objXMLWriter.WriteEndElement();
+				objXMLWriter.WriteEndDocument();
+			}
+			finally
+			{
+				// Closing the writer flushes the file to disk and releases it, also when an
+				// automation call or the animation document throws.
+				objXMLWriter.Close();
+			}
 		}
 
 		/// <summary>

@@ -315,11 +315,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             string sTempPublishedFolder = "";
             sTempPublishedFolder = m_sPFPTempFolder;
             // Records where the publish output lives for other users of the global objects; the
-            // Original.htm publish itself goes to the temp root.
+            // Original.htm publish goes into that same folder.
             PowerPointToXMLConverterGlobalObjects.publishedFolder = sTempPublishedFolder + @"Temp\Publish";
-            // The leading backslash together with the trailing one on the temp root gives a
-            // doubled separator, e.g. "...\PowerFlashPoint\\Original.htm".
-            sTempPublishedFolder += @"\Original.htm";
+            sTempPublishedFolder += @"Temp\Publish\Original.htm";
 
             ATL_PPTAutomation.CommonClass oCommon = new ATL_PPTAutomation.CommonClass();
             oCommon.StartAutomation();
@@ -841,7 +839,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             sHeaderText += ";var nLetterDelay=";
             sHeaderText += customAnimDocReader.GetDelayBetweenLetters();
             sHeaderText += ";var nSpeed =";
-            sHeaderText += fSpeed.ToString();
+            sHeaderText += fSpeed.ToString(System.Globalization.CultureInfo.InvariantCulture);
             sHeaderText += ";var animateText = ";
             sHeaderText += customAnimDocReader.GetAnimateText();
             sHeaderText += ";";

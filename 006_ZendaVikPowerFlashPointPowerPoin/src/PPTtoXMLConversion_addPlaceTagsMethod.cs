@@ -32,12 +32,10 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             // remaining shapes unplaced.
             for (int index = 1; index <= shapeIndex && !this.stopConversion; index++)
             {
-                // This reads shape before it is reassigned below, so the message shows the
-                // previous shape's ID. On the first pass it shows a new, empty ShapeInfo.
+                shape = (ShapeInfo)m_shapeInfoList.GetByIndex(index - 1);
+
                 this.CallElementProcessingEvent("Processing shape " + shape.shapeID);
                 this.CallShapeProcessingEvent(index);
-
-                shape = (ShapeInfo)m_shapeInfoList.GetByIndex(index - 1);
                
                 // A shape with no stored XML ID gets one built from the slide number and shape ID.
                 // This same ID names the placed object and, with "Sprite_" prefixed, the sprite
@@ -501,7 +499,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             theFlashXMLWriter_in.AddPlaceObjectNode("SoundEffectSupporter_Depth" + this.m_iMaxDepthofCurentSlide.ToString() + "_" + flashSoundIndex, this.m_iMaxDepthofCurentSlide.ToString(), "Sprite", true);
             // Booleans are lower-cased because C# prints True/False and ActionScript expects
             // true/false.
-            FlashCode = "onClipEvent(load){var CADelay = " + local_delay.ToString() + "; var afterCustomAnimation = " + afterCustomAnimation.ToString() + "; var bAutoAdvancePlay = " + this.m_bAutoAdvance.ToString().ToLower() + "; var StopPlayOn = " + stopOn.ToString() + "; var repeatCount = " + repeatCount.ToString() + "; var bPlayParentMovieAfterAllAnimation = " + local_isNextCustomAnimAfterPrevious.ToString().ToLower() + ";_global.bStopAnimation = false;_global.bAnimStoped = false; var InsertSoundEffect = " + parentMovie + "; var export_slide1_Sound = \"export_" + objectName + "\";}";
+            FlashCode = "onClipEvent(load){var CADelay = " + local_delay.ToString(System.Globalization.CultureInfo.InvariantCulture) + "; var afterCustomAnimation = " + afterCustomAnimation.ToString() + "; var bAutoAdvancePlay = " + this.m_bAutoAdvance.ToString().ToLower() + "; var StopPlayOn = " + stopOn.ToString() + "; var repeatCount = " + repeatCount.ToString() + "; var bPlayParentMovieAfterAllAnimation = " + local_isNextCustomAnimAfterPrevious.ToString().ToLower() + ";_global.bStopAnimation = false;_global.bAnimStoped = false; var InsertSoundEffect = " + parentMovie + "; var export_slide1_Sound = \"export_" + objectName + "\";}";
             
             theFlashXMLWriter_in.AddSpriteScriptNode(FlashCode, true);
 
@@ -542,7 +540,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             }
             theFlashXMLWriter_in.AddPlaceObjectNode("ID_DelayBetweenAutoAdvances", depth, "Sprite", true);
 
-            string flashCode = "onClipEvent(load){ var delay =" + dealy.ToString() + ";_global.bStopAnimation =false;}";
+            string flashCode = "onClipEvent(load){ var delay =" + dealy.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";_global.bStopAnimation =false;}";
             theFlashXMLWriter_in.AddSpriteScriptNode(flashCode, true);
             theFlashXMLWriter_in.AddScriptNode("stop();", true);
             theFlashXMLWriter_in.AddShowFrameNode(1, true);

@@ -366,9 +366,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		}
 
 		/// <summary>
-		/// Sets the corner attributes on the first block, not on the paragraph node where
-		/// GetParagraphRotatedBounds reads them. GetNamedItem returns null when the block lacks an
-		/// attribute, so setting Value then throws.
+		/// Sets the corner attributes on the paragraph node, where GetParagraphRotatedBounds reads
+		/// them, once the paragraph has a block.
 		/// </summary>
 		public void SetParagraphRotatedBounds(int x1, int y1, int x2, int y2,
 			int x3, int y3, int x4, int y4)
@@ -378,14 +377,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 				XmlNode blockNode = currentParagraphNode.ChildNodes.Item(0);
 				if (blockNode != null)
 				{
-					blockNode.Attributes.GetNamedItem(ShapeParagraphsManipConst.AttribRotatedX1).Value = x1.ToString();
-					blockNode.Attributes.GetNamedItem(ShapeParagraphsManipConst.AttribRotatedY1).Value = y1.ToString();
-					blockNode.Attributes.GetNamedItem(ShapeParagraphsManipConst.AttribRotatedX2).Value = x2.ToString();
-					blockNode.Attributes.GetNamedItem(ShapeParagraphsManipConst.AttribRotatedY2).Value = y2.ToString();
-					blockNode.Attributes.GetNamedItem(ShapeParagraphsManipConst.AttribRotatedX3).Value = x3.ToString();
-					blockNode.Attributes.GetNamedItem(ShapeParagraphsManipConst.AttribRotatedY3).Value = y3.ToString();
-					blockNode.Attributes.GetNamedItem(ShapeParagraphsManipConst.AttribRotatedX4).Value = x4.ToString();
-					blockNode.Attributes.GetNamedItem(ShapeParagraphsManipConst.AttribRotatedY4).Value = y4.ToString();
+					((XmlElement)currentParagraphNode).SetAttribute(ShapeParagraphsManipConst.AttribRotatedX1, x1.ToString());
+					((XmlElement)currentParagraphNode).SetAttribute(ShapeParagraphsManipConst.AttribRotatedY1, y1.ToString());
+					((XmlElement)currentParagraphNode).SetAttribute(ShapeParagraphsManipConst.AttribRotatedX2, x2.ToString());
+					((XmlElement)currentParagraphNode).SetAttribute(ShapeParagraphsManipConst.AttribRotatedY2, y2.ToString());
+					((XmlElement)currentParagraphNode).SetAttribute(ShapeParagraphsManipConst.AttribRotatedX3, x3.ToString());
+					((XmlElement)currentParagraphNode).SetAttribute(ShapeParagraphsManipConst.AttribRotatedY3, y3.ToString());
+					((XmlElement)currentParagraphNode).SetAttribute(ShapeParagraphsManipConst.AttribRotatedX4, x4.ToString());
+					((XmlElement)currentParagraphNode).SetAttribute(ShapeParagraphsManipConst.AttribRotatedY4, y4.ToString());
 				}
 			}
 		}

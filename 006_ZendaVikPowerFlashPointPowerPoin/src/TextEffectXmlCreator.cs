@@ -69,7 +69,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			{
 				xmlWriter.AddExtSpriteNode("TextEffectDelayID", info.delaySWFFile);
 				xmlWriter.AddPlaceObjectNode("TextEffectDelayID", "1", "Sprite", true);
-				xmlWriter.AddSpriteScriptNode("onClipEvent(load){ var delay =" + info.delay + ";_global.bStopAnimation =false;}", true);
+				xmlWriter.AddSpriteScriptNode("onClipEvent(load){ var delay =" + info.delay.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";_global.bStopAnimation =false;}", true);
 				xmlWriter.AddScriptNode("stop();", true);
 				xmlWriter.AddShowFrameNode(1, true);
 				xmlWriter.AddRemoveObjectNode(1, true);
@@ -123,7 +123,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 				string instanceName = "effect_" + unitName;
 				bool lastUnit = (unit == unitsCount);
 				string script = "onClipEvent(load){var letterIndex=" + unit + ";var lettersCount=" + unitsCount
-					+ ";var nLetterDelay=" + info.delayBetweenLetters + ";var nSpeed=" + speed
+					+ ";var nLetterDelay=" + info.delayBetweenLetters + ";var nSpeed=" + speed.ToString(System.Globalization.CultureInfo.InvariantCulture)
 					+ ";var exportSoundName=\"" + (unit == 1 ? info.exportSoundName : "") + "\";var effectType=\"" + info.effectType
 					+ "\";var afterCustomAnimation=" + info.afterCustomAnim
 					+ ";var bPlayParentMovieAfterAllAnimation=" + (lastUnit && info.playParentMovieAfterAllCustomAnim).ToString().ToLower()
