@@ -10,7 +10,7 @@ using Xunit;
 namespace PowerFlashPoint.Tests
 {
 	/// <summary>
-	/// The client interop's event relay (part 002) on the stand-in of the converter server: the provider
+	/// The client interop's event relay (Interop.PowerFlashPoint) on the stand-in of the converter server: the provider
 	/// that ComEventInterface names on _IPresentationConverterEvents_Event, joined to the server object
 	/// as the runtime joins it to a COM object.
 	/// </summary>

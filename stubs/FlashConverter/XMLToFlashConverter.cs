@@ -1,7 +1,7 @@
 /*
  * STAND-IN for the Flash XML compiler, the outside library that turned the Flash XML written by
  * ZendaVik.Utils.FlashConverter.FlashXMLDocWriter (format described at the top of
- * 005_ZendaVikPowerFlashPoint/src/Utils/FlashXMLDocWriter.cs) into a SWF movie.
+ * ZendaVik.PowerFlashPoint/Utils/FlashXMLDocWriter.cs) into a SWF movie.
  *
  * What it does: reads the Header node and the root timeline, and writes a valid SWF file,
  * uncompressed ("FWS") or zlib-compressed ("CWS") as the header asks, whose header carries the
