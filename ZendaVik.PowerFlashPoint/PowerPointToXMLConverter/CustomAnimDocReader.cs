@@ -73,7 +73,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             int sequanceIndex = 1;
 
-            bool retBool = false;
+            bool moreNodes = false;
             XMLDocReader slideDocEnumerator = new XMLDocReader();
             XmlNode currSequanceNode = null;
 
@@ -82,13 +82,13 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             // is selected.
             slideDocEnumerator.LoadDocumentXML(this.slideNode.OuterXml);
 
-            retBool = slideDocEnumerator.FindFirstNode();
-            while (retBool)
+            moreNodes = slideDocEnumerator.FindFirstNode();
+            while (moreNodes)
             {
                 // The node is fetched before the index is compared, so index 1 picks the first
                 // child node. If the requested index is past the end, the loop runs out and the
                 // null reset leaves currSequanceNode null, so the default effect 1 is returned.
-                retBool = slideDocEnumerator.FindNextNode(ref currSequanceNode);
+                moreNodes = slideDocEnumerator.FindNextNode(ref currSequanceNode);
 
                 if (sequanceIndex == sequanceIndex_in)
                 {
@@ -325,12 +325,12 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             {
                 if (sequanceNode != null)
                 {
-                    XmlNode dalayNode = XMLDocReader.GetChildNode(this.sequanceNode, "DelayBetLetters");
-                    if (dalayNode != null)
+                    XmlNode delayNode = XMLDocReader.GetChildNode(this.sequanceNode, "DelayBetLetters");
+                    if (delayNode != null)
                     {
                         // The value is parsed as a float and truncated toward zero, so "40.9"
                         // gives 40.
-                        retVal = (int)float.Parse(dalayNode.InnerText);
+                        retVal = (int)float.Parse(delayNode.InnerText);
                     }
                 }
             }
@@ -596,17 +596,17 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                         string strInnerXml = currSequanceNode.InnerXml;
 
                         //..Get required members from this sequance node.
-                        XmlNode sequanceShapetIdNode = XMLDocReader.GetChildNode(currSequanceNode, "Shape");
-                        XmlNode sequanceAnimTextNode = XMLDocReader.GetChildNode(currSequanceNode, "AnimateText");
+                        XmlNode sequenceShapeIdNode = XMLDocReader.GetChildNode(currSequanceNode, "Shape");
+                        XmlNode sequenceAnimTextNode = XMLDocReader.GetChildNode(currSequanceNode, "AnimateText");
                         XmlNode sequenceParaIndexNode = XMLDocReader.GetChildNode(currSequanceNode, "ParagraphIndex");
 
-                        if ((sequanceShapetIdNode != null) && (sequanceAnimTextNode != null) && (sequenceParaIndexNode != null))
+                        if ((sequenceShapeIdNode != null) && (sequenceAnimTextNode != null) && (sequenceParaIndexNode != null))
                         {
                             // ParagraphIndex and Shape must be numeric, or int.Parse throws to the
                             // caller.
-                            if ((iShapeID_in == int.Parse(sequanceShapetIdNode.InnerText)) && (iParagraphIndex_in == int.Parse(sequenceParaIndexNode.InnerText)))
+                            if ((iShapeID_in == int.Parse(sequenceShapeIdNode.InnerText)) && (iParagraphIndex_in == int.Parse(sequenceParaIndexNode.InnerText)))
                             {
-                                retVal = int.Parse(sequanceAnimTextNode.InnerText);
+                                retVal = int.Parse(sequenceAnimTextNode.InnerText);
                                 break;
                             }
                         }
@@ -650,17 +650,17 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                         string strInnerXml = currSequanceNode.InnerXml;
 
                         //..Get required members from this sequance node.
-                        XmlNode sequanceShapetIdNode = XMLDocReader.GetChildNode(currSequanceNode, "Shape");
-                        XmlNode sequanceAnimTextNode = XMLDocReader.GetChildNode(currSequanceNode, "AnimateText");
+                        XmlNode sequenceShapeIdNode = XMLDocReader.GetChildNode(currSequanceNode, "Shape");
+                        XmlNode sequenceAnimTextNode = XMLDocReader.GetChildNode(currSequanceNode, "AnimateText");
 
-                        if ((sequanceShapetIdNode != null) && (sequanceAnimTextNode != null))
+                        if ((sequenceShapeIdNode != null) && (sequenceAnimTextNode != null))
                         {
-                            retVal = int.Parse(sequanceAnimTextNode.InnerText);
+                            retVal = int.Parse(sequenceAnimTextNode.InnerText);
                             
                             // An empty Shape value is skipped instead of being parsed. AnimateText
                             // is parsed earlier for every sequence that has both elements, so a
                             // bad AnimateText throws even when the shape does not match.
-                            if ( (sequanceShapetIdNode.InnerText.Length > 0) && (iShapeID_in == int.Parse(sequanceShapetIdNode.InnerText)))
+                            if ( (sequenceShapeIdNode.InnerText.Length > 0) && (iShapeID_in == int.Parse(sequenceShapeIdNode.InnerText)))
                             {
                                 // Only the AnimateText values 1 and 2 count as letter-by-letter or
                                 // word-by-word animation.
@@ -732,14 +732,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 XmlNode tempSlideNode = null;
                 slideIndex = value;
 
-                bool bRetVal = customAnimXmlDocReader.FindFirstNode();
+                bool bMoreNodes = customAnimXmlDocReader.FindFirstNode();
                 int currIndex = 1;
                 // The walk finds slides by counting from 1 over the top-level nodes. If the index
                 // is 0 or past the end, slideIndex still changes but slideNode keeps the old
                 // slide.
-                while (bRetVal)
+                while (bMoreNodes)
                 {
-                    bRetVal = customAnimXmlDocReader.FindNextNode(ref tempSlideNode);
+                    bMoreNodes = customAnimXmlDocReader.FindNextNode(ref tempSlideNode);
                     if (currIndex == this.slideIndex)
                     {
                         this.slideNode = tempSlideNode;
@@ -921,12 +921,12 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             Regex findNode = new Regex(strNodeToCheck);
 
             // slideNode must have been set through SlideIndex first, or this throws.
-            string localSlideNode = slideNode.OuterXml;
+            string slideXml = slideNode.OuterXml;
 
             // Matches come in document order, so the first sequence for this shape that passes the
             // checks below decides the result. Later sequences are never looked at after the
             // break.
-            for (Match m = findNode.Match(localSlideNode); m.Success; m = m.NextMatch())
+            for (Match m = findNode.Match(slideXml); m.Success; m = m.NextMatch())
             {
                 // The match begins inside the sequence, so "<Sequence>" is put in front to make a
                 // loadable fragment. Any elements that come before <Shape> in the sequence are
@@ -989,9 +989,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             string strNodeToCheck = "<Shape>" + sShapeID + "</Shape>" + "[^~]+?" + "</Sequence>";
             Regex findNode = new Regex(strNodeToCheck);
 
-            string localSlideNode = slideNode.OuterXml;
+            string slideXml = slideNode.OuterXml;
 
-            for (Match m = findNode.Match(localSlideNode); m.Success; m = m.NextMatch())
+            for (Match m = findNode.Match(slideXml); m.Success; m = m.NextMatch())
             {
                 string strSeqNode = "<Sequence>" + m.Value;
 
