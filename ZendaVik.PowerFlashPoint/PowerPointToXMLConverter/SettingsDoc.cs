@@ -113,15 +113,15 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         {
             // The text is returned as stored, with no check against the expected values. Null when
             // not loaded or when the node is missing.
-            System.String strVersion = null;
+            System.String strCompressed = null;
             if (settingNode == null)
-                return strVersion;
+                return strCompressed;
 
             // get the compression info
             XmlNode compNode = settingsXmlDoc.GetNode("Compressed");
             if (compNode != null)
-                strVersion = compNode.InnerText;
-            return strVersion;
+                strCompressed = compNode.InnerText;
+            return strCompressed;
         }
 
         /// <summary>
@@ -376,12 +376,12 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 return;
 
             // get the Audio section
-            XmlNode genNode = settingsXmlDoc.GetNode("Audio");
-            XmlNode valNode = XMLDocReader.GetChildNode(genNode, "BitRate");
+            XmlNode audioNode = settingsXmlDoc.GetNode("Audio");
+            XmlNode valNode = XMLDocReader.GetChildNode(audioNode, "BitRate");
             if (valNode != null)
                 bitRate = int.Parse(valNode.InnerText);
 
-            valNode = XMLDocReader.GetChildNode(genNode, "SterioMode");
+            valNode = XMLDocReader.GetChildNode(audioNode, "SterioMode");
             if (valNode != null)
                 mode = valNode.InnerText;
         }
@@ -399,9 +399,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             // get the Video section
             XmlNode vidNode = settingsXmlDoc.GetNode("Video");
-            XmlNode retNode = XMLDocReader.GetChildNode(vidNode, "FrameRate");
-            if (retNode != null)
-                strframeRate = retNode.InnerText;
+            XmlNode rateNode = XMLDocReader.GetChildNode(vidNode, "FrameRate");
+            if (rateNode != null)
+                strframeRate = rateNode.InnerText;
 
             // A missing FrameRate node gives 0. Text that is not an integer throws
             // FormatException.
@@ -502,9 +502,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             XmlNode outputNode = settingsXmlDoc.GetNode("Output");
 
-            XmlNode genNode = XMLDocReader.GetChildNode(outputNode, "CustomAnimBehavior");
-            if (genNode != null)
-                behavior = genNode.InnerText;
+            XmlNode behaviorNode = XMLDocReader.GetChildNode(outputNode, "CustomAnimBehavior");
+            if (behaviorNode != null)
+                behavior = behaviorNode.InnerText;
             return behavior;
         }
 
@@ -778,12 +778,12 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 return;
 
             // get the Audio section
-            XmlNode genNode = settingsXmlDoc.GetNode("Audio");
-            XmlNode valNode = XMLDocReader.GetChildNode(genNode, "BitRate");
+            XmlNode audioNode = settingsXmlDoc.GetNode("Audio");
+            XmlNode valNode = XMLDocReader.GetChildNode(audioNode, "BitRate");
             if (valNode != null)
                 valNode.InnerText = bitRate.ToString();
 
-            valNode = XMLDocReader.GetChildNode(genNode, "SterioMode");
+            valNode = XMLDocReader.GetChildNode(audioNode, "SterioMode");
             if (valNode != null)
                 valNode.InnerText = mode;
         }
@@ -799,9 +799,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             // get the Video section
             XmlNode vidNode = settingsXmlDoc.GetNode("Video");
-            XmlNode retNode = XMLDocReader.GetChildNode(vidNode, "FrameRate");
-            if (retNode != null)
-                retNode.InnerText = frameRate.ToString();
+            XmlNode rateNode = XMLDocReader.GetChildNode(vidNode, "FrameRate");
+            if (rateNode != null)
+                rateNode.InnerText = frameRate.ToString();
         }
         /// <summary>
         /// sets the player settings
@@ -858,9 +858,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             XmlNode outputNode = settingsXmlDoc.GetNode("Output");
 
-            XmlNode genNode = XMLDocReader.GetChildNode(outputNode, "CustomAnimBehavior");
-            if (genNode != null)
-                genNode.InnerText = behaviour;
+            XmlNode behaviorNode = XMLDocReader.GetChildNode(outputNode, "CustomAnimBehavior");
+            if (behaviorNode != null)
+                behaviorNode.InnerText = behaviour;
         }
         /// <summary>
         /// set additional output features
