@@ -12,7 +12,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
     {
         // private variables
         private XMLDocReader settingsXmlDoc;
-        private System.String settingsXMLDocFile;
+        private String settingsXMLDocFile;
         /// <summary>
         /// This stays null until LoadSettingsDoc or ReloadSettings succeeds, or whenever the
         /// selected Current or Default node is missing. Every accessor checks it first and then
@@ -41,7 +41,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// Loads the settings xml into XMLDocReader object
         /// </summary>
         /// <param name="fileName">the path of the settings file</param>
-        public void LoadSettingsDoc(System.String fileName)
+        public void LoadSettingsDoc(String fileName)
         {
             // load the xml doc
             settingsXmlDoc.LoadDocument(fileName);
@@ -90,11 +90,11 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// Get the version information
         /// </summary>
         /// <returns>Returns the version string (in form of number.number), null if doc not loaded</returns>
-        public System.String GetVersion()
+        public String GetVersion()
         {
             // Null means either no document is loaded or there is no Version node. The two cases
             // are not told apart.
-            System.String strVersion = null;
+            String strVersion = null;
             if (settingNode == null)
                 return strVersion;
 
@@ -109,11 +109,11 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// return the compression level
         /// </summary>
         /// <returns>"normal" or "highest"</returns>
-        public System.String GetCompressed()
+        public String GetCompressed()
         {
             // The text is returned as stored, with no check against the expected values. Null when
             // not loaded or when the node is missing.
-            System.String strCompressed = null;
+            String strCompressed = null;
             if (settingNode == null)
                 return strCompressed;
 
@@ -143,11 +143,11 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// gets the jpeg quality
         /// </summary>
         /// <returns>the jpeg quality in string format, (0 to 100), null on error</returns>
-        public System.String GetJpegQuality()
+        public String GetJpegQuality()
         {
             // The quality text is returned unvalidated. The 0 to 100 range is not enforced when
             // reading or when writing through SetJpegQuality.
-            System.String strJpegQuality = null;
+            String strJpegQuality = null;
             if (settingNode == null)
                 return strJpegQuality;
 
@@ -166,9 +166,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// <summary>
         /// Gets the flash movie frame rate
         /// </summary>
-        public System.String GetFlashMovieFrameRate()
+        public String GetFlashMovieFrameRate()
         {
-            System.String strRate = null;
+            String strRate = null;
             if (settingNode == null)
                 return strRate;
 
@@ -191,8 +191,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// <param name="green">greencomponent</param>
         /// <param name="blue">bluecomponent</param>
         /// <param name="name">name, if it is a predefined color</param>
-        public void GetBackColor(ref System.String red, ref System.String green,
-                                        ref System.String blue, ref System.String name)
+        public void GetBackColor(ref String red, ref String green,
+                                        ref String blue, ref String name)
         {
             // Every ref argument is left as the caller passed it when the document is not loaded
             // or a child node is missing. Callers must pre-set their defaults.
@@ -229,7 +229,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             System.Drawing.Color backColor = new System.Drawing.Color();
             // Each missing R, G or B child defaults to "0". If the BackColor node is missing
             // entirely, the result is opaque black (A=255, R=G=B=0).
-            System.String red = "0", green = "0", blue = "0";
+            String red = "0", green = "0", blue = "0";
             // Before a document is loaded, the default Color struct is returned, with every
             // channel including alpha at 0. This is different from the opaque black returned when
             // the nodes are missing.
@@ -411,11 +411,11 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// <summary>
         /// return the player skin
         /// </summary>
-        public System.String GetPlayerSkin()
+        public String GetPlayerSkin()
         {
             // An empty string, not null, comes back both before loading and when the Skin node is
             // missing.
-            System.String skinName = "";
+            String skinName = "";
             if (settingNode == null)
                 return skinName;
 
@@ -433,7 +433,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// sets the player skin
         /// </summary>
         /// <param name="skinName">the skin name</param>
-        public void SetPlayerSkin(System.String skinName)
+        public void SetPlayerSkin(String skinName)
         {
             // The setters only update nodes that already exist. A missing element is never
             // created, so the value is silently not stored.
@@ -493,10 +493,10 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// gets the custom animation behavior settings
         /// </summary>
         /// <returns>the behavior</returns>
-        public System.String GetCustomAnimationBehavior()
+        public String GetCustomAnimationBehavior()
         {
             // set the default return value
-            System.String behavior = "";
+            String behavior = "";
             if (settingNode == null)
                 return behavior;
 
@@ -669,7 +669,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// <summary>
         /// Sets the flash movie's frame rate
         /// </summary>
-        public void SetFlashMovieFrameRate(System.String frameRate)
+        public void SetFlashMovieFrameRate(String frameRate)
         {
             if (settingNode == null)
                 return;
@@ -687,7 +687,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// sets the jpeg quality
         /// </summary>
         /// <param name="jpegQuality">the jpeg quality</param>
-        public void SetJpegQuality(System.String jpegQuality)
+        public void SetJpegQuality(String jpegQuality)
         {
             if (settingNode == null)
                 return;
@@ -710,7 +710,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// <param name="green">greencomponent</param>
         /// <param name="blue">bluecomponent</param>
         /// <param name="name">name, if it is a predefined color</param>
-        public void SetBackColor(System.String red, System.String green, System.String blue, System.String name)
+        public void SetBackColor(String red, String green, String blue, String name)
         {
             if (settingNode == null)
                 return;
@@ -851,7 +851,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// <summary>
         /// sets the custum animation behavior setting
         /// </summary>
-        public void SetCustomAnimationBehavior(System.String behaviour)
+        public void SetCustomAnimationBehavior(String behaviour)
         {
             if (settingNode == null)
                 return;
