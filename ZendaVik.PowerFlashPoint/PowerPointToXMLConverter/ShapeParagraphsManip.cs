@@ -390,19 +390,19 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		}
 
 		/// <summary>
-		/// The width and height attributes are read into the locals named paraLeft and paraTop.
+		/// The width and height attributes are read into the locals named paraWidthText and paraHeightText.
 		/// With no current paragraph, the ref arguments are left unchanged.
 		/// </summary>
 		public void GetParagraphSize(ref int paraWidth, ref int paraHeight)
 		{
-			string paraLeft="0";
-			string paraTop="0";
+			string paraWidthText="0";
+			string paraHeightText="0";
 			if (currentParagraphNode != null)
 			{
-				paraLeft = XMLDocReader.GetAttributeValue(currentParagraphNode, ShapeParagraphsManipConst.AttribWidth);
-				paraTop = XMLDocReader.GetAttributeValue(currentParagraphNode, ShapeParagraphsManipConst.AttribHeight);
-				paraWidth = int.Parse(paraLeft);
-				paraHeight = int.Parse(paraTop);
+				paraWidthText = XMLDocReader.GetAttributeValue(currentParagraphNode, ShapeParagraphsManipConst.AttribWidth);
+				paraHeightText = XMLDocReader.GetAttributeValue(currentParagraphNode, ShapeParagraphsManipConst.AttribHeight);
+				paraWidth = int.Parse(paraWidthText);
+				paraHeight = int.Parse(paraHeightText);
 			}
 			
 		}
