@@ -208,7 +208,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		/// </summary>
 		public SlideBackgroundInfo()
 		{
-			m_theColor = new System.Drawing.Color();
+			m_theColor = new Color();
 			m_sBackgroundImageFileName = "";
 			m_enmBackgroundType = enumSlideBackgroundType.Picture;
 		}
