@@ -763,22 +763,22 @@ namespace ZendaVik.PowerFlashPoint.LMSsupport 					// using the LMSsupport names
 			strmWr.Close();
 		}
 
-		void CreateFileFromResource(string resoursesName, string resourseName, string outputFilePath)
+		void CreateFileFromResource(string resourceSetName, string resourceName, string outputFilePath)
 		{
 			// From Assembly
 			Assembly assembly = Assembly.GetExecutingAssembly();
-			// resoursesName is the base name of an embedded .resources set in this assembly, so
+			// resourceSetName is the base name of an embedded .resources set in this assembly, so
 			// each standard reads its schema files from its own set.
-			ResourceManager rm = new ResourceManager(resoursesName, assembly);
+			ResourceManager rm = new ResourceManager(resourceSetName, assembly);
 
 			//from rsources
-			byte[] unspeechStreaming = (byte[]) rm.GetObject(resourseName);
+			byte[] resourceBytes = (byte[]) rm.GetObject(resourceName);
 
 			// this is stream storing the resource data to file
-			Stream strmStreaming = File.Create(outputFilePath);
-			BinaryWriter wrtstreaming = new BinaryWriter(strmStreaming);
-			wrtstreaming.Write(unspeechStreaming);
-			wrtstreaming.Close();
+			Stream outputStream = File.Create(outputFilePath);
+			BinaryWriter outputWriter = new BinaryWriter(outputStream);
+			outputWriter.Write(resourceBytes);
+			outputWriter.Close();
 		}
 
 		private void DeleteDirectoryIfEmpty(string sPath)
