@@ -130,7 +130,7 @@ namespace ZendaVik.PowerFlashPoint.LMSsupport 					// using the LMSsupport names
 		} 
 		
 		// Create the manifest files
-		private void CreateManiFest()
+		private void CreateManifest()
 		{
 
 			if (courseType == "SCORM 1.2")
@@ -411,8 +411,8 @@ namespace ZendaVik.PowerFlashPoint.LMSsupport 					// using the LMSsupport names
 				// The manifest is written after all the schema files have been added to
 				// lstCourseSystemFiles, so the manifest's file loop skips them. APIWrapper.js is
 				// never put in that list, so it is listed as a content file in the manifest.
-				this.CreateManiFest();
-				// The manifest itself is listed only after CreateManiFest has run, so it never
+				this.CreateManifest();
+				// The manifest itself is listed only after CreateManifest has run, so it never
 				// appears in its own file list. It is still deleted by the cleanup loop.
 				lstCourseSystemFiles.Add("imsmanifest.xml");
 				fileZipper.AddFile(destinationPath+"imsmanifest.xml", "");
@@ -587,7 +587,7 @@ namespace ZendaVik.PowerFlashPoint.LMSsupport 					// using the LMSsupport names
 
 				// Same order rule as SCORM 1.2: all schema files must be registered before this
 				// call, or they will show up as content files in the manifest.
-				CreateManiFest();
+				CreateManifest();
 				lstCourseSystemFiles.Add("imsmanifest.xml");
 				fileZipper.AddFile(destinationPath + "imsmanifest.xml", "");
 
