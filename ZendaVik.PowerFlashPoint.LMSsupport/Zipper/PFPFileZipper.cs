@@ -37,15 +37,15 @@ namespace ZendaVik.PowerFlashPoint.Zipper
 
         public void AddFromFolderRecursive(string folderPath, bool createRootFolder)
         {
-            int trimLengh;
+            int trimLength;
             // Keeping the parent's length plus the separator leaves the folder's own name at the
             // front of each entry, e.g. parent "C:\a" (4 chars) trims 5 from "C:\a\b\x.txt",
             // giving "b\x.txt".
             if (createRootFolder)
-                trimLengh = Directory.GetParent(folderPath).ToString().Length + 1;
+                trimLength = Directory.GetParent(folderPath).ToString().Length + 1;
             else
-                trimLengh = folderPath.Length;
-            GenerateFileList(folderPath, trimLengh);
+                trimLength = folderPath.Length;
+            GenerateFileList(folderPath, trimLength);
         }
 
         public void Clear()
