@@ -58,30 +58,30 @@ namespace ZendaVik.PowerFlashPoint.Zipper
         {
 
             // Closing the zip stream closes the archive file too, also when a source file fails.
-            using (ZipOutputStream s = new ZipOutputStream(File.Create(outputFullPath)))
+            using (ZipOutputStream zipStream = new ZipOutputStream(File.Create(outputFullPath)))
             {
                 if (password != null && password != String.Empty)
                 {
-                    s.Password = password;
+                    zipStream.Password = password;
                 }
-                s.SetLevel(9);
-                s.UseZip64 = UseZip64.Off;
+                zipStream.SetLevel(9);
+                zipStream.UseZip64 = UseZip64.Off;
                 for (int i = 0; i < lstFiles.Count; i++)
                 {
                     ZipEntry entry = new ZipEntry(ZipEntry.CleanName(lstTargetPath[i]));
-                    s.PutNextEntry(entry);
+                    zipStream.PutNextEntry(entry);
                     // Directory entries carry no data, so only real files are read.
                     if (!lstFiles[i].EndsWith("/"))
                     {
                         using (FileStream fs = File.OpenRead(lstFiles[i]))
                         {
-                            byte[] b = new byte[fs.Length];
-                            fs.Read(b, 0, b.Length);
-                            s.Write(b, 0, b.Length);
+                            byte[] fileBytes = new byte[fs.Length];
+                            fs.Read(fileBytes, 0, fileBytes.Length);
+                            zipStream.Write(fileBytes, 0, fileBytes.Length);
                         }
                     }
                 }
-                s.Finish();
+                zipStream.Finish();
             }
             // Both lists are emptied after writing, so each batch is zipped once.
             Clear();
