@@ -25,7 +25,7 @@ namespace PowerFlashPoint {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP = null;
             // These 16 bytes are the IID that FindConnectionPoint looks up. They must match the
             // source interface the COM component exposes, or the lookup fails.
-            System.Guid tmp = new System.Guid(new byte[] { ((byte)(216)), ((byte)(95)), ((byte)(197)), ((byte)(167)), ((byte)(145)), ((byte)(168)), ((byte)(19)), ((byte)(78)), ((byte)(141)), ((byte)(218)), ((byte)(127)), ((byte)(135)), ((byte)(83)), ((byte)(154)), ((byte)(232)), ((byte)(5)) });
+            System.Guid tmp = new System.Guid(new byte[] { 216, 95, 197, 167, 145, 168, 19, 78, 141, 218, 127, 135, 83, 154, 232, 5 });
             // A failing HRESULT comes back as an exception. The fields then stay unset, and the
             // add that called Init fails without registering anything.
             m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCP);
