@@ -25,11 +25,11 @@ namespace PowerFlashPoint {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP = null;
             // These 16 bytes are the IID that FindConnectionPoint looks up. They must match the
             // source interface the COM component exposes, or the lookup fails.
-            System.Guid tmp = new System.Guid(new byte[] { 216, 95, 197, 167, 145, 168, 19, 78, 141, 218, 127, 135, 83, 154, 232, 5 });
+            System.Guid eventsIid = new System.Guid(new byte[] { 216, 95, 197, 167, 145, 168, 19, 78, 141, 218, 127, 135, 83, 154, 232, 5 });
             // A failing HRESULT comes back as an exception. The fields then stay unset, and the
             // add that called Init fails without registering anything.
-            m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCP);
-            m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            m_ConnectionPointContainer.FindConnectionPoint(ref eventsIid, out pCP);
+            m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         
