@@ -1,36 +1,43 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+using System.Threading;
+
 namespace PowerFlashPoint {
     
     
-    internal sealed partial class _IPresentationConverterEvents_EventProvider : _IPresentationConverterEvents_Event, System.IDisposable {
+    internal sealed partial class _IPresentationConverterEvents_EventProvider : _IPresentationConverterEvents_Event, IDisposable {
         
         /// <summary>
         /// Supplied by the constructor and kept for the provider's lifetime, so Init can look up
         /// the connection point again after the last handler is removed and it was released.
         /// </summary>
-        private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+        private IConnectionPointContainer m_ConnectionPointContainer;
         
         /// <summary>
         /// One sink helper per subscribed handler, across all six events. It is null before the
         /// first add and again after the last remove.
         /// </summary>
-        private System.Collections.ArrayList m_aEventSinkHelpers;
+        private ArrayList m_aEventSinkHelpers;
         
-        private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+        private IConnectionPoint m_ConnectionPoint;
         
         /// <summary>
         /// Callers run this under the provider lock, only while m_ConnectionPoint is null. It
         /// leaves both the connection point and a fresh, empty helper list in place.
         /// </summary>
         private void Init() {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP = null;
+            IConnectionPoint pCP = null;
             // These 16 bytes are the IID that FindConnectionPoint looks up. They must match the
             // source interface the COM component exposes, or the lookup fails.
-            System.Guid eventsIid = new System.Guid(new byte[] { 216, 95, 197, 167, 145, 168, 19, 78, 141, 218, 127, 135, 83, 154, 232, 5 });
+            Guid eventsIid = new Guid(new byte[] { 216, 95, 197, 167, 145, 168, 19, 78, 141, 218, 127, 135, 83, 154, 232, 5 });
             // A failing HRESULT comes back as an exception. The fields then stay unset, and the
             // add that called Init fails without registering anything.
             m_ConnectionPointContainer.FindConnectionPoint(ref eventsIid, out pCP);
             m_ConnectionPoint = pCP;
-            m_aEventSinkHelpers = new System.Collections.ArrayList();
+            m_aEventSinkHelpers = new ArrayList();
         }
         
         /// <summary>
@@ -39,7 +46,7 @@ namespace PowerFlashPoint {
         public void add_OnConversionStart(_IPresentationConverterEvents_OnConversionStartEventHandler handler) {
             // Every add and remove locks on this instance, so list changes, Advise and Unadvise
             // never interleave across threads.
-            System.Threading.Monitor.Enter(this);
+            Monitor.Enter(this);
             try {
                 // The connection point is created lazily here. It is also created again after a
                 // remove has torn it down, which makes the provider reusable after it empties.
@@ -60,7 +67,7 @@ namespace PowerFlashPoint {
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
-                System.Threading.Monitor.Exit(this);
+                Monitor.Exit(this);
             }
         }
         
@@ -70,7 +77,7 @@ namespace PowerFlashPoint {
         public void remove_OnConversionStart(_IPresentationConverterEvents_OnConversionStartEventHandler handler) {
             // Only the first sink whose handler matches is removed. A handler added twice needs
             // two removes.
-            System.Threading.Monitor.Enter(this);
+            Monitor.Enter(this);
             try {
                 // Null means nothing is subscribed, so removing a handler here, or one never
                 // added, does nothing.
@@ -96,7 +103,7 @@ namespace PowerFlashPoint {
                             // The last sink is gone at this point. The connection point is
                             // released and both fields are nulled, which returns the provider to
                             // its never-subscribed state so the next add calls Init.
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -105,7 +112,7 @@ namespace PowerFlashPoint {
                 }
             }
             finally {
-                System.Threading.Monitor.Exit(this);
+                Monitor.Exit(this);
             }
         }
         
@@ -115,7 +122,7 @@ namespace PowerFlashPoint {
         public void add_OnConversionEnd(_IPresentationConverterEvents_OnConversionEndEventHandler handler) {
             // Same pattern as the OnConversionStart pair: one sink and one Advise per handler,
             // with the connection point created on demand.
-            System.Threading.Monitor.Enter(this);
+            Monitor.Enter(this);
             try {
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
@@ -128,7 +135,7 @@ namespace PowerFlashPoint {
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
-                System.Threading.Monitor.Exit(this);
+                Monitor.Exit(this);
             }
         }
         
@@ -138,7 +145,7 @@ namespace PowerFlashPoint {
         public void remove_OnConversionEnd(_IPresentationConverterEvents_OnConversionEndEventHandler handler) {
             // Matches only sinks whose OnConversionEnd field equals the handler. It releases the
             // connection point when the list had exactly one entry.
-            System.Threading.Monitor.Enter(this);
+            Monitor.Enter(this);
             try {
                 if ((this.m_aEventSinkHelpers != null)) {
                     int helperCount = this.m_aEventSinkHelpers.Count;
@@ -152,7 +159,7 @@ namespace PowerFlashPoint {
                             if ((helperCount > 1)) {
                                 break;
                             }
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -161,7 +168,7 @@ namespace PowerFlashPoint {
                 }
             }
             finally {
-                System.Threading.Monitor.Exit(this);
+                Monitor.Exit(this);
             }
         }
         
@@ -170,7 +177,7 @@ namespace PowerFlashPoint {
         ///</summary>
         public void add_OnConversionProgress(_IPresentationConverterEvents_OnConversionProgressEventHandler handler) {
             // Same per-handler Advise pattern, storing the handler in the progress field.
-            System.Threading.Monitor.Enter(this);
+            Monitor.Enter(this);
             try {
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
@@ -183,7 +190,7 @@ namespace PowerFlashPoint {
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
-                System.Threading.Monitor.Exit(this);
+                Monitor.Exit(this);
             }
         }
         
@@ -193,7 +200,7 @@ namespace PowerFlashPoint {
         public void remove_OnConversionProgress(_IPresentationConverterEvents_OnConversionProgressEventHandler handler) {
             // Same removal rules: first match only, and teardown when the removed sink was the
             // last one.
-            System.Threading.Monitor.Enter(this);
+            Monitor.Enter(this);
             try {
                 if ((this.m_aEventSinkHelpers != null)) {
                     int helperCount = this.m_aEventSinkHelpers.Count;
@@ -207,7 +214,7 @@ namespace PowerFlashPoint {
                             if ((helperCount > 1)) {
                                 break;
                             }
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -216,7 +223,7 @@ namespace PowerFlashPoint {
                 }
             }
             finally {
-                System.Threading.Monitor.Exit(this);
+                Monitor.Exit(this);
             }
         }
         
@@ -225,7 +232,7 @@ namespace PowerFlashPoint {
         ///</summary>
         public void add_OnSlideConversionStart(_IPresentationConverterEvents_OnSlideConversionStartEventHandler handler) {
             // Same per-handler Advise pattern for the slide-level start event.
-            System.Threading.Monitor.Enter(this);
+            Monitor.Enter(this);
             try {
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
@@ -238,7 +245,7 @@ namespace PowerFlashPoint {
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
-                System.Threading.Monitor.Exit(this);
+                Monitor.Exit(this);
             }
         }
         
@@ -247,7 +254,7 @@ namespace PowerFlashPoint {
         ///</summary>
         public void remove_OnSlideConversionStart(_IPresentationConverterEvents_OnSlideConversionStartEventHandler handler) {
             // Same removal rules, matching on the slide-start field only.
-            System.Threading.Monitor.Enter(this);
+            Monitor.Enter(this);
             try {
                 if ((this.m_aEventSinkHelpers != null)) {
                     int helperCount = this.m_aEventSinkHelpers.Count;
@@ -261,7 +268,7 @@ namespace PowerFlashPoint {
                             if ((helperCount > 1)) {
                                 break;
                             }
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -270,7 +277,7 @@ namespace PowerFlashPoint {
                 }
             }
             finally {
-                System.Threading.Monitor.Exit(this);
+                Monitor.Exit(this);
             }
         }
         
@@ -279,7 +286,7 @@ namespace PowerFlashPoint {
         ///</summary>
         public void add_OnSlideConversionProgress(_IPresentationConverterEvents_OnSlideConversionProgressEventHandler handler) {
             // Same per-handler Advise pattern for slide progress.
-            System.Threading.Monitor.Enter(this);
+            Monitor.Enter(this);
             try {
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
@@ -292,7 +299,7 @@ namespace PowerFlashPoint {
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
-                System.Threading.Monitor.Exit(this);
+                Monitor.Exit(this);
             }
         }
         
@@ -301,7 +308,7 @@ namespace PowerFlashPoint {
         ///</summary>
         public void remove_OnSlideConversionProgress(_IPresentationConverterEvents_OnSlideConversionProgressEventHandler handler) {
             // Same removal rules, matching on the slide-progress field only.
-            System.Threading.Monitor.Enter(this);
+            Monitor.Enter(this);
             try {
                 if ((this.m_aEventSinkHelpers != null)) {
                     int helperCount = this.m_aEventSinkHelpers.Count;
@@ -315,7 +322,7 @@ namespace PowerFlashPoint {
                             if ((helperCount > 1)) {
                                 break;
                             }
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -324,7 +331,7 @@ namespace PowerFlashPoint {
                 }
             }
             finally {
-                System.Threading.Monitor.Exit(this);
+                Monitor.Exit(this);
             }
         }
         
@@ -333,7 +340,7 @@ namespace PowerFlashPoint {
         ///</summary>
         public void add_OnSlideConversionEnd(_IPresentationConverterEvents_OnSlideConversionEndEventHandler handler) {
             // Same per-handler Advise pattern for slide end.
-            System.Threading.Monitor.Enter(this);
+            Monitor.Enter(this);
             try {
                 if ((this.m_ConnectionPoint == null)) {
                     this.Init();
@@ -346,7 +353,7 @@ namespace PowerFlashPoint {
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
             finally {
-                System.Threading.Monitor.Exit(this);
+                Monitor.Exit(this);
             }
         }
         
@@ -355,7 +362,7 @@ namespace PowerFlashPoint {
         ///</summary>
         public void remove_OnSlideConversionEnd(_IPresentationConverterEvents_OnSlideConversionEndEventHandler handler) {
             // Same removal rules, matching on the slide-end field only.
-            System.Threading.Monitor.Enter(this);
+            Monitor.Enter(this);
             try {
                 if ((this.m_aEventSinkHelpers != null)) {
                     int helperCount = this.m_aEventSinkHelpers.Count;
@@ -369,7 +376,7 @@ namespace PowerFlashPoint {
                             if ((helperCount > 1)) {
                                 break;
                             }
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                            Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                             break;
@@ -378,7 +385,7 @@ namespace PowerFlashPoint {
                 }
             }
             finally {
-                System.Threading.Monitor.Exit(this);
+                Monitor.Exit(this);
             }
         }
         
@@ -387,16 +394,16 @@ namespace PowerFlashPoint {
         /// IConnectionPointContainer. No COM call is made until the first add.
         /// </summary>
         public _IPresentationConverterEvents_EventProvider(object connectionPointContainer) {
-            this.m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(connectionPointContainer));
+            this.m_ConnectionPointContainer = ((IConnectionPointContainer)(connectionPointContainer));
         }
         
         public void Dispose() {
             // Invoking Object.Finalize through reflection dispatches virtually, so it runs
             // whatever finalizer the runtime type overrides.
-            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
+            typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
             // This stops the garbage collector from running that finalizer a second time after
             // Dispose.
-            System.GC.SuppressFinalize(this);
+            GC.SuppressFinalize(this);
         }
     }
 }
