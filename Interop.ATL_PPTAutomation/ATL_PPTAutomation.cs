@@ -45,13 +45,13 @@ namespace ATL_PPTAutomation{
 	            // ArgumentException. These bytes must identify the events interface the native
 	            // object fires. If they do not match, FindConnectionPoint fails with a
 	            // COMException and no connection point is stored.
-	            System.Guid tmp_guid = new System.Guid(new byte[] {
+	            System.Guid eventsInterfaceIID = new System.Guid(new byte[] {
 	                                                                   (byte)0xed, (byte)0x5d, (byte)0x99, (byte)0x5a, (byte)0xd5, (byte)0xcb, (byte)0x10, (byte)0x4e, 
 	                                                                   (byte)0xa1, (byte)0x9, (byte)0xfc, (byte)0x9, (byte)0xc2, (byte)0xfb, (byte)0xcd, (byte)0xfa});
 	            // The interop declaration of FindConnectionPoint turns a failing HRESULT into an
 	            // exception. The two assignments below therefore run only after a successful
 	            // lookup.
-	            m_ConnectionPointContainer.FindConnectionPoint(ref tmp_guid, out pConnectionPoint);
+	            m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceIID, out pConnectionPoint);
 	            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pConnectionPoint;
 	            // The sink list is created only after the lookup succeeds. If Init throws, the
 	            // list stays null.
@@ -111,10 +111,10 @@ namespace ATL_PPTAutomation{
 	            System.Runtime.InteropServices.ComTypes.IConnectionPoint pConnectionPoint = null;
 	            // These must be 16 bytes, matching the common events interface on the native
 	            // object.
-	            System.Guid tmp_guid = new System.Guid(new byte[] {
+	            System.Guid eventsInterfaceIID = new System.Guid(new byte[] {
 	                                                                   (byte)0x6f, (byte)0x21, (byte)0xee, (byte)0x39, (byte)0x9a, (byte)0x8, (byte)0xd, (byte)0x48, 
 	                                                                   (byte)0xa4, (byte)0x5d, (byte)0x11, (byte)0x7b, (byte)0x2a, (byte)0x7a, (byte)0x7d, (byte)0x77});
-	            m_ConnectionPointContainer.FindConnectionPoint(ref tmp_guid, out pConnectionPoint);
+	            m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceIID, out pConnectionPoint);
 	            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pConnectionPoint;
 	            m_aEventSinkHelpers = new System.Collections.ArrayList();
 	        }
@@ -165,10 +165,10 @@ namespace ATL_PPTAutomation{
 	            System.Runtime.InteropServices.ComTypes.IConnectionPoint pConnectionPoint = null;
 	            // These 16 bytes identify the slide events interface. A mismatch makes
 	            // FindConnectionPoint throw.
-	            System.Guid tmp_guid = new System.Guid(new byte[] {
+	            System.Guid eventsInterfaceIID = new System.Guid(new byte[] {
 	                                                                   (byte)0x3f, (byte)0xdd, (byte)0x9, (byte)0xe3, (byte)0x38, (byte)0xb9, (byte)0x5a, (byte)0x4f, 
 	                                                                   (byte)0x8e, (byte)0xb6, (byte)0xd7, (byte)0x28, (byte)0xd3, (byte)0x1c, (byte)0x1b, (byte)0xa3});
-	            m_ConnectionPointContainer.FindConnectionPoint(ref tmp_guid, out pConnectionPoint);
+	            m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceIID, out pConnectionPoint);
 	            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pConnectionPoint;
 	            m_aEventSinkHelpers = new System.Collections.ArrayList();
 	        }
@@ -216,10 +216,10 @@ namespace ATL_PPTAutomation{
 	        private void Init()
 	        {
 	            System.Runtime.InteropServices.ComTypes.IConnectionPoint pConnectionPoint = null;
-	            System.Guid tmp_guid = new System.Guid(new byte[] {
+	            System.Guid eventsInterfaceIID = new System.Guid(new byte[] {
 	                                                                   (byte)0x8f, (byte)0x18, (byte)0x47, (byte)0xdf, (byte)0xdf, (byte)0xb1, (byte)0x78, (byte)0x4a, 
 	                                                                   (byte)0x8f, (byte)0x3b, (byte)0x17, (byte)0x4f, (byte)0x8a, (byte)0xfc, (byte)0x5, (byte)0x17});
-	            m_ConnectionPointContainer.FindConnectionPoint(ref tmp_guid, out pConnectionPoint);
+	            m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceIID, out pConnectionPoint);
 	            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pConnectionPoint;
 	            m_aEventSinkHelpers = new System.Collections.ArrayList();
 	        }
