@@ -46,13 +46,13 @@ namespace ATL_PPTAutomation{
 	            // object fires. If they do not match, FindConnectionPoint fails with a
 	            // COMException and no connection point is stored.
 	            System.Guid eventsInterfaceIID = new System.Guid(new byte[] {
-	                                                                   (byte)0xed, (byte)0x5d, (byte)0x99, (byte)0x5a, (byte)0xd5, (byte)0xcb, (byte)0x10, (byte)0x4e, 
-	                                                                   (byte)0xa1, (byte)0x9, (byte)0xfc, (byte)0x9, (byte)0xc2, (byte)0xfb, (byte)0xcd, (byte)0xfa});
+	                                                                   0xed, 0x5d, 0x99, 0x5a, 0xd5, 0xcb, 0x10, 0x4e, 
+	                                                                   0xa1, 0x9, 0xfc, 0x9, 0xc2, 0xfb, 0xcd, 0xfa});
 	            // The interop declaration of FindConnectionPoint turns a failing HRESULT into an
 	            // exception. The two assignments below therefore run only after a successful
 	            // lookup.
 	            m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceIID, out pConnectionPoint);
-	            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pConnectionPoint;
+	            m_ConnectionPoint = pConnectionPoint;
 	            // The sink list is created only after the lookup succeeds. If Init throws, the
 	            // list stays null.
 	            m_aEventSinkHelpers = new System.Collections.ArrayList();
@@ -112,10 +112,10 @@ namespace ATL_PPTAutomation{
 	            // These must be 16 bytes, matching the common events interface on the native
 	            // object.
 	            System.Guid eventsInterfaceIID = new System.Guid(new byte[] {
-	                                                                   (byte)0x6f, (byte)0x21, (byte)0xee, (byte)0x39, (byte)0x9a, (byte)0x8, (byte)0xd, (byte)0x48, 
-	                                                                   (byte)0xa4, (byte)0x5d, (byte)0x11, (byte)0x7b, (byte)0x2a, (byte)0x7a, (byte)0x7d, (byte)0x77});
+	                                                                   0x6f, 0x21, 0xee, 0x39, 0x9a, 0x8, 0xd, 0x48, 
+	                                                                   0xa4, 0x5d, 0x11, 0x7b, 0x2a, 0x7a, 0x7d, 0x77});
 	            m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceIID, out pConnectionPoint);
-	            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pConnectionPoint;
+	            m_ConnectionPoint = pConnectionPoint;
 	            m_aEventSinkHelpers = new System.Collections.ArrayList();
 	        }
 	        
@@ -166,10 +166,10 @@ namespace ATL_PPTAutomation{
 	            // These 16 bytes identify the slide events interface. A mismatch makes
 	            // FindConnectionPoint throw.
 	            System.Guid eventsInterfaceIID = new System.Guid(new byte[] {
-	                                                                   (byte)0x3f, (byte)0xdd, (byte)0x9, (byte)0xe3, (byte)0x38, (byte)0xb9, (byte)0x5a, (byte)0x4f, 
-	                                                                   (byte)0x8e, (byte)0xb6, (byte)0xd7, (byte)0x28, (byte)0xd3, (byte)0x1c, (byte)0x1b, (byte)0xa3});
+	                                                                   0x3f, 0xdd, 0x9, 0xe3, 0x38, 0xb9, 0x5a, 0x4f, 
+	                                                                   0x8e, 0xb6, 0xd7, 0x28, 0xd3, 0x1c, 0x1b, 0xa3});
 	            m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceIID, out pConnectionPoint);
-	            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pConnectionPoint;
+	            m_ConnectionPoint = pConnectionPoint;
 	            m_aEventSinkHelpers = new System.Collections.ArrayList();
 	        }
 	        
@@ -217,10 +217,10 @@ namespace ATL_PPTAutomation{
 	        {
 	            System.Runtime.InteropServices.ComTypes.IConnectionPoint pConnectionPoint = null;
 	            System.Guid eventsInterfaceIID = new System.Guid(new byte[] {
-	                                                                   (byte)0x8f, (byte)0x18, (byte)0x47, (byte)0xdf, (byte)0xdf, (byte)0xb1, (byte)0x78, (byte)0x4a, 
-	                                                                   (byte)0x8f, (byte)0x3b, (byte)0x17, (byte)0x4f, (byte)0x8a, (byte)0xfc, (byte)0x5, (byte)0x17});
+	                                                                   0x8f, 0x18, 0x47, 0xdf, 0xdf, 0xb1, 0x78, 0x4a, 
+	                                                                   0x8f, 0x3b, 0x17, 0x4f, 0x8a, 0xfc, 0x5, 0x17});
 	            m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceIID, out pConnectionPoint);
-	            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pConnectionPoint;
+	            m_ConnectionPoint = pConnectionPoint;
 	            m_aEventSinkHelpers = new System.Collections.ArrayList();
 	        }
 	        
