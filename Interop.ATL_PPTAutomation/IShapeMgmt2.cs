@@ -7,11 +7,11 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// Methods must stay in this exact order because COM calls through this interface by vtable slot.
 /// Inserting, removing or reordering a member shifts every later slot, so calls land on the wrong
-/// native method. TypeLibType 4096 marks the interface as dispatchable.
+/// native method. TypeLibType FDispatchable marks the interface as dispatchable.
 /// </summary>
 [Guid("F4C66482-7D34-44F9-B447-D2B8B6DDED70")]
 [ComImport]
-[TypeLibType(4096)]
+[TypeLibType(TypeLibTypeFlags.FDispatchable)]
 public interface IShapeMgmt2 : IShapeMgmt1
 {
   /// <summary>

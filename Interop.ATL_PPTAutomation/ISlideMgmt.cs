@@ -5,13 +5,13 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// TypeLibType 4160 is FDispatchable together with FDual, so the interface is callable through both
+/// TypeLibType is FDispatchable together with FDual, so the interface is callable through both
 /// the vtable and IDispatch. The DispIds must stay as they are, because late-bound callers resolve
 /// members by these numbers.
 /// </summary>
 [Guid("1D13207E-5DEC-4A56-B95E-33D6B2F5FFC1")]
 [ComImport]
-[TypeLibType(4160)]
+[TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual)]
 public interface ISlideMgmt
 {
   [MethodImpl(MethodImplOptions.InternalCall)]

@@ -11,7 +11,7 @@ using System.Runtime.InteropServices;
 /// </summary>
 [Guid("94D8C1F3-56FE-4EA7-B1B7-3DB8D42BF420")]
 [ComImport]
-[TypeLibType(4096)]
+[TypeLibType(TypeLibTypeFlags.FDispatchable)]
 public interface ISlideMgmt1 : ISlideMgmt
 {
   [MethodImpl(MethodImplOptions.InternalCall)]
