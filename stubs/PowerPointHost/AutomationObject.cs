@@ -89,7 +89,7 @@ namespace ATL_PPTAutomation
             if (format == ImageFormat.Jpeg)
             {
                 EncoderParameters quality = new EncoderParameters(1);
-                quality.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)jpegQuality);
+                quality.Param[0] = new EncoderParameter(Encoder.Quality, (long)jpegQuality);
                 image.Save(path, Array.Find(ImageCodecInfo.GetImageEncoders(), c => c.FormatID == ImageFormat.Jpeg.Guid), quality);
             }
             else
