@@ -357,7 +357,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             tempFolderPath += @"PowerFlashPoint\";
             sCustomAnimationXMLFilePath = tempFolderPath + "Temp\\CustomAnimationsXML.xml";
 
-            m_sSettingsXMLfile = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\PowerFlashPoint\settings.xml";
+            m_sSettingsXMLfile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\PowerFlashPoint\settings.xml";
 
             #region get PowerPointVersion
 
@@ -406,8 +406,8 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 // This must follow the slide size read from slide 1 and a prior SetSettings call,
                 // because it copies both into the converter.
                 SetSlideXmlHeaderAndBackgroundInfo();
-                SoundInfoManip objSoundInfoManip = new PFPSoundInfoManip.SoundInfoManip();
-                SoundInfoManip2007 objSoundInfoManip2007 = new PFPSoundInfoManip2007.SoundInfoManip2007();
+                SoundInfoManip objSoundInfoManip = new SoundInfoManip();
+                SoundInfoManip2007 objSoundInfoManip2007 = new SoundInfoManip2007();
 
                 SortedList slideInfoList = new SortedList();
                 SortedList swfCreatedMasterSldFilenameList = new SortedList(); 
@@ -448,26 +448,26 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
                     // The output folder is named after the output file without its extension and
                     // sits next to it. Example: C:\Out\Talk.swf gives C:\Out\Talk\.
-                    System.IO.Directory.CreateDirectory(outputFile);
+                    Directory.CreateDirectory(outputFile);
 
                     if (m_settings.CreateThumbnail == true)
                     {
                         localThumbOutputFile = outputFile + @"Thumbnails";
                         slideThumbnailFolder = tempFolderPath + "SlideThumb\\";
                         GeneralFunctions.AppendSlashIfNecessary(ref localThumbOutputFile);
-                        System.IO.Directory.CreateDirectory(localThumbOutputFile);
-                        System.IO.Directory.CreateDirectory(slideThumbnailFolder);
+                        Directory.CreateDirectory(localThumbOutputFile);
+                        Directory.CreateDirectory(slideThumbnailFolder);
                     }
 
                     // These folders are created only when at least one slide is being converted.
-                    System.IO.Directory.CreateDirectory(tempFolderPath + "Temp");
-                    System.IO.Directory.CreateDirectory(swfFolderPath);
-                    System.IO.Directory.CreateDirectory(tempFolderPath + "Temp\\Slides");
-                    System.IO.Directory.CreateDirectory(tempFolderPath + "Output\\Slides");
-                    System.IO.Directory.CreateDirectory(tempFolderPath + "Temp\\Thumbnails");
-                    System.IO.Directory.CreateDirectory(tempFolderPath + @"Output\SSWFPS");
-                    System.IO.Directory.CreateDirectory(tempFolderPath + @"Temp\SSWFPS");
-                    System.IO.Directory.CreateDirectory(tempFolderPath + @"Temp\Publish");
+                    Directory.CreateDirectory(tempFolderPath + "Temp");
+                    Directory.CreateDirectory(swfFolderPath);
+                    Directory.CreateDirectory(tempFolderPath + "Temp\\Slides");
+                    Directory.CreateDirectory(tempFolderPath + "Output\\Slides");
+                    Directory.CreateDirectory(tempFolderPath + "Temp\\Thumbnails");
+                    Directory.CreateDirectory(tempFolderPath + @"Output\SSWFPS");
+                    Directory.CreateDirectory(tempFolderPath + @"Temp\SSWFPS");
+                    Directory.CreateDirectory(tempFolderPath + @"Temp\Publish");
                     if (fRatio < 0)
                         fRatio = (float)0.3;
 
@@ -497,7 +497,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                             pptxAutomationOBj.StartAutomation();
                             pptxAutomationOBj.SaveCopyAsPPTX(m_sPFPFilePath);
 
-                            if (System.IO.File.Exists(m_sPFPFilePath))
+                            if (File.Exists(m_sPFPFilePath))
                             {
                                 UpdatePresentationStatus("Creating intermediate XML, please wait...");
                                 CommonClass objCommon = new CommonClass();
@@ -506,15 +506,15 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                                 m_sPFPFilePath2007 = m_sPFPFilePath.Replace("zip", "pptx");
                                 // Overwrites the Modified.pptx of an earlier run, which stays when
                                 // ClearTempFolders leaves the temp tree (install folder checks).
-                                System.IO.File.Copy(m_sPFPFilePath, m_sPFPFilePath.Replace("zip", "pptx"), true);
-                                System.IO.File.Delete(m_sPFPFilePath);
+                                File.Copy(m_sPFPFilePath, m_sPFPFilePath.Replace("zip", "pptx"), true);
+                                File.Delete(m_sPFPFilePath);
 
                                 // The media folder is created if missing. Transition sound names
                                 // read from the intermediate XML are later prefixed with this
                                 // path.
                                 m_sPFPMediaPath = m_sPFPTempFolder + @"PowerFlashPoint\Temp\Publish\Modified\ppt\media\";
-                                if (!System.IO.Directory.Exists(m_sPFPMediaPath))
-                                    System.IO.Directory.CreateDirectory(m_sPFPMediaPath);
+                                if (!Directory.Exists(m_sPFPMediaPath))
+                                    Directory.CreateDirectory(m_sPFPMediaPath);
                             }
 
                         }
@@ -671,7 +671,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                         #region Slide list information cretaion (SlideListInfo.xml)
                         Regex objRegEx = null;
                         string rightSlideOutTxt = "";
-                        objRegEx = new System.Text.RegularExpressions.Regex(@"\s+");
+                        objRegEx = new Regex(@"\s+");
                         try
                         {
                             string outlineText = SlideObj.SlideOutlineText;
@@ -907,8 +907,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                         }
                         else
                         {
-                            Exception exThrown =   new Exception(exceOnPresCreation.Message);
-                            throw exThrown;
+                            throw new Exception(exceOnPresCreation.Message);
                         }
                     }
                     #endregion
@@ -1197,11 +1196,11 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             string slidesSource = tempFolderPath + @"Output\Slides";
             string slidesDestination = destinationPath + "Slides";
 
-            System.IO.Directory.CreateDirectory(slidesDestination);
+            Directory.CreateDirectory(slidesDestination);
 
             // Only .swf files directly in Output\Slides are copied, which includes the Master
             // movies. Existing files are overwritten.
-            string[] files = System.IO.Directory.GetFiles(slidesSource, "*.swf");
+            string[] files = Directory.GetFiles(slidesSource, "*.swf");
             string destFileName;
             foreach (string fil in files)
             {
@@ -1237,7 +1236,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
         /// </summary>
         private void PublishCurrentPresentation()
         {
-            System.IO.Directory.CreateDirectory(tempFolderPath + @"Temp\Publish");
+            Directory.CreateDirectory(tempFolderPath + @"Temp\Publish");
             if (m_iPowerPointVersion < 12)
             {
                 Common objCommon = new Common();
@@ -1468,12 +1467,12 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             // The class of the ImageLib server (ProgID "ImageLib.image"), named directly: no COM
             // class lookup by ProgID here.
             Type imgType = typeof(IMAGELIBLib.imageClass);
-            object imgObj = System.Activator.CreateInstance(imgType);
+            object imgObj = Activator.CreateInstance(imgType);
             object[] parameters = new object[2];
             parameters[0] = slideFolderPath;
             parameters[1] = jpgCompression;
             imgType.InvokeMember("SetJepgQualityForAllFiles",
-                                 System.Reflection.BindingFlags.InvokeMethod,
+                                 BindingFlags.InvokeMethod,
                                  null,
                                  imgObj,
                                  parameters);
@@ -1545,12 +1544,12 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             jpgCompression = (60 * jpgCompression) / 100;
 
             Type imgType = typeof(IMAGELIBLib.imageClass);
-            object imgObj = System.Activator.CreateInstance(imgType);
+            object imgObj = Activator.CreateInstance(imgType);
             object[] parameters = new object[2];
             parameters[0] = slideThumbFolderPath;
             parameters[1] = jpgCompression;
             imgType.InvokeMember("SetJepgQualityForAllFiles",
-                                 System.Reflection.BindingFlags.InvokeMethod,
+                                 BindingFlags.InvokeMethod,
                                  null,
                                  imgObj,
                                  parameters);
@@ -1705,14 +1704,14 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 hex = this.BgColor ;
                 // BgColor is read as a packed 0xAARRGGBB value. Example: 0x336699 (3368601) gives
                 // R 51, G 102, B 153.
-                System.Drawing.Color bg = Color.FromArgb(hex);
+                Color bg = Color.FromArgb(hex);
                 red = bg.R.ToString();
                 green = bg.G.ToString();
                 blue = bg.B.ToString();
                 name = bg.Name;
             }
 
-            public System.Drawing.Color GetBackColor()
+            public Color GetBackColor()
             {
                 Color bgColor = new Color();
 
@@ -1722,7 +1721,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
                 // Any alpha in BgColor is dropped here; the colour is rebuilt from the three
                 // channels only.
-                bgColor = System.Drawing.Color.FromArgb(int.Parse(red), int.Parse(green), int.Parse(blue));
+                bgColor = Color.FromArgb(int.Parse(red), int.Parse(green), int.Parse(blue));
                 return bgColor;
             }
         }
