@@ -327,7 +327,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
         {
             //Variables for the entire conversion process
             string swfFolderPath;
-            string demofontSWFFile = "";
+            string fontSWFFile = "";
             pptToXMLConverter = new PPTtoXMLConversion();
             xmlToFlashConverter = new XMLToFlashConverter();
             string outputFile = "";
@@ -349,7 +349,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             slideHeight = (int)objSlideMgmt.SlideHeight;
             // Registering PowerPoint to XML callback method
             pptToXMLConverter.OnElementProcessing += new ElementProcessing(this.OnConvertPPTToXML);
-            pptToXMLConverter.OnShapeProcessing += new ShapeProcessing(OnConvertPPTToXML2);
+            pptToXMLConverter.OnShapeProcessing += new ShapeProcessing(OnConvertPPTToXMLShape);
 
             // Get temp working folder
             tempFolderPath = Path.GetTempPath();
@@ -361,10 +361,10 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
             #region get PowerPointVersion
 
-            Common commonOBj = new CommonClass();
-            commonOBj.StartAutomation();
+            Common commonObj = new CommonClass();
+            commonObj.StartAutomation();
 
-            m_iPowerPointVersion = commonOBj.PowerPointVersionNumber;
+            m_iPowerPointVersion = commonObj.PowerPointVersionNumber;
 
             #endregion
             // Entire flash conversion process
@@ -415,7 +415,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 #region Set private variables
                 bool slideWithAutoTiming = false;
                 swfFolderPath = tempFolderPath + "Output";
-                demofontSWFFile = tempFolderPath + @"Temp\font.swf";
+                fontSWFFile = tempFolderPath + @"Temp\font.swf";
                 
                 try
                 {
@@ -489,13 +489,13 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                             m_sPFPIntermediateXmlPath = m_sPFPTempFolder + @"PowerFlashPoint\Temp\IntermediateXMLPPTXDetails.xml";
                             m_sPFPFilePath = m_sPFPTempFolder + "PowerFlashPoint\\Temp\\Publish\\Modified.pptx";
                             
-                            ATL_PPTXAutomation.Common pptxAutomationOBj = new ATL_PPTXAutomation.CommonClass();
+                            ATL_PPTXAutomation.Common pptxAutomationObj = new ATL_PPTXAutomation.CommonClass();
 
                             // The copy is saved under a .zip name. After the intermediate XML is
                             // built, it is copied to a .pptx name and the .zip is deleted.
                             m_sPFPFilePath = m_sPFPFilePath.Replace(".pptx", ".zip");
-                            pptxAutomationOBj.StartAutomation();
-                            pptxAutomationOBj.SaveCopyAsPPTX(m_sPFPFilePath);
+                            pptxAutomationObj.StartAutomation();
+                            pptxAutomationObj.SaveCopyAsPPTX(m_sPFPFilePath);
 
                             if (File.Exists(m_sPFPFilePath))
                             {
@@ -584,7 +584,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
                     //Create font SWF in the form of Symbol
                     if (m_settings.createSingleSWFperSlide == false)
-                        CreateFontEmbedsSWFforAllSlides(demofontSWFFile);
+                        CreateFontEmbedsSWFforAllSlides(fontSWFFile);
                     #endregion
 
                     SlideMgmt SlideObj = new SlideMgmtClass();
@@ -736,7 +736,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                         {
                             // This overwrites the shared font movie with the fonts of this slide
                             // before the slide is converted.
-                            CreateFontEmbedsSWFforThisSlide(demofontSWFFile, slideIndex);
+                            CreateFontEmbedsSWFforThisSlide(fontSWFFile, slideIndex);
                         }
 
                         UpdateSlideStatus("Processing slide items...", m_iCurrentShapeIndex);
@@ -1327,15 +1327,15 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                         // To get the custom layout index
                         if (m_iPowerPointVersion >= 12)
                         {
-                            ATL_PPTXAutomation.SlideMgmt objSlideMgmt2 = new ATL_PPTXAutomation.SlideMgmtClass();
-                            objSlideMgmt2.StartAutomation();
+                            ATL_PPTXAutomation.SlideMgmt objPptxSlideMgmt = new ATL_PPTXAutomation.SlideMgmtClass();
+                            objPptxSlideMgmt.StartAutomation();
                             
                             try
                             {
                                 // If the custom layout index cannot be read, it keeps its default
                                 // value.
-                                objSlideMgmt2.CurrentSlide = (short)index;
-                                slideInfo.customLayoutIndex = objSlideMgmt2.CustomLayoutIndex;
+                                objPptxSlideMgmt.CurrentSlide = (short)index;
+                                slideInfo.customLayoutIndex = objPptxSlideMgmt.CustomLayoutIndex;
                             }
                             catch { }
                         }
@@ -1356,7 +1356,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
         {
             CommonClass commonObj = new CommonClass();
             string publishFolder = tempFolderPath + @"Temp\Publish\Original_files";
-            string maincalsequenceformatfilepath = installFolder + @"SupportFiles\PPT_CustomAnimations.ini";
+            string effectInfoDatabaseFilePath = installFolder + @"SupportFiles\PPT_CustomAnimations.ini";
             
             commonObj.StartAutomation();
             commonObj.PublishedPath = publishFolder;
@@ -1365,11 +1365,11 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             // intermediate XML.
             if (m_iPowerPointVersion < 12)
             {
-                commonObj.CreateMainSequenceInfoXMLFile(maincalsequenceformatfilepath, sCustomAnimationXMLFilePath);
+                commonObj.CreateMainSequenceInfoXMLFile(effectInfoDatabaseFilePath, sCustomAnimationXMLFilePath);
             }
             else 
             {
-                commonObj.CreateMainSequenceInfoXMLUsingIntermediateXML2007(maincalsequenceformatfilepath, sCustomAnimationXMLFilePath, m_sPFPIntermediateXmlPath);
+                commonObj.CreateMainSequenceInfoXMLUsingIntermediateXML2007(effectInfoDatabaseFilePath, sCustomAnimationXMLFilePath, m_sPFPIntermediateXmlPath);
             }
         }
 
@@ -1379,7 +1379,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             string xmlToSWFOutputFile = "";
             string imageFile = "";
 
-            MasterSlideXmlCreator xmlCreater = new MasterSlideXmlCreator();
+            MasterSlideXmlCreator xmlCreator = new MasterSlideXmlCreator();
             SlideInfo slideInfo = (SlideInfo)slideInfoList.GetByIndex(index);
 
             // Master slide movies are built once per distinct fileNameForMasterSlide. The first
@@ -1409,7 +1409,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                     // pass.
                     imageFile = tempFolderPath + @"Temp\Slides\SlideBackgroundImag.jpg";
 
-                    xmlCreater.SetInfo(slideWidth, slideHeight,
+                    xmlCreator.SetInfo(slideWidth, slideHeight,
                                         byte.Parse(m_settings.version),
                                         float.Parse(m_settings.FlashMovieFrameRate), int.Parse(m_settings.jpegQuality));
 
@@ -1417,10 +1417,10 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
                     m_settings.GetBackColor(ref red, ref green, ref blue, ref name);
 
-                    xmlCreater.SetBackgroundColor(int.Parse(red), int.Parse(green), int.Parse(blue));
+                    xmlCreator.SetBackgroundColor(int.Parse(red), int.Parse(green), int.Parse(blue));
 
 
-                    xmlCreater.CreateFlashXML(pptToXMLOutputFile, imageFile);
+                    xmlCreator.CreateFlashXML(pptToXMLOutputFile, imageFile);
 
                     xmlToSWFOutputFile = tempFolderPath + @"Output\Slides\" + slideInfo.languageIndependentFileNameForMaster + ".swf";
 
@@ -1581,11 +1581,11 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 xmlToFlashConverter.StartConversion();
                 xmlToFlashConverter.OnObjectConversion -= new ObjectConversion(this.OnConvertXMLToFlash);
             }
-            catch (Exception onErrorInCreatingStrp)
+            catch (Exception onErrorInCreatingStrip)
             {
                 if (m_bStandAloneMode == false)
                 {
-                    m_sPFPErrorMessage = onErrorInCreatingStrp.Message;
+                    m_sPFPErrorMessage = onErrorInCreatingStrip.Message;
                 }
                 else
                 {
@@ -1593,7 +1593,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                     // ConvertPowerPointToFlash, which records the message and returns 0 before the
                     // presentation movie is built. Otherwise the error is only stored and the
                     // slide list strip is still attempted.
-                    throw onErrorInCreatingStrp;
+                    throw onErrorInCreatingStrip;
                 }
             }
             #endregion
@@ -1619,17 +1619,17 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 xmlToFlashConverter.StartConversion();
                 xmlToFlashConverter.OnObjectConversion -= new ObjectConversion(this.OnConvertXMLToFlash);
             }
-            catch (Exception onErrorInCreatingStrp)
+            catch (Exception onErrorInCreatingStrip)
             {
                 if (m_bStandAloneMode == false)
                 {
-                    MessageBox.Show(onErrorInCreatingStrp.Message);
+                    MessageBox.Show(onErrorInCreatingStrip.Message);
                 }
                 else
                 {
                     // In standalone mode this ends the conversion through the outer catch, which
                     // returns 0. Otherwise the message is shown and the conversion goes on.
-                    throw onErrorInCreatingStrp;
+                    throw onErrorInCreatingStrip;
                 }
             }
             #endregion
@@ -1647,14 +1647,14 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
         /// <summary>
         /// Status lines carry the last shape index reported by the converter through
-        /// OnConvertPPTToXML2.
+        /// OnConvertPPTToXMLShape.
         /// </summary>
         private void OnConvertPPTToXML(string message)
         {
             UpdateSlideStatus(message, m_iCurrentShapeIndex);
         }
 
-        private void OnConvertPPTToXML2(int index)
+        private void OnConvertPPTToXMLShape(int index)
         {
             m_iCurrentShapeIndex = index;
         }
