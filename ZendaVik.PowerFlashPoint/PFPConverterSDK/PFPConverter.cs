@@ -1008,7 +1008,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 string tmpExeFile = xmlOut + localFilePathWithOutFileName + ".exe";
                 try
                 {
-                    SWFScoutLibSupporter.SavAsExe(tmpSWFFile, tmpExeFile, installFolder + "SupportFiles\\SAFlashPlayer.exe");
+                    SWFScoutLibSupporter.SaveAsExe(tmpSWFFile, tmpExeFile, installFolder + "SupportFiles\\SAFlashPlayer.exe");
                 }
                 catch (Exception onErrorInSavingEXE)
                 {
@@ -1084,7 +1084,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             // The player background and the 785x540 movie size are fixed. Only the embedded
             // presentation uses the slide size and colour.
             playerInfo.bgColor = Color.FromArgb(55, 92, 149);
-            playerInfo.inculdeThumbStrip = includeThumbs;
+            playerInfo.includeThumbStrip = includeThumbs;
             float frameRate = float.Parse(m_settings.FlashMovieFrameRate);
             byte version = byte.Parse(m_settings.version);
             bool compressed = m_settings.compressed;

@@ -34,7 +34,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			}
 			writer.AddPlaceObjectNode("PresentationID", "pres", "2", "Sprite", true);
 
-			if (playerInfo.inculdeThumbStrip)
+			if (playerInfo.includeThumbStrip)
 			{
 				writer.AddExtSpriteNode("ThumbStripID", playerInfo.thumbStripSWFFileName);
 				writer.AddPlaceObjectNode("ThumbStripID", "thumbStrip", "4", "Sprite", true);

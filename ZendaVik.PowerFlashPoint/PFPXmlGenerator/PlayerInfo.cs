@@ -18,7 +18,7 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 		public string presentationSWFFileName;
 		/// <summary>Slide size of the presentation.</summary>
 		public Size presentationSize;
-		public bool inculdeThumbStrip;
+		public bool includeThumbStrip;
 		public string thumbStripSWFFileName;
 		public string slideListStripSWFFileName;
 		/// <summary>True when the player is built for the standalone executable.</summary>
