@@ -1,5 +1,6 @@
 using System.Drawing;
 using ZendaVik.Utils.FlashConverter;
+using ZendaVik.PowerFlashPoint.PowerPointToXMLConverter;
 
 namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 {
@@ -30,8 +31,8 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 			shapeInfo.id = "MasterBkgShpID";
 			shapeInfo.rectangle = new Rectangle(0, 0, m_movieAttributes.width, m_movieAttributes.height);
 			shapeInfo.fillInfo = new FillStyleNodeInfo();
-			shapeInfo.fillInfo.style = "2";
-			shapeInfo.fillInfo.imageFillMode = 1;
+			shapeInfo.fillInfo.style = PPTtoXMLConstants.ShapeFillStyleImage;
+			shapeInfo.fillInfo.imageFillMode = PPTtoXMLConstants.ShapeImageFillModeStretch;
 			shapeInfo.fillInfo.imageFileName = backgroundImageFile;
 			writer.AddRectangleShapeNode(shapeInfo);
 			writer.AddPlaceObjectNode(shapeInfo.id, "1", "Shape", true);

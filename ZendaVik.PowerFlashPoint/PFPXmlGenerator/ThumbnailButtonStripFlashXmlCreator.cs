@@ -4,6 +4,7 @@ using System.Xml;
 using ZendaVik.Utils.FlashConverter;
 using ZendaVik.Utils.GeneralFunctions;
 using ZendaVik.PowerFlashPoint.PFPGeneralFunctions;
+using ZendaVik.PowerFlashPoint.PowerPointToXMLConverter;
 
 namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 {
@@ -72,8 +73,8 @@ namespace ZendaVik.PowerFlashPoint.PFPXmlGenerator
 				thumbInfo.id = "Thumb" + n;
 				thumbInfo.rectangle = new Rectangle(0, 0, info.ButtonWidth - 4, info.ButtonHeight - 4);
 				thumbInfo.fillInfo = new FillStyleNodeInfo();
-				thumbInfo.fillInfo.style = "2";
-				thumbInfo.fillInfo.imageFillMode = 1;
+				thumbInfo.fillInfo.style = PPTtoXMLConstants.ShapeFillStyleImage;
+				thumbInfo.fillInfo.imageFillMode = PPTtoXMLConstants.ShapeImageFillModeStretch;
 				thumbInfo.fillInfo.imageFileName = thumbnailFolder + "Slide" + n + ".jpg";
 				writer.AddRectangleShapeNode(thumbInfo);
 
