@@ -327,7 +327,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
         {
             //Variables for the entire conversion process
             string swfFolderPath;
-            string demofontSWFFile = "";
+            string fontSWFFile = "";
             pptToXMLConverter = new PPTtoXMLConversion();
             xmlToFlashConverter = new XMLToFlashConverter();
             string outputFile = "";
@@ -349,7 +349,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             slideHeight = (int)objSlideMgmt.SlideHeight;
             // Registering PowerPoint to XML callback method
             pptToXMLConverter.OnElementProcessing += new ElementProcessing(this.OnConvertPPTToXML);
-            pptToXMLConverter.OnShapeProcessing += new ShapeProcessing(OnConvertPPTToXML2);
+            pptToXMLConverter.OnShapeProcessing += new ShapeProcessing(OnConvertPPTToXMLShape);
 
             // Get temp working folder
             tempFolderPath = Path.GetTempPath();
@@ -357,14 +357,14 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             tempFolderPath += @"PowerFlashPoint\";
             sCustomAnimationXMLFilePath = tempFolderPath + "Temp\\CustomAnimationsXML.xml";
 
-            m_sSettingsXMLfile = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\PowerFlashPoint\settings.xml";
+            m_sSettingsXMLfile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\PowerFlashPoint\settings.xml";
 
             #region get PowerPointVersion
 
-            Common commonOBj = new CommonClass();
-            commonOBj.StartAutomation();
+            Common commonObj = new CommonClass();
+            commonObj.StartAutomation();
 
-            m_iPowerPointVersion = commonOBj.PowerPointVersionNumber;
+            m_iPowerPointVersion = commonObj.PowerPointVersionNumber;
 
             #endregion
             // Entire flash conversion process
@@ -406,8 +406,8 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 // This must follow the slide size read from slide 1 and a prior SetSettings call,
                 // because it copies both into the converter.
                 SetSlideXmlHeaderAndBackgroundInfo();
-                SoundInfoManip objSoundInfoManip = new PFPSoundInfoManip.SoundInfoManip();
-                SoundInfoManip2007 objSoundInfoManip2007 = new PFPSoundInfoManip2007.SoundInfoManip2007();
+                SoundInfoManip objSoundInfoManip = new SoundInfoManip();
+                SoundInfoManip2007 objSoundInfoManip2007 = new SoundInfoManip2007();
 
                 SortedList slideInfoList = new SortedList();
                 SortedList swfCreatedMasterSldFilenameList = new SortedList(); 
@@ -415,7 +415,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 #region Set private variables
                 bool slideWithAutoTiming = false;
                 swfFolderPath = tempFolderPath + "Output";
-                demofontSWFFile = tempFolderPath + @"Temp\font.swf";
+                fontSWFFile = tempFolderPath + @"Temp\font.swf";
                 
                 try
                 {
@@ -448,26 +448,26 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
                     // The output folder is named after the output file without its extension and
                     // sits next to it. Example: C:\Out\Talk.swf gives C:\Out\Talk\.
-                    System.IO.Directory.CreateDirectory(outputFile);
+                    Directory.CreateDirectory(outputFile);
 
                     if (m_settings.CreateThumbnail == true)
                     {
                         localThumbOutputFile = outputFile + @"Thumbnails";
                         slideThumbnailFolder = tempFolderPath + "SlideThumb\\";
                         GeneralFunctions.AppendSlashIfNecessary(ref localThumbOutputFile);
-                        System.IO.Directory.CreateDirectory(localThumbOutputFile);
-                        System.IO.Directory.CreateDirectory(slideThumbnailFolder);
+                        Directory.CreateDirectory(localThumbOutputFile);
+                        Directory.CreateDirectory(slideThumbnailFolder);
                     }
 
                     // These folders are created only when at least one slide is being converted.
-                    System.IO.Directory.CreateDirectory(tempFolderPath + "Temp");
-                    System.IO.Directory.CreateDirectory(swfFolderPath);
-                    System.IO.Directory.CreateDirectory(tempFolderPath + "Temp\\Slides");
-                    System.IO.Directory.CreateDirectory(tempFolderPath + "Output\\Slides");
-                    System.IO.Directory.CreateDirectory(tempFolderPath + "Temp\\Thumbnails");
-                    System.IO.Directory.CreateDirectory(tempFolderPath + @"Output\SSWFPS");
-                    System.IO.Directory.CreateDirectory(tempFolderPath + @"Temp\SSWFPS");
-                    System.IO.Directory.CreateDirectory(tempFolderPath + @"Temp\Publish");
+                    Directory.CreateDirectory(tempFolderPath + "Temp");
+                    Directory.CreateDirectory(swfFolderPath);
+                    Directory.CreateDirectory(tempFolderPath + "Temp\\Slides");
+                    Directory.CreateDirectory(tempFolderPath + "Output\\Slides");
+                    Directory.CreateDirectory(tempFolderPath + "Temp\\Thumbnails");
+                    Directory.CreateDirectory(tempFolderPath + @"Output\SSWFPS");
+                    Directory.CreateDirectory(tempFolderPath + @"Temp\SSWFPS");
+                    Directory.CreateDirectory(tempFolderPath + @"Temp\Publish");
                     if (fRatio < 0)
                         fRatio = (float)0.3;
 
@@ -489,15 +489,15 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                             m_sPFPIntermediateXmlPath = m_sPFPTempFolder + @"PowerFlashPoint\Temp\IntermediateXMLPPTXDetails.xml";
                             m_sPFPFilePath = m_sPFPTempFolder + "PowerFlashPoint\\Temp\\Publish\\Modified.pptx";
                             
-                            ATL_PPTXAutomation.Common pptxAutomationOBj = new ATL_PPTXAutomation.CommonClass();
+                            ATL_PPTXAutomation.Common pptxAutomationObj = new ATL_PPTXAutomation.CommonClass();
 
                             // The copy is saved under a .zip name. After the intermediate XML is
                             // built, it is copied to a .pptx name and the .zip is deleted.
                             m_sPFPFilePath = m_sPFPFilePath.Replace(".pptx", ".zip");
-                            pptxAutomationOBj.StartAutomation();
-                            pptxAutomationOBj.SaveCopyAsPPTX(m_sPFPFilePath);
+                            pptxAutomationObj.StartAutomation();
+                            pptxAutomationObj.SaveCopyAsPPTX(m_sPFPFilePath);
 
-                            if (System.IO.File.Exists(m_sPFPFilePath))
+                            if (File.Exists(m_sPFPFilePath))
                             {
                                 UpdatePresentationStatus("Creating intermediate XML, please wait...");
                                 CommonClass objCommon = new CommonClass();
@@ -506,15 +506,15 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                                 m_sPFPFilePath2007 = m_sPFPFilePath.Replace("zip", "pptx");
                                 // Overwrites the Modified.pptx of an earlier run, which stays when
                                 // ClearTempFolders leaves the temp tree (install folder checks).
-                                System.IO.File.Copy(m_sPFPFilePath, m_sPFPFilePath.Replace("zip", "pptx"), true);
-                                System.IO.File.Delete(m_sPFPFilePath);
+                                File.Copy(m_sPFPFilePath, m_sPFPFilePath.Replace("zip", "pptx"), true);
+                                File.Delete(m_sPFPFilePath);
 
                                 // The media folder is created if missing. Transition sound names
                                 // read from the intermediate XML are later prefixed with this
                                 // path.
                                 m_sPFPMediaPath = m_sPFPTempFolder + @"PowerFlashPoint\Temp\Publish\Modified\ppt\media\";
-                                if (!System.IO.Directory.Exists(m_sPFPMediaPath))
-                                    System.IO.Directory.CreateDirectory(m_sPFPMediaPath);
+                                if (!Directory.Exists(m_sPFPMediaPath))
+                                    Directory.CreateDirectory(m_sPFPMediaPath);
                             }
 
                         }
@@ -584,7 +584,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
                     //Create font SWF in the form of Symbol
                     if (m_settings.createSingleSWFperSlide == false)
-                        CreateFontEmbedsSWFforAllSlides(demofontSWFFile);
+                        CreateFontEmbedsSWFforAllSlides(fontSWFFile);
                     #endregion
 
                     SlideMgmt SlideObj = new SlideMgmtClass();
@@ -671,7 +671,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                         #region Slide list information cretaion (SlideListInfo.xml)
                         Regex objRegEx = null;
                         string rightSlideOutTxt = "";
-                        objRegEx = new System.Text.RegularExpressions.Regex(@"\s+");
+                        objRegEx = new Regex(@"\s+");
                         try
                         {
                             string outlineText = SlideObj.SlideOutlineText;
@@ -736,7 +736,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                         {
                             // This overwrites the shared font movie with the fonts of this slide
                             // before the slide is converted.
-                            CreateFontEmbedsSWFforThisSlide(demofontSWFFile, slideIndex);
+                            CreateFontEmbedsSWFforThisSlide(fontSWFFile, slideIndex);
                         }
 
                         UpdateSlideStatus("Processing slide items...", m_iCurrentShapeIndex);
@@ -907,8 +907,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                         }
                         else
                         {
-                            Exception exThrown =   new Exception(exceOnPresCreation.Message);
-                            throw exThrown;
+                            throw new Exception(exceOnPresCreation.Message);
                         }
                     }
                     #endregion
@@ -1009,7 +1008,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 string tmpExeFile = xmlOut + localFilePathWithOutFileName + ".exe";
                 try
                 {
-                    SWFScoutLibSupporter.SavAsExe(tmpSWFFile, tmpExeFile, installFolder + "SupportFiles\\SAFlashPlayer.exe");
+                    SWFScoutLibSupporter.SaveAsExe(tmpSWFFile, tmpExeFile, installFolder + "SupportFiles\\SAFlashPlayer.exe");
                 }
                 catch (Exception onErrorInSavingEXE)
                 {
@@ -1085,7 +1084,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             // The player background and the 785x540 movie size are fixed. Only the embedded
             // presentation uses the slide size and colour.
             playerInfo.bgColor = Color.FromArgb(55, 92, 149);
-            playerInfo.inculdeThumbStrip = includeThumbs;
+            playerInfo.includeThumbStrip = includeThumbs;
             float frameRate = float.Parse(m_settings.FlashMovieFrameRate);
             byte version = byte.Parse(m_settings.version);
             bool compressed = m_settings.compressed;
@@ -1197,11 +1196,11 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             string slidesSource = tempFolderPath + @"Output\Slides";
             string slidesDestination = destinationPath + "Slides";
 
-            System.IO.Directory.CreateDirectory(slidesDestination);
+            Directory.CreateDirectory(slidesDestination);
 
             // Only .swf files directly in Output\Slides are copied, which includes the Master
             // movies. Existing files are overwritten.
-            string[] files = System.IO.Directory.GetFiles(slidesSource, "*.swf");
+            string[] files = Directory.GetFiles(slidesSource, "*.swf");
             string destFileName;
             foreach (string fil in files)
             {
@@ -1237,7 +1236,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
         /// </summary>
         private void PublishCurrentPresentation()
         {
-            System.IO.Directory.CreateDirectory(tempFolderPath + @"Temp\Publish");
+            Directory.CreateDirectory(tempFolderPath + @"Temp\Publish");
             if (m_iPowerPointVersion < 12)
             {
                 Common objCommon = new Common();
@@ -1328,15 +1327,15 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                         // To get the custom layout index
                         if (m_iPowerPointVersion >= 12)
                         {
-                            ATL_PPTXAutomation.SlideMgmt objSlideMgmt2 = new ATL_PPTXAutomation.SlideMgmtClass();
-                            objSlideMgmt2.StartAutomation();
+                            ATL_PPTXAutomation.SlideMgmt objPptxSlideMgmt = new ATL_PPTXAutomation.SlideMgmtClass();
+                            objPptxSlideMgmt.StartAutomation();
                             
                             try
                             {
                                 // If the custom layout index cannot be read, it keeps its default
                                 // value.
-                                objSlideMgmt2.CurrentSlide = (short)index;
-                                slideInfo.customLayoutIndex = objSlideMgmt2.CustomLayoutIndex;
+                                objPptxSlideMgmt.CurrentSlide = (short)index;
+                                slideInfo.customLayoutIndex = objPptxSlideMgmt.CustomLayoutIndex;
                             }
                             catch { }
                         }
@@ -1357,7 +1356,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
         {
             CommonClass commonObj = new CommonClass();
             string publishFolder = tempFolderPath + @"Temp\Publish\Original_files";
-            string maincalsequenceformatfilepath = installFolder + @"SupportFiles\PPT_CustomAnimations.ini";
+            string effectInfoDatabaseFilePath = installFolder + @"SupportFiles\PPT_CustomAnimations.ini";
             
             commonObj.StartAutomation();
             commonObj.PublishedPath = publishFolder;
@@ -1366,11 +1365,11 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             // intermediate XML.
             if (m_iPowerPointVersion < 12)
             {
-                commonObj.CreateMainSequenceInfoXMLFile(maincalsequenceformatfilepath, sCustomAnimationXMLFilePath);
+                commonObj.CreateMainSequenceInfoXMLFile(effectInfoDatabaseFilePath, sCustomAnimationXMLFilePath);
             }
             else 
             {
-                commonObj.CreateMainSequenceInfoXMLUsingIntermediateXML2007(maincalsequenceformatfilepath, sCustomAnimationXMLFilePath, m_sPFPIntermediateXmlPath);
+                commonObj.CreateMainSequenceInfoXMLUsingIntermediateXML2007(effectInfoDatabaseFilePath, sCustomAnimationXMLFilePath, m_sPFPIntermediateXmlPath);
             }
         }
 
@@ -1380,7 +1379,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             string xmlToSWFOutputFile = "";
             string imageFile = "";
 
-            MasterSlideXmlCreator xmlCreater = new MasterSlideXmlCreator();
+            MasterSlideXmlCreator xmlCreator = new MasterSlideXmlCreator();
             SlideInfo slideInfo = (SlideInfo)slideInfoList.GetByIndex(index);
 
             // Master slide movies are built once per distinct fileNameForMasterSlide. The first
@@ -1410,7 +1409,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                     // pass.
                     imageFile = tempFolderPath + @"Temp\Slides\SlideBackgroundImag.jpg";
 
-                    xmlCreater.SetInfo(slideWidth, slideHeight,
+                    xmlCreator.SetInfo(slideWidth, slideHeight,
                                         byte.Parse(m_settings.version),
                                         float.Parse(m_settings.FlashMovieFrameRate), int.Parse(m_settings.jpegQuality));
 
@@ -1418,10 +1417,10 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
                     m_settings.GetBackColor(ref red, ref green, ref blue, ref name);
 
-                    xmlCreater.SetBackgroundColor(int.Parse(red), int.Parse(green), int.Parse(blue));
+                    xmlCreator.SetBackgroundColor(int.Parse(red), int.Parse(green), int.Parse(blue));
 
 
-                    xmlCreater.CreateFlashXML(pptToXMLOutputFile, imageFile);
+                    xmlCreator.CreateFlashXML(pptToXMLOutputFile, imageFile);
 
                     xmlToSWFOutputFile = tempFolderPath + @"Output\Slides\" + slideInfo.languageIndependentFileNameForMaster + ".swf";
 
@@ -1468,12 +1467,12 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             // The class of the ImageLib server (ProgID "ImageLib.image"), named directly: no COM
             // class lookup by ProgID here.
             Type imgType = typeof(IMAGELIBLib.imageClass);
-            object imgObj = System.Activator.CreateInstance(imgType);
+            object imgObj = Activator.CreateInstance(imgType);
             object[] parameters = new object[2];
             parameters[0] = slideFolderPath;
             parameters[1] = jpgCompression;
             imgType.InvokeMember("SetJepgQualityForAllFiles",
-                                 System.Reflection.BindingFlags.InvokeMethod,
+                                 BindingFlags.InvokeMethod,
                                  null,
                                  imgObj,
                                  parameters);
@@ -1545,12 +1544,12 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             jpgCompression = (60 * jpgCompression) / 100;
 
             Type imgType = typeof(IMAGELIBLib.imageClass);
-            object imgObj = System.Activator.CreateInstance(imgType);
+            object imgObj = Activator.CreateInstance(imgType);
             object[] parameters = new object[2];
             parameters[0] = slideThumbFolderPath;
             parameters[1] = jpgCompression;
             imgType.InvokeMember("SetJepgQualityForAllFiles",
-                                 System.Reflection.BindingFlags.InvokeMethod,
+                                 BindingFlags.InvokeMethod,
                                  null,
                                  imgObj,
                                  parameters);
@@ -1582,11 +1581,11 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 xmlToFlashConverter.StartConversion();
                 xmlToFlashConverter.OnObjectConversion -= new ObjectConversion(this.OnConvertXMLToFlash);
             }
-            catch (Exception onErrorInCreatingStrp)
+            catch (Exception onErrorInCreatingStrip)
             {
                 if (m_bStandAloneMode == false)
                 {
-                    m_sPFPErrorMessage = onErrorInCreatingStrp.Message;
+                    m_sPFPErrorMessage = onErrorInCreatingStrip.Message;
                 }
                 else
                 {
@@ -1594,7 +1593,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                     // ConvertPowerPointToFlash, which records the message and returns 0 before the
                     // presentation movie is built. Otherwise the error is only stored and the
                     // slide list strip is still attempted.
-                    throw onErrorInCreatingStrp;
+                    throw onErrorInCreatingStrip;
                 }
             }
             #endregion
@@ -1620,17 +1619,17 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 xmlToFlashConverter.StartConversion();
                 xmlToFlashConverter.OnObjectConversion -= new ObjectConversion(this.OnConvertXMLToFlash);
             }
-            catch (Exception onErrorInCreatingStrp)
+            catch (Exception onErrorInCreatingStrip)
             {
                 if (m_bStandAloneMode == false)
                 {
-                    MessageBox.Show(onErrorInCreatingStrp.Message);
+                    MessageBox.Show(onErrorInCreatingStrip.Message);
                 }
                 else
                 {
                     // In standalone mode this ends the conversion through the outer catch, which
                     // returns 0. Otherwise the message is shown and the conversion goes on.
-                    throw onErrorInCreatingStrp;
+                    throw onErrorInCreatingStrip;
                 }
             }
             #endregion
@@ -1648,14 +1647,14 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
         /// <summary>
         /// Status lines carry the last shape index reported by the converter through
-        /// OnConvertPPTToXML2.
+        /// OnConvertPPTToXMLShape.
         /// </summary>
         private void OnConvertPPTToXML(string message)
         {
             UpdateSlideStatus(message, m_iCurrentShapeIndex);
         }
 
-        private void OnConvertPPTToXML2(int index)
+        private void OnConvertPPTToXMLShape(int index)
         {
             m_iCurrentShapeIndex = index;
         }
@@ -1705,14 +1704,14 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                 hex = this.BgColor ;
                 // BgColor is read as a packed 0xAARRGGBB value. Example: 0x336699 (3368601) gives
                 // R 51, G 102, B 153.
-                System.Drawing.Color bg = Color.FromArgb(hex);
+                Color bg = Color.FromArgb(hex);
                 red = bg.R.ToString();
                 green = bg.G.ToString();
                 blue = bg.B.ToString();
                 name = bg.Name;
             }
 
-            public System.Drawing.Color GetBackColor()
+            public Color GetBackColor()
             {
                 Color bgColor = new Color();
 
@@ -1722,7 +1721,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
                 // Any alpha in BgColor is dropped here; the colour is rebuilt from the three
                 // channels only.
-                bgColor = System.Drawing.Color.FromArgb(int.Parse(red), int.Parse(green), int.Parse(blue));
+                bgColor = Color.FromArgb(int.Parse(red), int.Parse(green), int.Parse(blue));
                 return bgColor;
             }
         }
