@@ -385,7 +385,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
             charSpritesSavedFolder = m_sPFPTempFolder + "PPTtoXML";
 
-            ZendaVik.Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref charSpritesSavedFolder);
+            GeneralFunctions.AppendSlashIfNecessary(ref charSpritesSavedFolder);
 
             customAnimDocReader.SequanceIndex = seqIndex;
 
@@ -588,7 +588,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
                     {
                         // convert the video using FFMPEG.EXE
                         // create a ConversionClass object and call the Convert method
-                        ATL_VideoProcessor.ConversionClass oVideoConversion = new ATL_VideoProcessor.ConversionClass();
+                        ConversionClass oVideoConversion = new ConversionClass();
 
                         // setup the object paths ..
                         oVideoConversion.SourcePath = "\"" + sFilePath_in + "\"";

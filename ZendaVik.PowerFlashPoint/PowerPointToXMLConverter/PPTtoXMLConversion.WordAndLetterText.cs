@@ -10,7 +10,6 @@ using ZendaVik.Utils.XML;
 using ZendaVik.Utils.ErrorTracker;
 using ZendaVik.PowerFlashPoint.PFPGeneralFunctions;
 using ZendaVik.Utils.FlashConverter;
-using PPTtoXMLAutomation = ATL_PPTAutomation;
 using ZendaVik.PowerFlashPoint.PFPXmlGenerator;
 using ZendaVik.PowerFlashPoint.PFPSoundInfoManip;
 using ZendaVik.PowerFlashPoint.PFPSoundInfoManip2007;
@@ -39,7 +38,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
 			// Each call starts its own automation session for the current slide and shape, and
 			// every later query depends on the slide and shape set just after.
-			PPTtoXMLAutomation.IShapeMgmt2 theShapeMgmt = (PPTtoXMLAutomation.IShapeMgmt2)new PPTtoXMLAutomation.ShapeMgmtClass();
+			ATL_PPTAutomation.IShapeMgmt2 theShapeMgmt = (ATL_PPTAutomation.IShapeMgmt2)new ATL_PPTAutomation.ShapeMgmtClass();
 			theShapeMgmt.StartAutomation();
 
 			theShapeMgmt.CurrentSlide = (Int16)m_iCurrentSlide;
@@ -203,7 +202,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 								theTextNode.contentText = sTextToDraw;
 								theTextNode.fontID = sFontChar;
 								theTextNode.id = sChar;
-								theTextNode.textAlignment = ZendaVik.Utils.FlashConverter.enumTextAlignment.tjJustify;
+								theTextNode.textAlignment = enumTextAlignment.tjJustify;
 								Color theColor = Color.FromArgb(theShapeMgmt.CharacterFontColor);
 								if (bDoesShapeHavingHyperlink) {
 									// Hyperlinked characters are always drawn in this fixed color,
@@ -428,7 +427,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			ref FlashXMLDocWriter theFlashXMLWriter_in, 
 			ref ShapeParagraphsManip paragraphManip) {
 
-			PPTtoXMLAutomation.ShapeMgmtClass theShapeMgmt = new PPTtoXMLAutomation.ShapeMgmtClass();
+			ATL_PPTAutomation.ShapeMgmtClass theShapeMgmt = new ATL_PPTAutomation.ShapeMgmtClass();
 			theShapeMgmt.StartAutomation();
 
 			theShapeMgmt.CurrentSlide = (Int16)m_iCurrentSlide;
@@ -552,7 +551,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 								theTextNode.contentText = sTextToDraw;
 								theTextNode.fontID = sFontChar;
 								theTextNode.id = sChar;
-								theTextNode.textAlignment = ZendaVik.Utils.FlashConverter.enumTextAlignment.tjJustify;
+								theTextNode.textAlignment = enumTextAlignment.tjJustify;
 								theTextNode.textColor = Color.FromArgb(255, theColor.B, theColor.G, theColor.R);
 								theTextNode.left = 0;
 								theTextNode.top = 0;
@@ -623,7 +622,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 	/// <param name="iIndex_in"></param>
 	/// <param name="theShapeMgmt_in"></param>
 	/// <param name="xmlWriter_in"></param>
-	public void CreateCurrentShapeTextXMLForTheParaWithByLetterByWord(int iIndex_in, ref PPTtoXMLAutomation.ShapeMgmtClass theShapeMgmt_in, 
+	public void CreateCurrentShapeTextXMLForTheParaWithByLetterByWord(int iIndex_in, ref ATL_PPTAutomation.ShapeMgmtClass theShapeMgmt_in, 
 		ref XmlTextWriter xmlWriter_in) {
 			// The paragraph is built as a DOM node by CreateCurrentShapeTextXMLForThePara2 and
 			// copied into the text writer.

@@ -57,8 +57,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		private int m_iCurrentSlide=0;
 		private int m_iSlidesCount=0;
 		private TextInfo m_theTextInfo=new TextInfo();
-		private ZendaVik.PowerFlashPoint.PFPSoundInfoManip.SoundInfoManip m_soundInfoManip=new ZendaVik.PowerFlashPoint.PFPSoundInfoManip.SoundInfoManip();
-        private ZendaVik.PowerFlashPoint.PFPSoundInfoManip2007.SoundInfoManip2007 m_soundInfoManip2007=new ZendaVik.PowerFlashPoint.PFPSoundInfoManip2007.SoundInfoManip2007();
+		private SoundInfoManip m_soundInfoManip=new SoundInfoManip();
+        private SoundInfoManip2007 m_soundInfoManip2007=new SoundInfoManip2007();
 		private int m_iTotalShapesCount=0;
 
 		private Rect m_currentShapeRect= new Rect();
@@ -221,7 +221,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             get
             {
                 string sRetValue = pfpTargetFolder;
-                ZendaVik.Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref sRetValue);
+                GeneralFunctions.AppendSlashIfNecessary(ref sRetValue);
                 sRetValue = sRetValue + "transitionidtoeffectnames.txt"; 
                 return sRetValue;
             }
@@ -231,7 +231,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             get
             {
                 string sRetValue = pfpTargetFolder;
-                ZendaVik.Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref sRetValue);
+                GeneralFunctions.AppendSlashIfNecessary(ref sRetValue);
                 sRetValue = sRetValue + "customanimationidtoeffectnames.txt"; 
                 return sRetValue;
             }
@@ -244,14 +244,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			}
 		}
 
-		public ZendaVik.PowerFlashPoint.PFPSoundInfoManip.SoundInfoManip SoundInfoManipObj
+		public SoundInfoManip SoundInfoManipObj
 		{
 			set
 			{
 				m_soundInfoManip=value;
 			}
 		}
-		 public ZendaVik.PowerFlashPoint.PFPSoundInfoManip2007.SoundInfoManip2007 SoundInfoManip2007obj
+		 public SoundInfoManip2007 SoundInfoManip2007obj
         {
             set
             {
@@ -341,7 +341,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             sPres = m_sPFPTempFolder + @"Temp\Publish";
 
 			DirectoryInfo theTempPublishInfo = Directory.CreateDirectory(sPres);
-            ZendaVik.Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref sPres);
+            GeneralFunctions.AppendSlashIfNecessary(ref sPres);
             m_sPublishedFilesPath = sPres + @"Modified_files";
 			sHTMPath=sPres;
 
