@@ -56,10 +56,10 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
 				CustomAnimDocReader objCustomAnimDocReader = new CustomAnimDocReader();
 				objCustomAnimDocReader.LoadCustomAnimDoc( m_sCustomAnimationsXMLFilePath );
-				objCustomAnimDocReader.SlideIndex = (int) m_iCurrentSlide;
+				objCustomAnimDocReader.SlideIndex = m_iCurrentSlide;
 
 				bool bContainsLetterByLetter = objCustomAnimDocReader.DoesThisShapeContainsLetterByLetterOrWordByWordCustomAnimation(
-					(int) theShapeMgmt.ID );
+					theShapeMgmt.ID );
 
 				// Paragraph details are only written for shapes with letter-by-letter or word-by-word animation
 				if( bContainsLetterByLetter )
@@ -354,7 +354,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 						int iStringLen = 0;
 
 						if( null != sGroupStringHavingSameFormatInTheLine )
-							iStringLen = (int)sGroupStringHavingSameFormatInTheLine.Length;
+							iStringLen = sGroupStringHavingSameFormatInTheLine.Length;
 						
 						if ( iStringLen > 0 )
 						{
@@ -364,8 +364,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 							// A trailing vertical tab (char 11) or tab (char 9) is dropped first;
 							// only one character is removed at each end, and Trim below removes
 							// the rest of the whitespace.
-							if ( ((int) tempString.IndexOf( (char)11  ) ) >= 0 ||
-								((int) tempString.IndexOf( (char)9  ) ) >= 0 )
+							if ( ( tempString.IndexOf( (char)11  ) ) >= 0 ||
+								( tempString.IndexOf( (char)9  ) ) >= 0 )
 							{
 								if (iStringLen == 1 )
 									sGroupStringHavingSameFormatInTheLine = "";
@@ -382,8 +382,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 								tempString = "";
 								tempString = sGroupStringHavingSameFormatInTheLine.Substring( 0, 1 );
 							
-								if ( ((int) tempString.IndexOf( (char)11  ) ) >= 0 ||
-									((int) tempString.IndexOf( (char)9  ) ) >= 0 )
+								if ( ( tempString.IndexOf( (char)11  ) ) >= 0 ||
+									( tempString.IndexOf( (char)9  ) ) >= 0 )
 								{
 									if (iStringLen == 1 )
 										sGroupStringHavingSameFormatInTheLine = "";
@@ -638,15 +638,15 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
 				// This method does not check for null before reading Length, so the group string
 				// is expected to be non-null here.
-				int iStringLen = (int)sGroupStringHavingSameFormatInTheLine.Length;
+				int iStringLen = sGroupStringHavingSameFormatInTheLine.Length;
 						
 				if ( iStringLen>0 )
 				{
 					String tempString = "";
 					tempString = sGroupStringHavingSameFormatInTheLine.Substring( iStringLen-1,1 );
 							
-					if ( ((int) tempString.IndexOf( (char)11  ) ) >= 0 ||
-						((int) tempString.IndexOf( (char)9  ) ) >= 0 )
+					if ( ( tempString.IndexOf( (char)11  ) ) >= 0 ||
+						( tempString.IndexOf( (char)9  ) ) >= 0 )
 					{
 						if (iStringLen == 1 )
 							sGroupStringHavingSameFormatInTheLine = "";
@@ -654,14 +654,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 							sGroupStringHavingSameFormatInTheLine = sGroupStringHavingSameFormatInTheLine.Substring( 0, iStringLen-1 );
 					}
 
-					iStringLen = (int)sGroupStringHavingSameFormatInTheLine.Length;
+					iStringLen = sGroupStringHavingSameFormatInTheLine.Length;
 					if ( iStringLen>0 )
 					{
 						tempString = "";
 						tempString = sGroupStringHavingSameFormatInTheLine.Substring( 0,1 );
 							
-						if ( ((int) tempString.IndexOf( (char)11  ) ) >= 0 ||
-							((int) tempString.IndexOf( (char)9  ) ) >= 0 )
+						if ( ( tempString.IndexOf( (char)11  ) ) >= 0 ||
+							( tempString.IndexOf( (char)9  ) ) >= 0 )
 						{
 							if (iStringLen == 1 )
 								sGroupStringHavingSameFormatInTheLine = "";
@@ -783,7 +783,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
 				theShapeMgmt.CurrentParagraph = (short) iParaIndex_in;
 				theShapeMgmt.CurrentLine = (short) iLinesCount;
-				theShapeMgmt.CurrentWord = (short) 1;
+				theShapeMgmt.CurrentWord = 1;
 
 				// The bullet width runs from the bullet's left edge to the first character of the
 				// first word of line 1, which is why the current paragraph, line and word are set

@@ -547,14 +547,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             // A mixed auto-shape type, and on version 12 only a mixed fill type, counts as having
             // a default of no fill.
-            if ( (int)AotoShapeType.msoShapeMixed == (int)shpInfo.autoShapeType)
+            if ( (int)AotoShapeType.msoShapeMixed == shpInfo.autoShapeType)
             {
                 bRetValue = true ;
             }
 
             if (m_iPowerPointVersion == 12)
             {
-                if ((int)MsoFillType.msoFillMixed == (int)shpInfo.fillType )
+                if (MsoFillType.msoFillMixed == shpInfo.fillType )
                 {
                     bRetValue = true ;
                 }
