@@ -58,7 +58,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			// added from here on take the depths after the fixed ones.
 			if (m_shapeInfoList.Count == 0)
 			{
-				m_iMaxDepthofCurentSlide = PPTtoXMLConstants.DepthOfFirstShapeStartFrom - 1;
+				m_iMaxDepthOfCurrentSlide = PPTtoXMLConstants.DepthOfFirstShapeStartFrom - 1;
 			}
 
 			// A slide movie of its own carries the sounds inserted on the slide; otherwise the
@@ -76,7 +76,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			if (m_bAutoAdvance)
 			{
 				theFlashXMLWriter.AddExtSpriteNode("ID_DelayBetweenAutoAdvances", pfpTargetFolder + "Templates\\Delay.swf");
-				PlaceAutoAdvanceDelayController(ref theFlashXMLWriter, m_fSlideAutoAdvaceTime, PPTtoXMLConstants.DelayTemplateForAutoadvaceDepth, false);
+				PlaceAutoAdvanceDelayController(ref theFlashXMLWriter, m_fSlideAutoAdvanceTime, PPTtoXMLConstants.DelayTemplateForAutoadvaceDepth, false);
 			}
 			else
 			{
@@ -124,9 +124,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			int iLogoLeft = int.Parse(m_sMovieWidth) - freeLogoSWFWidth - rightSideGap;
 			int iLogoTop = int.Parse(m_sMovieHeight) - freeLogoSWFHeight - bottomSideGap;
 
-			this.m_iMaxDepthofCurentSlide += 1;
+			this.m_iMaxDepthOfCurrentSlide += 1;
 			theFlashXMLWriter_in.AddExtSpriteNode("FreeLogoID", demoSWFFile);
-			theFlashXMLWriter_in.AddPlaceObjectNode("FreeLogoID", this.m_iMaxDepthofCurentSlide.ToString(), "Sprite", true);
+			theFlashXMLWriter_in.AddPlaceObjectNode("FreeLogoID", this.m_iMaxDepthOfCurrentSlide.ToString(), "Sprite", true);
 			theFlashXMLWriter_in.AddTranslateNode(iLogoLeft, iLogoTop, true);
 		}
 

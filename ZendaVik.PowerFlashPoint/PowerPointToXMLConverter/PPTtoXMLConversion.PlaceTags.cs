@@ -411,7 +411,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             // Each inserted sound takes the next free depth on the slide. The RemoveObject at that
             // depth clears anything already placed there.
-            this.m_iMaxDepthofCurentSlide += 1;
+            this.m_iMaxDepthOfCurrentSlide += 1;
 
 
             if (m_iPowerPointVersion < 12)
@@ -494,9 +494,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 
             }
 
-            theFlashXMLWriter_in.AddExtSpriteNode("SoundEffectSupporter_Depth" + this.m_iMaxDepthofCurentSlide.ToString() + "_" + flashSoundIndex, customAnimTemplateFileName);
-            theFlashXMLWriter_in.AddRemoveObjectNode(this.m_iMaxDepthofCurentSlide , true);
-            theFlashXMLWriter_in.AddPlaceObjectNode("SoundEffectSupporter_Depth" + this.m_iMaxDepthofCurentSlide.ToString() + "_" + flashSoundIndex, this.m_iMaxDepthofCurentSlide.ToString(), "Sprite", true);
+            theFlashXMLWriter_in.AddExtSpriteNode("SoundEffectSupporter_Depth" + this.m_iMaxDepthOfCurrentSlide.ToString() + "_" + flashSoundIndex, customAnimTemplateFileName);
+            theFlashXMLWriter_in.AddRemoveObjectNode(this.m_iMaxDepthOfCurrentSlide , true);
+            theFlashXMLWriter_in.AddPlaceObjectNode("SoundEffectSupporter_Depth" + this.m_iMaxDepthOfCurrentSlide.ToString() + "_" + flashSoundIndex, this.m_iMaxDepthOfCurrentSlide.ToString(), "Sprite", true);
             // Booleans are lower-cased because C# prints True/False and ActionScript expects
             // true/false.
             FlashCode = "onClipEvent(load){var CADelay = " + local_delay.ToString(System.Globalization.CultureInfo.InvariantCulture) + "; var afterCustomAnimation = " + afterCustomAnimation.ToString() + "; var bAutoAdvancePlay = " + this.m_bAutoAdvance.ToString().ToLower() + "; var StopPlayOn = " + stopOn.ToString() + "; var repeatCount = " + repeatCount.ToString() + "; var bPlayParentMovieAfterAllAnimation = " + local_isNextCustomAnimAfterPrevious.ToString().ToLower() + ";_global.bStopAnimation = false;_global.bAnimStoped = false; var InsertSoundEffect = " + parentMovie + "; var export_slide1_Sound = \"export_" + objectName + "\";}";

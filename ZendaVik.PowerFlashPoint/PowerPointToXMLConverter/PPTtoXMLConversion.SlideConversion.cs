@@ -64,15 +64,15 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             {
                 m_bTransitionApplied = false;
             }
-            m_fSlideAutoAdvaceTime = theSlideObject.AutomaticAdvanceTime;
+            m_fSlideAutoAdvanceTime = theSlideObject.AutomaticAdvanceTime;
             // A negative advance time means the slide does not auto-advance. A time of zero is
             // raised to 1 so that an auto-advancing slide still shows for a moment.
-            if (m_fSlideAutoAdvaceTime >= 0)
+            if (m_fSlideAutoAdvanceTime >= 0)
             {
                 m_bAutoAdvance = true;
-                if (m_fSlideAutoAdvaceTime == 0)
+                if (m_fSlideAutoAdvanceTime == 0)
                 {
-                    m_fSlideAutoAdvaceTime = 1;
+                    m_fSlideAutoAdvanceTime = 1;
                 }
             }
             else
@@ -299,7 +299,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 }
                 // Records the highest depth used so far on this slide; after the loop it covers
                 // the last shape and its paragraphs.
-                m_iMaxDepthofCurentSlide = iLoopCounter + iMaxPossibleDepth;
+                m_iMaxDepthOfCurrentSlide = iLoopCounter + iMaxPossibleDepth;
 
                 if (sTempShapeCoOrdinates == null || "" == sTempShapeCoOrdinates)
                 {

@@ -62,13 +62,13 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		private int m_iTotalShapesCount=0;
 
 		private Rect m_currentShapeRect= new Rect();
-		private int m_iMaxDepthofCurentSlide=0;
+		private int m_iMaxDepthOfCurrentSlide=0;
 		private int m_iCurrentSlideNumber=0;
 		private bool m_bShowBgButton = true;
         private SortedList m_fontInfoList = new SortedList() ;
 		private Color m_clrMovieBackgroundColor;
 		private bool m_bAutoAdvance=false;
-        private float m_fSlideAutoAdvaceTime;
+        private float m_fSlideAutoAdvanceTime;
         private bool m_bCreateSingleSWFPerSlide = false;
         private bool m_bTransitionApplied = false;
         private bool includeSlideTransition = true ;
