@@ -728,7 +728,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
         /**********************
          * Read dimensions, because Line dimensions need to be calculated differently.
          */
-        private bool ReadDimensionOfThisShapeWithotCalculation(ShapeMgmt theShapeObject)
+        private bool ReadDimensionOfThisShapeWithoutCalculation(ShapeMgmt theShapeObject)
         {
             bool bRetValue = false;
 

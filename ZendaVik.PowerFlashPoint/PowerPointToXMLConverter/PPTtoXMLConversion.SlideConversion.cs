@@ -383,7 +383,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                         // When the shape's dimensions can be read directly, its plain PNG is
                         // positioned from Left/Top/Width/Height. Otherwise the image rectangle is
                         // computed during export, and the AsIMG values are used further down.
-                        if (ReadDimensionOfThisShapeWithotCalculation(this.theShapeObject))
+                        if (ReadDimensionOfThisShapeWithoutCalculation(this.theShapeObject))
                         {
                             this.theShapeObject.SaveShapeAsPNG((int)theSlideObject.SlideWidth, (int)theSlideObject.SlideHeight);
                             hasPPTXShapeAnimation = false;

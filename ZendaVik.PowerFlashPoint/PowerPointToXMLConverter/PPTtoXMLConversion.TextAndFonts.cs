@@ -603,7 +603,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			}
 		}
 		
-		private void AddSpriteForBulllet( ShapeInfo theShapeInfo, ref FlashXMLDocWriter theFlashXMLWriter_in, ref ShapeParagraphsManip paragraphManip, int iParaIndex_in, ref structBlockNodeInfo blockNodeInfo )
+		private void AddSpriteForBullet( ShapeInfo theShapeInfo, ref FlashXMLDocWriter theFlashXMLWriter_in, ref ShapeParagraphsManip paragraphManip, int iParaIndex_in, ref structBlockNodeInfo blockNodeInfo )
 		{			
 			ATL_PPTAutomation.ShapeMgmtClass theShapeMgmt = new ATL_PPTAutomation.ShapeMgmtClass();
 			theShapeMgmt.StartAutomation();

@@ -89,7 +89,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 				theShapeMgmt.GetBulletInfo(iPara);
 				if (theShapeMgmt.get_ParagraphBulletType(iPara) != 0) {
 					structBlockNodeInfo structBulletInfo = new structBlockNodeInfo();
-					AddSpriteForBulllet(theShapeInfo, ref theFlashXMLWriter_in, ref paragraphManip, iPara, ref structBulletInfo);
+					AddSpriteForBullet(theShapeInfo, ref theFlashXMLWriter_in, ref paragraphManip, iPara, ref structBulletInfo);
 					// The bullet block is created before any character blocks of the paragraph, so
 					// it gets the first index when the paragraph sprite is built.
 					structBulletInfo.SetBlockInfo(structBulletInfo.left.ToString(), structBulletInfo.top.ToString(), "0", structBulletInfo.m_sSpriteID, "Text", "");

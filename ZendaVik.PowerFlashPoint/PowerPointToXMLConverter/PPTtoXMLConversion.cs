@@ -568,7 +568,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		/// </summary>
 		/// <param name="theFlashXMLWriter_in"></param>
         /// <param name="theShapeInfo_in"></param>
-        private void AddSpritForThisShape(ref FlashXMLDocWriter theFlashXMLWriter_in, ShapeInfo theShapeInfo_in)
+        private void AddSpriteForThisShape(ref FlashXMLDocWriter theFlashXMLWriter_in, ShapeInfo theShapeInfo_in)
 		{
             ShapeNodeInfo shapeInfo = new ShapeNodeInfo();
 			FillStyleNodeInfo fillStyleNodeInfo = new FillStyleNodeInfo();
@@ -713,7 +713,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 {
                     if (m_bSaveShapeAsPNG)
                     {
-                        AddSpritForThisShape(ref theFlashXMLWriter_in, theShapeInfo);
+                        AddSpriteForThisShape(ref theFlashXMLWriter_in, theShapeInfo);
                     }
                     else
                     {
