@@ -364,7 +364,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			// was.
 			oCommon.AddCustAnimIfNotThereAndDeleteShapeTextsFromAllSlides() ;
 			oCommon.Save() ;
-			string sHTPath = sHTMPath ;
+			string sPublishFolderPath = sHTMPath ;
 
             sHTMPath = sHTMPath + "Modified.htm";
 			oCommon.PublishPresentationToThePath(sHTMPath);
@@ -378,8 +378,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 // For version 12 and later both publish folders are cleaned, so
                 // PublishPresentationToTempFolder must have produced Original_files before this
                 // runs.
-                oCommon.Remove_gfxdata_FromAllPublishedHTMSlides(sHTPath + "Modified_files");
-                oCommon.Remove_gfxdata_FromAllPublishedHTMSlides(sHTPath + "Original_files");
+                oCommon.Remove_gfxdata_FromAllPublishedHTMSlides(sPublishFolderPath + "Modified_files");
+                oCommon.Remove_gfxdata_FromAllPublishedHTMSlides(sPublishFolderPath + "Original_files");
             }
             oCommon.DetachPresentation();
 		}
@@ -388,7 +388,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		/// Returns the iIndex_in-th run of digits, counting from 1, e.g. index 2 of "12,340;7"
 		/// gives "340". An index past the last run, zero or negative gives an empty string.
 		/// </summary>
-		public string GetStringItemAtIndexSeparatedByAnonDigitChar(int iIndex_in, string sNuberText_in)
+		public string GetStringItemAtIndexSeparatedByAnonDigitChar(int iIndex_in, string sNumberText_in)
 		{
 			
 			Match theMatch=null;
@@ -399,8 +399,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			
 			
 			theRegex = new Regex("[0-9]+");
-			theMatch = theRegex.Match(sNuberText_in);
-			theMatchCollection= theRegex.Matches(sNuberText_in);
+			theMatch = theRegex.Match(sNumberText_in);
+			theMatchCollection= theRegex.Matches(sNumberText_in);
 			if(theMatch.Success)
 			{
 				foreach(Match matchItem in theMatchCollection)
@@ -642,14 +642,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			{
 				theShapeInfo = (ShapeInfo)m_shapeInfoList.GetByIndex(iCounter-1);
 
-                // bTemp is true only for a Flash OLE object whose movie path is a YouTube URL;
+                // bIsYouTubeMovie is true only for a Flash OLE object whose movie path is a YouTube URL;
                 // such a shape is served by youtubesupporter.swf even though no local file exists.
-                bool bTemp = false ;
+                bool bIsYouTubeMovie = false ;
                 if (theShapeInfo.oleFormatProgID != null)
                 {
                     if (theShapeInfo.oleFormatProgID.Contains("ShockwaveFlash"))
                     {
-                        bTemp = IsItYouTubeMovieURL(theShapeInfo.flashMoviePath);
+                        bIsYouTubeMovie = IsItYouTubeMovieURL(theShapeInfo.flashMoviePath);
                     }
                 }
 
@@ -697,9 +697,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
                     }
                 }
-                else if (theShapeInfo.oleFormatProgID != null && theShapeInfo.oleFormatProgID.Contains("ShockwaveFlash") && (File.Exists(theShapeInfo.flashMoviePath) || bTemp))
+                else if (theShapeInfo.oleFormatProgID != null && theShapeInfo.oleFormatProgID.Contains("ShockwaveFlash") && (File.Exists(theShapeInfo.flashMoviePath) || bIsYouTubeMovie))
                 {
-                    if (bTemp)
+                    if (bIsYouTubeMovie)
                     {
                         theFlashXMLWriter_in.AddExtSpriteNode(theShapeInfo.shapeXMLID, pfpTargetFolder + "Templates\\youtubesupporter.swf");
                         
