@@ -137,7 +137,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 							int iTextWidth = (int)theShapeMgmt.get_CharacterWidthOnParaLineWord(iChar);
 							
 							if (1 == iChar)	{
-								int i = theShapeMgmt.get_ParagraphBulletType(iPara);
+								int iBulletType = theShapeMgmt.get_ParagraphBulletType(iPara);
 							}
 							// remove whitespaces before text
 							int ilen = sTextToDraw.Length;
@@ -312,7 +312,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 								//Paragraph and Line Information also need to be saved to structure,
 								//So the set the structure variable and call the FUnction to give it to the Share paragraph manip File
 								structBlockNodeInfo structTempInfo = new structBlockNodeInfo();
-								int iNextWordFirstChar = (int)theShapeMgmt.get_CharacterLeftOnParaLineWord(iChar);
+								int iCharLeft = (int)theShapeMgmt.get_CharacterLeftOnParaLineWord(iChar);
 								structTempInfo.m_iParagraphIndex = iPara;
 								structTempInfo.m_iLineIndex = iLine;
 								// This is the running word count across the whole shape, not the
@@ -339,8 +339,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 								}
 								structTempInfo.m_sSpriteID = sChar;
 
-								int left1 = iNextWordFirstChar;
-								int top1 = (int)theShapeMgmt.get_CharacterTopOnParaLineWord(iChar);
+								int iBlockLeft = iCharLeft;
+								int iBlockTop = (int)theShapeMgmt.get_CharacterTopOnParaLineWord(iChar);
 
 								if (theShapeMgmt.RotationAngle != 0 ||
 									theShapeMgmt.TextFrameOrientation == msoTextOrientationVerticalFarEast ||
@@ -364,18 +364,18 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 									// takes the right and bottom edges.
 									if (theShapeMgmt.TextFrameOrientation == msoTextOrientationVerticalFarEast
 										|| theShapeMgmt.TextFrameOrientation == msoTextOrientationDownward) {
-										left1 = (int)cwidth;
-										top1 = (int)cheight;
+										iBlockLeft = (int)cwidth;
+										iBlockTop = (int)cheight;
 									} else if (theShapeMgmt.TextFrameOrientation == msoTextOrientationUpward) {
-										left1 = (int)maxRight;
-										top1 = (int)maxBottom;
+										iBlockLeft = (int)maxRight;
+										iBlockTop = (int)maxBottom;
 									} else {
-										left1 = (int)theShapeMgmt.get_CharacterRotatedLeft(iChar);
-										top1 = (int)theShapeMgmt.get_CharacterRotatedTop(iChar);
+										iBlockLeft = (int)theShapeMgmt.get_CharacterRotatedLeft(iChar);
+										iBlockTop = (int)theShapeMgmt.get_CharacterRotatedTop(iChar);
 									}
 								}
 
-								structTempInfo.SetBlockInfo(left1.ToString(), top1.ToString(), iChar.ToString(), sChar, "Text", "");
+								structTempInfo.SetBlockInfo(iBlockLeft.ToString(), iBlockTop.ToString(), iChar.ToString(), sChar, "Text", "");
 
 								paragraphManip.CreateBlockNode(structTempInfo);
 							}
@@ -394,14 +394,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 				paragraphManip.CurrentParagraphIndex = iPara;
 				// Paragraphs with no drawable characters get no sprite at all.
 				if (paragraphManip.GetBlockNodesCountInCurrentPara() >= 1) {
-					int blockAttributes = paragraphManip.GetBlockNodesCountInCurrentPara();
+					int blockNodesCount = paragraphManip.GetBlockNodesCountInCurrentPara();
 
 					int paraLeft = 0;
 					int paraTop = 0;
 					paragraphManip.GetParagraphPosition(ref paraLeft, ref paraTop);
 
 					theFlashXMLWriter_in.AddSpriteNode(sParaSpriteId, "export_" + sParaSpriteId);
-					for (int index = 1; (index <= blockAttributes) && (!stopConversion); index++) {
+					for (int index = 1; (index <= blockNodesCount) && (!stopConversion); index++) {
 						structTempInfo = paragraphManip.GetBlockNodeInfo(index);
 						// Depths follow the block order within the paragraph, starting at 1.
 						theFlashXMLWriter_in.AddPlaceObjectNode(structTempInfo.id, index.ToString(), "Sprite", false);
@@ -518,10 +518,10 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 							// separate shapes.
 							if (iUnderlineStatus != 0 || (sHyperLink != "" && sHyperLink != null)) {
 								TextEditNodeInfo theTextNode = new TextEditNodeInfo();
-								Color underlinColor = Color.FromArgb(theShapeMgmt.get_GroupFontColorHavingSameFormatInTheLine(iChar));
+								Color theTextColor = Color.FromArgb(theShapeMgmt.get_GroupFontColorHavingSameFormatInTheLine(iChar));
 								// The red and blue bytes are swapped to rebuild the color the same
 								// way as for plain text.
-								theTextNode.color = Color.FromArgb(255, underlinColor.B, underlinColor.G, underlinColor.R);
+								theTextNode.color = Color.FromArgb(255, theTextColor.B, theTextColor.G, theTextColor.R);
 								theTextNode.fontID = sFontChar;
 								theTextNode.id = sChar;
 								Rectangle theBounds = new Rectangle(0, 0, 200, 100);
@@ -597,14 +597,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 				string sParaSpriteId = "sld" + m_iCurrentSlide + "shp" + theShapeInfo.shapeID + "para" + iPara + "sprt";
 				paragraphManip.CurrentParagraphIndex = iPara;
 				if (paragraphManip.GetBlockNodesCountInCurrentPara() >= 1) {
-					int blockAttributes = paragraphManip.GetBlockNodesCountInCurrentPara();
+					int blockNodesCount = paragraphManip.GetBlockNodesCountInCurrentPara();
 
 					int paraLeft = 0;
 					int paraTop = 0;
 					paragraphManip.GetParagraphPosition(ref paraLeft, ref paraTop);
 
 					theFlashXMLWriter_in.AddSpriteNode(sParaSpriteId, "export_" + sParaSpriteId);
-					for (int index = 1; (index <= blockAttributes) && (!stopConversion); index++) {
+					for (int index = 1; (index <= blockNodesCount) && (!stopConversion); index++) {
 						structTempInfo = paragraphManip.GetBlockNodeInfo(index);
 						theFlashXMLWriter_in.AddPlaceObjectNode(structTempInfo.id, index.ToString(), "Sprite", false);
 						int iLeft = int.Parse(structTempInfo.left) - paraLeft;
