@@ -24,10 +24,10 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// Iterates through every shape and retrieves its information
         /// </summary>
         /// <param name="iSlideIndex_in">Slide index to be processed</param>
-        public int ConvertSlideIntoFlashXML(int iSlideIndex_in, string sSlideXMLFileName_in, int slideNumber, string m_sPFPIntermediateXmlPath)
+        public int ConvertSlideIntoFlashXML(int iSlideIndex_in, string sSlideXMLFileName_in, int slideNumber, string sPFPIntermediateXmlPath_in)
         {
             m_errorTracker.TrackError("PPTtoXMLConverter.cs", "ConvertSlideIntoFlashXML()", "Begin");
-            string sShapeCoOrdinates = "";
+            string sShapeFileName = "";
             string sShapeCoOrdinatesRead = "";
             string sTempShapeCoOrdinates = "";
 
@@ -180,17 +180,17 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             }
 
 
-            string m_sHTM = "";
+            string sPublishedSlideHTM = "";
             if (m_iPowerPointVersion < 12)
             {
-                m_sHTM = this.theShapeObject.PublishedSlideHTMContentsOfOriginalPresentation;
-                m_sHTM = m_sHTM.Replace("\"", "");
+                sPublishedSlideHTM = this.theShapeObject.PublishedSlideHTMContentsOfOriginalPresentation;
+                sPublishedSlideHTM = sPublishedSlideHTM.Replace("\"", "");
             }
             m_errorTracker.TrackError("PPTtoXMLConverter.cs", "ConvertSlideIntoFlashXML()", "for (iLoopCounter = 1; iLoopCounter <= iShapesCount && !stopConversion ; ++iLoopCounter)");
             for (iLoopCounter = 1; iLoopCounter <= iShapesCount && !stopConversion; ++iLoopCounter)
             {
                 m_errorTracker.TrackError("PPTtoXMLConverter.cs", "ConvertSlideIntoFlashXML()", "for (iLoopCounter = :" + iLoopCounter);
-                bool hasPPTXShapeAnimation = false;
+                bool bShapeDimensionFromImage = false;
                 //initilize
                 m_sShapeTranslateLeft = "";
                 m_sShapeTranslateTop = "";
@@ -319,14 +319,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                     m_errorTracker.TrackError("PPTtoXMLConverter.cs", "ConvertSlideIntoFlashXML()", "if (shpInfo.shapeType == \"13\")");
                     if (m_iPowerPointVersion < 12)
                     {
-                        if (m_sHTM != "")
+                        if (sPublishedSlideHTM != "")
                         {
-                            ConvertGifToSwfForPPT2003(m_sHTM, sShapeCoOrdinatesRead, ref shpInfo);
+                            ConvertGifToSwfForPPT2003(sPublishedSlideHTM, sShapeCoOrdinatesRead, ref shpInfo);
                         }
                     }
                     else
                     {
-                        filename_path = this.theShapeObject.get_ImagePathNameFromInterMediateXML(m_sPFPIntermediateXmlPath, this.m_iCurrentSlide.ToString(), shpInfo.shapeID);
+                        filename_path = this.theShapeObject.get_ImagePathNameFromInterMediateXML(sPFPIntermediateXmlPath_in, this.m_iCurrentSlide.ToString(), shpInfo.shapeID);
                         // Takes the last three characters as the extension; the comparison is
                         // case-sensitive, so "GIF" is not converted.
                         if (filename_path != ""
@@ -355,11 +355,11 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                     }
                 }
 
-                sShapeCoOrdinates = m_sPFPTempFolder + "PPTtoXML";
-                System.IO.Directory.CreateDirectory(sShapeCoOrdinates);
-                ZendaVik.Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref sShapeCoOrdinates);
-                sShapeCoOrdinates = sShapeCoOrdinates + @"slide" + iSlideIndex_in.ToString() + "_shp" + this.theShapeObject.ID;
-                this.theShapeObject.PathWithNameWhereTheShapeImageIsToBeSaved = sShapeCoOrdinates;
+                sShapeFileName = m_sPFPTempFolder + "PPTtoXML";
+                System.IO.Directory.CreateDirectory(sShapeFileName);
+                ZendaVik.Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref sShapeFileName);
+                sShapeFileName = sShapeFileName + @"slide" + iSlideIndex_in.ToString() + "_shp" + this.theShapeObject.ID;
+                this.theShapeObject.PathWithNameWhereTheShapeImageIsToBeSaved = sShapeFileName;
 
                 if (m_bSaveShapeAsPNG)
                 {
@@ -386,7 +386,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                         if (ReadDimensionOfThisShapeWithoutCalculation(this.theShapeObject))
                         {
                             this.theShapeObject.SaveShapeAsPNG((int)theSlideObject.SlideWidth, (int)theSlideObject.SlideHeight);
-                            hasPPTXShapeAnimation = false;
+                            bShapeDimensionFromImage = false;
                         }
                         else
                         {
@@ -448,7 +448,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                             // Marks that shapeDimension must come from the rendered image
                             // rectangle (the AsIMG values) rather than from the shape's own
                             // bounds.
-                            hasPPTXShapeAnimation = true;
+                            bShapeDimensionFromImage = true;
 
                         }
 
@@ -491,7 +491,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 #endregion Save Shape as EMF
                 shpInfo.shapeFillStyle = "2";
                 #region dimension
-                if (!hasPPTXShapeAnimation)
+                if (!bShapeDimensionFromImage)
                 {
 
                     shpInfo.shapeDimension.left = (int)Math.Round(float.Parse(shpInfo.Left));
@@ -540,9 +540,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 }
                 #endregion dimension
 
-                sShapeCoOrdinates = "slide" + iSlideIndex_in + "_shp" + this.theShapeObject.ID;
+                sShapeFileName = "slide" + iSlideIndex_in + "_shp" + this.theShapeObject.ID;
                 shpInfo.shapeID = this.theShapeObject.ID.ToString();
-                shpInfo.shapeXMLID = sShapeCoOrdinates;
+                shpInfo.shapeXMLID = sShapeFileName;
 
                 shpInfo.shapeImageFileName = this.theShapeObject.PathWithNameWhereTheShapeImageIsToBeSaved;
                 shpInfo.shapeHasText = theShapeObject.HasText;
@@ -579,11 +579,11 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                     }
                 }
 
-                sShapeCoOrdinates = m_sPFPTempFolder;
-                ZendaVik.Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref sShapeCoOrdinates);
-                sShapeCoOrdinates = sShapeCoOrdinates + "PPTtoXML";
-                ZendaVik.Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref sShapeCoOrdinates);
-                sShapeCoOrdinates = sShapeCoOrdinates + this.theShapeObject.ID + ".xml";
+                sShapeFileName = m_sPFPTempFolder;
+                ZendaVik.Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref sShapeFileName);
+                sShapeFileName = sShapeFileName + "PPTtoXML";
+                ZendaVik.Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref sShapeFileName);
+                sShapeFileName = sShapeFileName + this.theShapeObject.ID + ".xml";
 
                 m_iNumberOfTextParagraphs = 1;
 
@@ -613,12 +613,12 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
         private void ConvertGifToSwfForPPT2003(string sImgInfoStringOfOriginalHTM, string sImgInfoString, ref ShapeInfo theShapeInfo_in)
         {
-            int iShapeTextCount = sImgInfoStringOfOriginalHTM.Length;
+            int iImgInfoStringLength = sImgInfoStringOfOriginalHTM.Length;
 
             // Slides the shape ID across the HTML. Offsets near the end throw inside the Substring
             // call and are swallowed by the catch, so the scan simply runs out. Only the first
             // match is converted.
-            for (int i = 0; i <= iShapeTextCount; i++)
+            for (int i = 0; i <= iImgInfoStringLength; i++)
             {
                 try
                 {
@@ -633,22 +633,22 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
 
                         i_endIndx = sImgInfoStringOfOriginalHTM.IndexOf("</v:shape>", i);
-                        string sTemp = sImgInfoStringOfOriginalHTM.Substring(i, i_endIndx - i);
+                        string sImgInfoSpan = sImgInfoStringOfOriginalHTM.Substring(i, i_endIndx - i);
 
                         // The +4 and +6 skip past the "src=" and "title=" attribute names; quote
                         // characters were stripped from the HTML earlier. The scan gives up if no
                         // ".gif" follows src.
-                        i_beginIndx = sTemp.IndexOf("src") + 4;
-                        i_endIndx = sTemp.IndexOf(".gif", i_beginIndx);
+                        i_beginIndx = sImgInfoSpan.IndexOf("src") + 4;
+                        i_endIndx = sImgInfoSpan.IndexOf(".gif", i_beginIndx);
                         if (i_endIndx == -1)
                             break;
                         i_endIndx += 4;
-                        imgFile = sTemp.Substring(i_beginIndx, i_endIndx - i_beginIndx);
+                        imgFile = sImgInfoSpan.Substring(i_beginIndx, i_endIndx - i_beginIndx);
                         imgFile = m_sPFPTempFolder + @"Temp\Publish\Original_files\" + imgFile;
 
-                        i_beginIndx = sTemp.IndexOf("title") + 6;
-                        i_endIndx = sTemp.IndexOf("/>");
-                        sTitle = sTemp.Substring(i_beginIndx, i_endIndx - i_beginIndx);
+                        i_beginIndx = sImgInfoSpan.IndexOf("title") + 6;
+                        i_endIndx = sImgInfoSpan.IndexOf("/>");
+                        sTitle = sImgInfoSpan.Substring(i_beginIndx, i_endIndx - i_beginIndx);
                         #endregion get img info span from the html-str
                         CallElementProcessingEvent("Converting GIF: " + sTitle);
                         GifToSwf(imgFile, ref theShapeInfo_in);
@@ -694,16 +694,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             public uint size;
         }
         #endregion swf.tag
-        private bool SaveEmbeddedMovieAsSWFFile(string outputSWFFileNameWithPath, ref ShapeMgmt2 shpMangt)
+        private bool SaveEmbeddedMovieAsSWFFile(string outputSWFFileNameWithPath, ref ShapeMgmt2 shpMgmt)
         {
-            bool bFlag = false;
             string tempPath = "";
             // The clipboard's native data is written to this scratch file first and then searched
             // for the embedded SWF.
             tempPath = m_sPFPTempFolder + "tmp";   //This is the temp file to save clipboard data into
-            shpMangt.CopyShape();
-            bFlag = CheckAndSaveEmbeddedDataFromClipboardAsSWF(tempPath, outputSWFFileNameWithPath);
-            return bFlag;
+            shpMgmt.CopyShape();
+            return CheckAndSaveEmbeddedDataFromClipboardAsSWF(tempPath, outputSWFFileNameWithPath);
         }
 
 
@@ -749,7 +747,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
         private bool ConvertTempFileToSWF(string tempFileName, string outputSWFFileName)
         {
-            bool bRetVar = false;
+            bool bRetVal = false;
 
             byte[] swfBytes = new byte[Marshal.SizeOf(typeof(swf))];
 
@@ -770,15 +768,15 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                     //converting byte array into structure
                     IntPtr p = Marshal.AllocHGlobal(swfBytes.Length);
                     Marshal.Copy(swfBytes, 0, p, swfBytes.Length);
-                    swf ss = (swf)Marshal.PtrToStructure(p, typeof(swf));
+                    swf swfHeader = (swf)Marshal.PtrToStructure(p, typeof(swf));
                     Marshal.FreeHGlobal(p);
 
                     // The check is on "FWS", the uncompressed SWF signature, followed by a version
                     // byte and a little-endian 32-bit total length. For example, a length of 5000
                     // found at offset 120 is accepted only if the file holds at least 5120 bytes; the
                     // first match that fits wins.
-                    if (ss.header1 == 'F' && ss.header2 == 'W' && ss.header3 == 'S')
-                        if (ss.size + i <= fs.Length)
+                    if (swfHeader.header1 == 'F' && swfHeader.header2 == 'W' && swfHeader.header3 == 'S')
+                        if (swfHeader.size + i <= fs.Length)
                         {
                             // File.Create empties a movie left by an earlier run, and the using
                             // closes it also when the write fails.
@@ -786,13 +784,13 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                             {
                                 //writing the swf binary into the temp file
 
-                                byte[] swfBinary = new byte[ss.size];
+                                byte[] swfBinary = new byte[swfHeader.size];
                                 fs.Position = i;
-                                fs.Read(swfBinary, 0, (int)ss.size);
+                                fs.Read(swfBinary, 0, (int)swfHeader.size);
                                 swfFile.Write(swfBinary, 0, swfBinary.Length);
                             }
 
-                            bRetVar = true;
+                            bRetVal = true;
                             break;
                         }
                 }
@@ -802,7 +800,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 fs.Close();
             }
 
-            return bRetVar;
+            return bRetVal;
         }
 
         /// <summary>
