@@ -48,10 +48,10 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
             // Each pass attaches the previous sprite inside the new template, so effects nest: the
             // first wraps the shape's own sprite, the next wraps the first, and so on.
             customAnimSpriteExportName1 = customAnimSpriteExportName;
-            for (int iTemp = 0; iTemp < SequenceCountForWithPrevious; iTemp++)
+            for (int iPass = 0; iPass < SequenceCountForWithPrevious; iPass++)
             {
                 int currentSlideNo = m_iCurrentSlide;	
-                sequenceIndex = withPreviousSeqArray[iTemp];
+                sequenceIndex = withPreviousSeqArray[iPass];
 
                 // A zero entry ends the with-previous list; later entries are not processed even
                 // if nonzero.
@@ -70,14 +70,14 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
                 customAnimDocReader.GetTriggerType();
 
-                float temp1 = customAnimDocReader.GetSpeed();
-                float temp2 = customAnimDocReader.GetDelay();
+                float fEffectSpeed = customAnimDocReader.GetSpeed();
+                float fDelay = customAnimDocReader.GetDelay();
 
                 // A "Random Effects" entry with speed 0 is forced to speed 1 so the template still
                 // gets a nonzero nSpeed.
-                if (temp1 == 0 && ("Random Effects" == customAnimDocReader.GetEffectName()))
+                if (fEffectSpeed == 0 && ("Random Effects" == customAnimDocReader.GetEffectName()))
                 {
-                    temp1 = 1;
+                    fEffectSpeed = 1;
                 }
 
                 string caSoundFilePath = customAnimDocReader.GetPublishedSoundFileName();
@@ -89,12 +89,12 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
                 // Sound tags are numbered from the main sequence index plus the pass number plus
                 // one, so every pass gets its own number.
-                string exportSoundName = AddSoundTagForCustomAnim(ref theFlashXMLWriter_in, caSoundFilePath, currentSlideNo, (seqIndex + iTemp + 1));
+                string exportSoundName = AddSoundTagForCustomAnim(ref theFlashXMLWriter_in, caSoundFilePath, currentSlideNo, (seqIndex + iPass + 1));
 
                 int para_Index = customAnimDocReader.GetParagraphIndex();
 
                 readerInstanceName = "template_Slide" + (currentSlideNo) + "_Effect" + (sequenceIndex).ToString()
-                     + "_Para" + para_Index + "_Mult" + (iTemp + 1).ToString();
+                     + "_Para" + para_Index + "_Mult" + (iPass + 1).ToString();
 
                 tempCustomAnimTemplateFileName = customAnimDocReader.CreateSWFTemplateNameWithPathForThisEffect(pfpTargetFolder);
 
@@ -130,10 +130,10 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
                 theFlashXMLWriter_in.AddExtSpriteNode(readerInstanceName, tempCustomAnimTemplateFileName);
                 string spriteExportName = "";
-                spriteExportName = "slide" + currentSlideNo + "_Effect" + sequenceIndex + "_Mult" + (iTemp + 1).ToString();
+                spriteExportName = "slide" + currentSlideNo + "_Effect" + sequenceIndex + "_Mult" + (iPass + 1).ToString();
                 // This ref value is left holding the export name of the last processed pass, so
                 // the caller can attach the next shape onto the end of the chain.
-                multiAnimSpriteExportName = "export_slide" + currentSlideNo + "_Effect" + sequenceIndex + "_Para" + para_Index + "_Mult" + (iTemp + 1).ToString();
+                multiAnimSpriteExportName = "export_slide" + currentSlideNo + "_Effect" + sequenceIndex + "_Para" + para_Index + "_Mult" + (iPass + 1).ToString();
 
                 theFlashXMLWriter_in.AddSpriteNode(spriteExportName, multiAnimSpriteExportName);
 
@@ -150,7 +150,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
                 // The load script sets the variables the template reads; the video id is the shape
                 // XML id with "_Video" added, and exportSoundName names this pass's sound, if any.
-                string scriptCodeString = "onClipEvent(load){var CADelay =" + temp2.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";var bPlayParentMovieAfterAllAnimation =" + tempIsNextCAAfterPrev.ToString().ToLower() + ";var hyperlink = \"" + EscapeActionScriptString(shapeInfo.shapeHyperLink) + "\";var movieWidth=" + MovieWidth
+                string scriptCodeString = "onClipEvent(load){var CADelay =" + fDelay.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";var bPlayParentMovieAfterAllAnimation =" + tempIsNextCAAfterPrev.ToString().ToLower() + ";var hyperlink = \"" + EscapeActionScriptString(shapeInfo.shapeHyperLink) + "\";var movieWidth=" + MovieWidth
                         + ";var movieHeight=" + MovieHeight + ";var exportSoundName=\"" + exportSoundName + "\"; var nSpeed= " + fSpeed.ToString(System.Globalization.CultureInfo.InvariantCulture) + "; var afterCustomAnimation= " + afterCustomAnimation
                         + ";_global.bStopAnimation = false;_global.bAnimStoped = false; var shapeHeight=" + shapeInfo.shapeDimension.height.ToString()
                         + "; var shapeWidth= " + shapeInfo.shapeDimension.width.ToString() + ";var shapeLeft = " + shapeInfo.shapeDimension.left.ToString()
@@ -211,13 +211,13 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
             caSpriteExportName = paragraphExportName;
             int countIfMainAnimationIsMissed = 0;
-            for (int iTemp = 0; iTemp < SequenceCountForWithPrevious; iTemp++)
+            for (int iPass = 0; iPass < SequenceCountForWithPrevious; iPass++)
             {
 
                 // This counter is increased on every pass but is not read afterwards.
                 countIfMainAnimationIsMissed++;
                 int currentSlideNo = m_iCurrentSlide;
-                sequenceIndex = withPreviousSeqArray[iTemp];
+                sequenceIndex = withPreviousSeqArray[iPass];
 
                 // Unlike the shape version, a zero entry is skipped here instead of ending the
                 // loop, so later nonzero entries still run.
@@ -258,25 +258,25 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
                     // The main sequence index is part of the instance and export names, so two
                     // paragraphs chained under different main sequences get different names.
                     readerInstanceName = "template_Slide" + (currentSlideNo) + "_Effect" + (sequenceIndex).ToString()
-                        + "_para" + para_Index + "_Multi" + (iTemp + 1).ToString() + "_MainSeq" + (seqIndex).ToString();
+                        + "_para" + para_Index + "_Multi" + (iPass + 1).ToString() + "_MainSeq" + (seqIndex).ToString();
 
                     theFlashXMLWriter_in.AddExtSpriteNode(readerInstanceName, customAnimationTemplateFileName);
                     string spriteExportName = "";
-                    spriteExportName = "slide" + currentSlideNo + "_Effect" + sequenceIndex + "_para" + para_Index + "_Multi" + (iTemp + 1).ToString()
+                    spriteExportName = "slide" + currentSlideNo + "_Effect" + sequenceIndex + "_para" + para_Index + "_Multi" + (iPass + 1).ToString()
                         + "_Sequence" + seqIndex;
 
-                    multiAnimSpriteExportName = "export_slide" + currentSlideNo + "_Effect" + sequenceIndex + "_Mult" + (iTemp + 1).ToString()+ "_Sequence" + (seqIndex).ToString();
+                    multiAnimSpriteExportName = "export_slide" + currentSlideNo + "_Effect" + sequenceIndex + "_Mult" + (iPass + 1).ToString()+ "_Sequence" + (seqIndex).ToString();
                     theFlashXMLWriter_in.AddSpriteNode(spriteExportName, multiAnimSpriteExportName);
 
                     theFlashXMLWriter_in.AddPlaceObjectNode(readerInstanceName, readerInstanceName, shapeInfo.shapeDepth.ToString(), "Sprite", false);
 
                     float fSpeed = customAnimDocReader.GetSpeed();
 
-                    float temp2 = customAnimDocReader.GetDelay();
+                    float fDelay = customAnimDocReader.GetDelay();
 
                     // The paragraph chain always sends false for playing the parent movie after
                     // the animation, whatever tempIsNextCAAfterPrev holds.
-                    bool bPBPMAAA = false;
+                    bool bPlayParentMovieAfterAllAnimation = false;
 
                     if (fSpeed == 0 && ("Random Effects" == customAnimDocReader.GetEffectName()))
                     {
@@ -292,9 +292,9 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
                     // The returned sound export name is placed in the sprite script, so the
                     // template can play this pass's sound.
-                    string exportSoundName = AddSoundTagForCustomAnim(ref theFlashXMLWriter_in, caSoundFilePath, currentSlideNo, (seqIndex + iTemp + 1));
+                    string exportSoundName = AddSoundTagForCustomAnim(ref theFlashXMLWriter_in, caSoundFilePath, currentSlideNo, (seqIndex + iPass + 1));
 
-                    spriteScript = "onClipEvent(load){ var CADelay =" + temp2.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";var bPlayParentMovieAfterAllAnimation =" + bPBPMAAA.ToString().ToLower() + ";var hyperlink = \"" + EscapeActionScriptString(shapeInfo.shapeHyperLink) + "\";var movieWidth=" + MovieWidth
+                    spriteScript = "onClipEvent(load){ var CADelay =" + fDelay.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";var bPlayParentMovieAfterAllAnimation =" + bPlayParentMovieAfterAllAnimation.ToString().ToLower() + ";var hyperlink = \"" + EscapeActionScriptString(shapeInfo.shapeHyperLink) + "\";var movieWidth=" + MovieWidth
                         + ";var movieHeight=" + MovieHeight + ";var exportSoundName=\"" + exportSoundName + "\"; var nSpeed= " + fSpeed.ToString(System.Globalization.CultureInfo.InvariantCulture) + "; var afterCustomAnimation= " + afterCustomAnimation
                         + ";_global.bStopAnimation = false;_global.bAnimStoped = false; var shapeHeight=" + shapeInfo.shapeDimension.height.ToString() + "; var shapeWidth= "
                         + shapeInfo.shapeDimension.width.ToString() + ";" + "var shapeLeft = " + shapeInfo.shapeDimension.left.ToString() + ";var shapeTop = "
@@ -302,23 +302,23 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
                     theFlashXMLWriter_in.AddSpriteScriptNode(spriteScript);
 
-                    int shapeWidth1;
-                    int shapeHeight1;
-                    int shapeLeft;
-                    int shapeTop;
+                    int paraWidth;
+                    int paraHeight;
+                    int paraLeft;
+                    int paraTop;
 
-                    shapeWidth1 = 0;
-                    shapeHeight1 = 0;
-                    shapeLeft = 0;
-                    shapeTop = 0;
+                    paraWidth = 0;
+                    paraHeight = 0;
+                    paraLeft = 0;
+                    paraTop = 0;
 
                     // Centring uses the paragraph's own size, not the shape size; the position
                     // read here is not used afterwards.
-                    paragraphManip.GetParagraphPosition(ref shapeLeft, ref shapeTop);
-                    paragraphManip.GetParagraphSize(ref shapeWidth1, ref shapeHeight1);
+                    paragraphManip.GetParagraphPosition(ref paraLeft, ref paraTop);
+                    paragraphManip.GetParagraphSize(ref paraWidth, ref paraHeight);
 
-                    int shapeWidthBy2 = (shapeWidth1) / 2 - 9;
-                    int shapeHeightBy2 = (shapeHeight1) / 2 - 9;
+                    int shapeWidthBy2 = (paraWidth) / 2 - 9;
+                    int shapeHeightBy2 = (paraHeight) / 2 - 9;
 
                     theFlashXMLWriter_in.AddTranslateNode(shapeWidthBy2, shapeHeightBy2);
 
@@ -397,8 +397,8 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
             theTextEffectXmlCreatorInfo.exportSoundName = exportSoundName;
             theTextEffectXmlCreatorInfo.effectType = customAnimDocReader.GetEffectMainGroup();
 
-            int iTemptSequanceIndex = customAnimDocReader.SequanceIndex;
-            int iSequanceIndex1 = customAnimDocReader.SequanceIndex;
+            int iMainSequenceIndex = customAnimDocReader.SequanceIndex;
+            int iSequenceIndex = customAnimDocReader.SequanceIndex;
             // This is the same reader object, not a copy; changing its SequanceIndex in the loop
             // also changes customAnimDocReader, which is why the index is put back after the loop.
             CustomAnimDocReader oCustomAnimDocReader1 = customAnimDocReader;
@@ -426,8 +426,8 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
             {
                 if (withPreviousSeqArray[iForLoopIndex] != 0)
                 {
-                    iSequanceIndex1 = withPreviousSeqArray[iForLoopIndex];
-                    oCustomAnimDocReader1.SequanceIndex = iSequanceIndex1;
+                    iSequenceIndex = withPreviousSeqArray[iForLoopIndex];
+                    oCustomAnimDocReader1.SequanceIndex = iSequenceIndex;
                     customAnimTemplateFileName = oCustomAnimDocReader1.CreateSWFTemplateNameWithPathForThisEffect(pfpTargetFolder);
 
                     if (!System.IO.File.Exists(customAnimTemplateFileName))
@@ -439,21 +439,21 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
                     if (!System.IO.File.Exists(customAnimTemplateFileName))
                     {
-                        string fileNamt1 = "";
+                        string fileName1 = "";
                         string tempEffectMainGroup1 = oCustomAnimDocReader1.GetEffectMainGroup();
 
                         if (tempEffectMainGroup1.ToLower() == "emphasis" || tempEffectMainGroup1.ToLower() == "motionpath" || tempEffectMainGroup1 == "")
                         {
-                            fileNamt1 = "Fade.swf";
+                            fileName1 = "Fade.swf";
                             tempEffectMainGroup1 = "emphasis";
                         }
                         else
                         {
-                            fileNamt1 = "Glide.swf";
+                            fileName1 = "Glide.swf";
                         }
 
                         //Get the CustomAnimationTemplate file name.
-                        customAnimTemplateFileName = pfpTargetFolder + "Templates\\Shape\\" + tempEffectMainGroup1 + "\\" + fileNamt1;
+                        customAnimTemplateFileName = pfpTargetFolder + "Templates\\Shape\\" + tempEffectMainGroup1 + "\\" + fileName1;
 
                     }
 
@@ -470,7 +470,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
             // Puts the reader back on the main sequence before reading text, speed and delay
             // settings.
-            customAnimDocReader.SequanceIndex = iTemptSequanceIndex;
+            customAnimDocReader.SequanceIndex = iMainSequenceIndex;
 
             //********************************* text effect
             if (customAnimDocReader.GetAnimateText() == 1)
@@ -514,14 +514,14 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
             theTextEffectXmlCreatorInfo.theShapeInfo = shapeInfo;
 
-            string tempFolderPath = "";
-            string fleNameWithoutExt = "";
+            string tempFilePath = "";
+            string fileNameWithoutExt = "";
             // The file name is built from the slide, shape, paragraph and effect sequence, so each
             // paragraph effect gets its own XML and SWF and a rerun overwrites them.
-            tempFolderPath = charSpritesSavedFolder + "sld" + m_iCurrentSlide + "shp" + shapeInfo.shapeID
+            tempFilePath = charSpritesSavedFolder + "sld" + m_iCurrentSlide + "shp" + shapeInfo.shapeID
                 + "para" + paraIndex + "effect" + customAnimDocReader.SequanceIndex;
-            fleNameWithoutExt = tempFolderPath;
-            string xmlFileName = fleNameWithoutExt + ".xml";
+            fileNameWithoutExt = tempFilePath;
+            string xmlFileName = fileNameWithoutExt + ".xml";
 
             // For a motion path, the position after the animation and the current position are
             // passed on; in every other case -1 means no position.
@@ -538,7 +538,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
                 theTextEffectXmlCreator.CreateXML(ref theTextEffectXmlCreatorInfo, xmlFileName, isItCAMotionPath, -1, -1, -1, -1);
             }
 
-            string swfFileName = fleNameWithoutExt + ".swf";
+            string swfFileName = fileNameWithoutExt + ".swf";
 
             XMLToFlashConverter converter = new XMLToFlashConverter();
 
@@ -553,11 +553,11 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
             theFlashXMLWriter_in.AddPlaceObjectNode(readerInstanceName, textEffectCharacterTimelineIndex.ToString(), "Sprite", true);
 
-            int shapeWidthBy2 = 0;
-            int shapeHeightBy2 = 0;
-            // The translate uses the paragraph position, despite the variable names.
-            shapeInfo.paragraphsManip.GetParagraphPosition(ref shapeWidthBy2, ref shapeHeightBy2);
-            theFlashXMLWriter_in.AddTranslateNode(shapeWidthBy2, shapeHeightBy2, true);
+            int paraLeft = 0;
+            int paraTop = 0;
+            // The translate uses the paragraph position.
+            shapeInfo.paragraphsManip.GetParagraphPosition(ref paraLeft, ref paraTop);
+            theFlashXMLWriter_in.AddTranslateNode(paraLeft, paraTop, true);
         }
 
 
@@ -811,29 +811,29 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
         /*==========================Function to Get the count of Script Parts.=========*/
         public int GetPartsCount()
         {
-            int paraCount = 0;
+            int partsCount = 0;
             if (spriteScriptNode != null)
             {
 
-                paraCount = spriteScriptNode.ChildNodes.Count;
+                partsCount = spriteScriptNode.ChildNodes.Count;
             }
-            return paraCount;
+            return partsCount;
         }
 
 
         /*==========================Function to Get a Script Part with all Xml========*/
         public string GetPart(int index)
         {
-            string ss = "";
+            string sPart = "";
 
             if (spriteScriptNode != null)
             {
                 // An index beyond the child count makes Item return null, so reading InnerXml
                 // throws.
-                ss = spriteScriptNode.ChildNodes.Item(index).InnerXml;
+                sPart = spriteScriptNode.ChildNodes.Item(index).InnerXml;
             }
 
-            return ss;
+            return sPart;
         }
     }
 
