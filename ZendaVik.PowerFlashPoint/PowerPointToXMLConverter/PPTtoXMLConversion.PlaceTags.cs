@@ -19,18 +19,18 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         {
             ShapeInfo shape = new ShapeInfo();
 
-            int shapeIndex = 0;
+            int shapesCount = 0;
             string shapeXMLID = "";
             string originalShapeXMLID = "";
             bool bPlaceAspriteFlag = true;
             bool bIsVideo = false;
             bool bIsYouTubeMovie = false;
             
-            shapeIndex = m_shapeInfoList.Count;
+            shapesCount = m_shapeInfoList.Count;
 
             // The loop stops early once stopConversion is set, so a cancelled run leaves the
             // remaining shapes unplaced.
-            for (int index = 1; index <= shapeIndex && !this.stopConversion; index++)
+            for (int index = 1; index <= shapesCount && !this.stopConversion; index++)
             {
                 shape = (ShapeInfo)m_shapeInfoList.GetByIndex(index - 1);
 
@@ -211,13 +211,13 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                     {
                         if (System.IO.File.Exists(shape.flashMoviePath) || bIsYouTubeMovie || bIsVideo)
                         {
-                            float scaleRatioX = 0;
-                            float scaleRatioY = 0;
+                            float swfAspectRatio = 0;
+                            float shapeAspectRatio = 0;
                             int SWFWidth = 0;
                             int SWFHeight = 0;
                             float fScale = 100;
-                            int shapeX = 0;
-                            int shapeY = 0;
+                            int shapeWidth = 0;
+                            int shapeHeight = 0;
                            
                             ZendaVik.Utils.SWFScoutSupporter.SWFInfo swfInfo;
 
@@ -239,62 +239,62 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
                             // Width and Height are stored as strings. float.Parse uses the current
                             // culture, and the cast truncates any fraction.
-                            shapeX = (int)(float.Parse(shape.Width));
-                            shapeY = (int)(float.Parse(shape.Height));
+                            shapeWidth = (int)(float.Parse(shape.Width));
+                            shapeHeight = (int)(float.Parse(shape.Height));
 
-                            // These two values are aspect ratios, not scale factors. scaleRatioX
-                            // is the movie's width/height and scaleRatioY is the shape's
+                            // These two values are aspect ratios, not scale factors. swfAspectRatio
+                            // is the movie's width/height and shapeAspectRatio is the shape's
                             // width/height. For example, a 550x400 movie gives 1.375 and a 400x300
                             // shape gives about 1.333.
-                            scaleRatioX = (float)SWFWidth / SWFHeight;
-                            scaleRatioY = (float)shapeX / shapeY;
+                            swfAspectRatio = (float)SWFWidth / SWFHeight;
+                            shapeAspectRatio = (float)shapeWidth / shapeHeight;
                             theFlashXMLWriter_in.AddPlaceObjectNode(shapeXMLID, shapeXMLID, shape.shapeDepth.ToString(), "Sprite", true);
 
                             // Exact float equality only matches identical ratios. Near-equal
                             // ratios take the letterbox branch, where the centring offset comes
                             // out close to zero.
-                            if (scaleRatioX == scaleRatioY)
+                            if (swfAspectRatio == shapeAspectRatio)
                             {
                                 // All operands here are int, so the division truncates before
-                                // fScale gets the value. For example, shapeY 300 and SWFHeight 400
+                                // fScale gets the value. For example, shapeHeight 300 and SWFHeight 400
                                 // give 30000 / 400 = 75. A zero SWFHeight throws
                                 // DivideByZeroException.
-                                fScale = shapeY * 100 / SWFHeight;
+                                fScale = shapeHeight * 100 / SWFHeight;
                                 theFlashXMLWriter_in.AddTranslateNode(shape.shapeDimension.left, shape.shapeDimension.top, true);
 
                             }
                             else
                             {
-                                int tmp_x = 0;
-                                int tmp_y = 0;
-                                int tmp_scX = 0;
-                                int tmp_ScY = 0;
+                                int placeLeft = 0;
+                                int placeTop = 0;
+                                int scaledWidth = 0;
+                                int scaledHeight = 0;
 
-                                tmp_x = shape.shapeDimension.left;
-                                tmp_y = shape.shapeDimension.top;
+                                placeLeft = shape.shapeDimension.left;
+                                placeTop = shape.shapeDimension.top;
 
                                 // If the shape is relatively wider than the movie, the movie is
                                 // fitted to the shape's height and centred horizontally. Otherwise
                                 // it is fitted to the width and centred vertically. For example, a
                                 // 400x300 shape and a 200x100 movie give fScale = 400*100/200 =
-                                // 200, a scaled height of 200, and tmp_y moved down by (300-200)/2
+                                // 200, a scaled height of 200, and placeTop moved down by (300-200)/2
                                 // = 50.
-                                if (scaleRatioY > scaleRatioX)
+                                if (shapeAspectRatio > swfAspectRatio)
                                 {
                                     // calculate scalling facto 
-                                    fScale = shapeY * 100 / SWFHeight;
-                                    tmp_scX = (int)(SWFWidth * fScale / 100);
-                                    tmp_x = tmp_x + (shapeX - tmp_scX) / 2;
+                                    fScale = shapeHeight * 100 / SWFHeight;
+                                    scaledWidth = (int)(SWFWidth * fScale / 100);
+                                    placeLeft = placeLeft + (shapeWidth - scaledWidth) / 2;
                                 }
                                 else
                                 {
                                     // calculate scalling factro
-                                    fScale = shapeX * 100 / SWFWidth;
-                                    tmp_ScY = (int)(SWFHeight * fScale / 100);
-                                    tmp_y = tmp_y + (shapeY - tmp_ScY) / 2;
+                                    fScale = shapeWidth * 100 / SWFWidth;
+                                    scaledHeight = (int)(SWFHeight * fScale / 100);
+                                    placeTop = placeTop + (shapeHeight - scaledHeight) / 2;
                                 }
 
-                                theFlashXMLWriter_in.AddTranslateNode(tmp_x, tmp_y, true);
+                                theFlashXMLWriter_in.AddTranslateNode(placeLeft, placeTop, true);
                             }
 
 
@@ -401,7 +401,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             ZendaVik.PowerFlashPoint.PFPSoundInfoManip.SoundInfo soundInfo = new ZendaVik.PowerFlashPoint.PFPSoundInfoManip.SoundInfo();
             ZendaVik.PowerFlashPoint.PFPSoundInfoManip2007.SoundInfo2007 soundInfo2007 = new ZendaVik.PowerFlashPoint.PFPSoundInfoManip2007.SoundInfo2007();
 
-            string orignalSoundFile = "";
+            string originalSoundFile = "";
             string objectName = "";
             int repeatCount = 1;
             string parentMovie = "";
@@ -417,7 +417,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             if (m_iPowerPointVersion < 12)
             {
                 m_soundInfoManip.GetSoundInfoFromMainSequance(ref soundInfo, slideIndex, soundIndex);
-                orignalSoundFile = m_sPFPTempFolder + "Temp\\Publish\\Original_files\\" + soundInfo.soundFilename;
+                originalSoundFile = m_sPFPTempFolder + "Temp\\Publish\\Original_files\\" + soundInfo.soundFilename;
                 objectName = soundInfo.soundObjectNameForACScript;
                 repeatCount = soundInfo.repeatCount;
                 flashSoundIndex = soundInfo.soundIndex;
@@ -428,7 +428,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             else
             {
                 m_soundInfoManip2007.GetSoundInfoFromMainSequance(ref soundInfo2007, slideIndex, soundIndex);
-                orignalSoundFile = m_sPublishedFilesPath + "\\" + soundInfo2007.soundFilename;
+                originalSoundFile = m_sPublishedFilesPath + "\\" + soundInfo2007.soundFilename;
                  objectName = soundInfo2007.soundObjectNameForACScript;
                 repeatCount = soundInfo2007.repeatCount;
                 flashSoundIndex = soundInfo2007.soundIndex;
@@ -438,27 +438,27 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             // When the main-sequence file is missing, the published sound name is tried. On
             // version 12 and later it is tried as given and then under m_sPublishedFilesPath.
-            if (!System.IO.File.Exists(orignalSoundFile))
+            if (!System.IO.File.Exists(originalSoundFile))
             {
                 if (m_iPowerPointVersion < 12)
                 {
-                    orignalSoundFile = m_sPFPTempFolder + "Temp\\Publish\\Original_files\\" + PublishedSound;
+                    originalSoundFile = m_sPFPTempFolder + "Temp\\Publish\\Original_files\\" + PublishedSound;
                    
                 }
                 else
                 {
-                    orignalSoundFile = PublishedSound;
+                    originalSoundFile = PublishedSound;
 
-                    if (!System.IO.File.Exists(orignalSoundFile))
+                    if (!System.IO.File.Exists(originalSoundFile))
                     {
-                        orignalSoundFile = m_sPublishedFilesPath + "\\" + orignalSoundFile;
+                        originalSoundFile = m_sPublishedFilesPath + "\\" + originalSoundFile;
                     }
                     
                 }
 
             }
             
-            if (System.IO.File.Exists(orignalSoundFile))
+            if (System.IO.File.Exists(originalSoundFile))
             {
                 if (m_bCreateSingleSWFPerSlide == true)
                 {
@@ -507,7 +507,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             
         }
 
-        private string AddSoundTagForCustomAnim(ref ZendaVik.Utils.FlashConverter.FlashXMLDocWriter theFlashXMLWriter_in, string soundFileName, int slideIndex, int sequanceIndex)
+        private string AddSoundTagForCustomAnim(ref ZendaVik.Utils.FlashConverter.FlashXMLDocWriter theFlashXMLWriter_in, string soundFileName, int slideIndex, int sequenceIndex)
         {
             string thesoundName = "";
           
@@ -516,8 +516,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             if (File.Exists(soundFileName) )
             {
                 
-                thesoundName = "export_slide" + slideIndex + "_ca_sound" + sequanceIndex;
-                theFlashXMLWriter_in.AddSoundNode("slide" + slideIndex + "_ca_sound" + sequanceIndex, soundFileName, thesoundName);
+                thesoundName = "export_slide" + slideIndex + "_ca_sound" + sequenceIndex;
+                theFlashXMLWriter_in.AddSoundNode("slide" + slideIndex + "_ca_sound" + sequenceIndex, soundFileName, thesoundName);
                
             }
 
@@ -531,16 +531,16 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// is removed first when requested, and the frame stops so the sprite's script controls
         /// when the slide advances.
         /// </summary>
-        private void PlaceAutoAdvanceDelayController(ref ZendaVik.Utils.FlashConverter.FlashXMLDocWriter theFlashXMLWriter_in, float dealy, string depth, bool bReoveFromDepth)
+        private void PlaceAutoAdvanceDelayController(ref ZendaVik.Utils.FlashConverter.FlashXMLDocWriter theFlashXMLWriter_in, float delay, string depth, bool bRemoveFromDepth)
         {
             
-            if (bReoveFromDepth)
+            if (bRemoveFromDepth)
             {
                 theFlashXMLWriter_in.AddRemoveObjectNode(depth, true);
             }
             theFlashXMLWriter_in.AddPlaceObjectNode("ID_DelayBetweenAutoAdvances", depth, "Sprite", true);
 
-            string flashCode = "onClipEvent(load){ var delay =" + dealy.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";_global.bStopAnimation =false;}";
+            string flashCode = "onClipEvent(load){ var delay =" + delay.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";_global.bStopAnimation =false;}";
             theFlashXMLWriter_in.AddSpriteScriptNode(flashCode, true);
             theFlashXMLWriter_in.AddScriptNode("stop();", true);
             theFlashXMLWriter_in.AddShowFrameNode(1, true);
