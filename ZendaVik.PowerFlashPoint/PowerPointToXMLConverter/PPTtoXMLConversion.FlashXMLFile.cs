@@ -266,10 +266,10 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		public void AddSpriteScriptForMediaShapeForPlayingSound(ref FlashXMLDocWriter theFlashXMLWriter_in, string sShapeID_in)
 		{
 			CustomAnimDocReader caReader = CreateCustomAnimDocReaderForCurrentSlide();
-			int iSequanceCount = caReader.GetSequanceCount();
-			for (int iSequance = 1; iSequance <= iSequanceCount; iSequance++)
+			int iSequenceCount = caReader.GetSequanceCount();
+			for (int iSequence = 1; iSequence <= iSequenceCount; iSequence++)
 			{
-				caReader.SequanceIndex = iSequance;
+				caReader.SequanceIndex = iSequence;
 				string sMediaFile = caReader.GetPublishedMediaFileName();
 				if (caReader.GetShapeID().ToString() == sShapeID_in && sMediaFile != "")
 				{
@@ -304,16 +304,16 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		private void AddParagraphsInShapeHavingNoCAAndFirstCANotEntrance2(ShapeInfo theShapeInfo, ref FlashXMLDocWriter theFlashXMLWriter_in, ref ShapeParagraphsManip paragraphManip)
 		{
 			CustomAnimDocReader caReader = CreateCustomAnimDocReaderForCurrentSlide();
-			int iSequanceCount = caReader.GetSequanceCount();
+			int iSequenceCount = caReader.GetSequanceCount();
 			int iShapeID = int.Parse(theShapeInfo.shapeID);
 
 			for (int iPara = 1; iPara <= paragraphManip.GetParagraphsCount() && !stopConversion; iPara++)
 			{
 				bool bFirstCAIsEntrance = false;
 				// Sequences come in playing order, so the first one on this paragraph decides.
-				for (int iSequance = 1; iSequance <= iSequanceCount; iSequance++)
+				for (int iSequence = 1; iSequence <= iSequenceCount; iSequence++)
 				{
-					caReader.SequanceIndex = iSequance;
+					caReader.SequanceIndex = iSequence;
 					if (caReader.GetShapeID() == iShapeID && caReader.GetEffectAppliedTo() == "Text" && caReader.GetParagraphIndex() == iPara)
 					{
 						bFirstCAIsEntrance = (caReader.GetEffectMainGroup() == "Entrance");
@@ -407,19 +407,19 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		private void AddCustomAnimations(ref FlashXMLDocWriter theFlashXMLWriter_in)
 		{
 			CustomAnimDocReader caReader = CreateCustomAnimDocReaderForCurrentSlide();
-			int iSequanceCount = caReader.GetSequanceCount();
+			int iSequenceCount = caReader.GetSequanceCount();
 			bool bAppearOnly = (m_customAnimationBehavior == enumCustomAnimationBehavior.AppearAtTimingWithNoTransition);
 			ArrayList exportedShapes = new ArrayList();
 			int iSeq = 1;
-			while (iSeq <= iSequanceCount && !stopConversion)
+			while (iSeq <= iSequenceCount && !stopConversion)
 			{
 				caReader.SequanceIndex = iSeq;
 				int iTrigger = caReader.GetTriggerType();
 				int iNextGroup = iSeq + 1;
-				for (caReader.SequanceIndex = iNextGroup; iNextGroup <= iSequanceCount && caReader.GetTriggerType() == 2; caReader.SequanceIndex = ++iNextGroup)
+				for (caReader.SequanceIndex = iNextGroup; iNextGroup <= iSequenceCount && caReader.GetTriggerType() == 2; caReader.SequanceIndex = ++iNextGroup)
 				{
 				}
-				bool bIsNextCAAfterPrev = (iNextGroup <= iSequanceCount && caReader.GetTriggerType() == 3);
+				bool bIsNextCAAfterPrev = (iNextGroup <= iSequenceCount && caReader.GetTriggerType() == 3);
 
 				// The first step starts with the slide unless it waits for a click.
 				if (iTrigger == 1 || (iTrigger == 3 && iSeq > 1))
