@@ -697,8 +697,8 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
             string sScript = "FirstSlideThumb._visible=false; if(_global.bThumbCreationFromSlideServe == true ) {FirstSlideThumb._visible=true;}";
 
-            oFillInfo.style = "2";
-            oFillInfo.imageFillMode = 1;
+            oFillInfo.style = PPTtoXMLConstants.ShapeFillStyleImage;
+            oFillInfo.imageFillMode = PPTtoXMLConstants.ShapeImageFillModeStretch;
             // Fill style 2 with mode 1 fills the full-movie rectangle with the slide 1 thumbnail
             // image.
             oFillInfo.imageFileName = m_sPFPTempFolder + "Temp\\Thumbnails\\Slide1.jpg";

@@ -164,7 +164,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             // Depths below this base are left for fixed slide content. When a single SWF is built
             // per slide, every sound on the slide also takes one depth slot before any shape is
             // placed.
-            int iMaxPossibleDepth = 5;
+            int iMaxPossibleDepth = PPTtoXMLConstants.DepthOfFirstShapeStartFrom;
 
             //count sounds in this slide
             if (m_bCreateSingleSWFPerSlide)
@@ -489,7 +489,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                     }
                 }
                 #endregion Save Shape as EMF
-                shpInfo.shapeFillStyle = "2";
+                shpInfo.shapeFillStyle = PPTtoXMLConstants.ShapeFillStyleImage;
                 #region dimension
                 if (!bShapeDimensionFromImage)
                 {

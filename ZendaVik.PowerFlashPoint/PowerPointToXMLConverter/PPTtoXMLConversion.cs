@@ -439,19 +439,19 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			FillStyleNodeInfo theFillStyleNodeInfo = new FillStyleNodeInfo( ) ;
 			if(m_theSlideBackgroundInfo.m_enmBackgroundType==enumSlideBackgroundType.BG_COLOR)
 			{
-				theFillStyleNodeInfo.style="1";
+				theFillStyleNodeInfo.style=PPTtoXMLConstants.ShapeFillStyleColor;
 				theFillStyleNodeInfo.hasAlpha=true;
 				theFillStyleNodeInfo.color= m_theSlideBackgroundInfo.m_theColor ;
 			}
 			else
 			{
-				theFillStyleNodeInfo.style = "2";
-				theFillStyleNodeInfo.imageFillMode = 1;
+				theFillStyleNodeInfo.style = PPTtoXMLConstants.ShapeFillStyleImage;
+				theFillStyleNodeInfo.imageFillMode = PPTtoXMLConstants.ShapeImageFillModeStretch;
 				theFillStyleNodeInfo.imageFileName = m_theSlideBackgroundInfo.m_sBackgroundImageFileName ;
 			}
 			shapeInfo.fillInfo = theFillStyleNodeInfo ;
 			theFlashXMLWriter_in.AddRectangleShapeNode(shapeInfo);
-			theFlashXMLWriter_in.AddPlaceObjectNode("BkgShpID","1","Shape",true);
+			theFlashXMLWriter_in.AddPlaceObjectNode("BkgShpID",PPTtoXMLConstants.BackgroundShapeDepth,"Shape",true);
 		}
 
 		public bool AddAndPlaceBackgroundButton( ref FlashXMLDocWriter theFlashXMLDocWriter_in)
@@ -468,7 +468,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			shapeInfo.rectangle.Width = int.Parse(m_sMovieWidth );
 			shapeInfo.rectangle.Height = int.Parse(m_sMovieHeight ); 
 
-			fillStyleNodeInfo.style="1";
+			fillStyleNodeInfo.style=PPTtoXMLConstants.ShapeFillStyleColor;
 			// The hit area is fully transparent white (alpha 0), so the button catches clicks over
 			// the whole movie without hiding the slide beneath it.
 			backgroundColor = Color.FromArgb(0, 255, 255, 255);
@@ -502,7 +502,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             }
 			theFlashXMLDocWriter_in.AddButtonNode( theButtonNodeInfo );
 			// Depth 2 puts the button just above the background shape, which is placed at depth 1.
-			theFlashXMLDocWriter_in.AddPlaceObjectNode( "BkBtnID" , "2" , "Button" , true );
+			theFlashXMLDocWriter_in.AddPlaceObjectNode( "BkBtnID" , PPTtoXMLConstants.BackgroundButtonDepth , "Button" , true );
 			theFlashXMLDocWriter_in.AddTranslateNode(0, 0, true);
 			return true;
 		}
@@ -533,9 +533,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 				shapeInfo.rectangle.Y=0;
 				shapeInfo.rectangle.Width = theShapeInfo.shapeDimension.width;
 				shapeInfo.rectangle.Height = theShapeInfo.shapeDimension.height;
-				fillStyleNodeInfo.style="2";
+				fillStyleNodeInfo.style=PPTtoXMLConstants.ShapeFillStyleImage;
 				fillStyleNodeInfo.imageFileName = theShapeInfo.shapeImageFileName ;
-				fillStyleNodeInfo.imageFillMode = 1;
+				fillStyleNodeInfo.imageFillMode = PPTtoXMLConstants.ShapeImageFillModeStretch;
 				shapeInfo.fillInfo =fillStyleNodeInfo;
 				theFlashXMLDocWriter_in.AddRectangleShapeNode(shapeInfo);
 			}
@@ -587,16 +587,16 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             // type, or on version 12 a mixed fill type, in which case its PNG is used.
             if (theShapeInfo_in.groupedItemsCount == 0 && theShapeInfo_in.fillVisible == 0 && theShapeInfo_in.lineVisible == 0 && !HasThisShapeDefaultNoFill(theShapeInfo_in))
             {
-                fillStyleNodeInfo.style = "1";
+                fillStyleNodeInfo.style = PPTtoXMLConstants.ShapeFillStyleColor;
                 Color theColor = Color.FromArgb( 0, 255, 0, 0);
                 fillStyleNodeInfo.color = theColor;
                 fillStyleNodeInfo.SetColorFillInfo(Color.FromArgb(0,0,0,0), true);
             }
             else
             {
-			fillStyleNodeInfo.style="2";
+			fillStyleNodeInfo.style=PPTtoXMLConstants.ShapeFillStyleImage;
                 fillStyleNodeInfo.imageFileName = theShapeInfo_in.shapeImageFileName + ".png";
-			fillStyleNodeInfo.imageFillMode = 1;
+			fillStyleNodeInfo.imageFillMode = PPTtoXMLConstants.ShapeImageFillModeStretch;
             }
 			shapeInfo.fillInfo =fillStyleNodeInfo;
 			theFlashXMLWriter_in.AddRectangleShapeNode(shapeInfo);
