@@ -179,7 +179,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 // add CA for paragraphs 
                 if (IsAnyOneOfParagraphInThisShapeHasCustomAnimation(shape.shapeID) && m_customAnimationBehavior != enumCustomAnimationBehavior.Static)
                 {
-                    if ((shape.shapeType == "14") && shape.placeHolderType == PpPlaceholderType.ppPlaceholderCenterTitle)
+                    if ((shape.shapeType == MsoShapeType.msoPlaceholder) && shape.placeHolderType == PpPlaceholderType.ppPlaceholderCenterTitle)
                     {
                         if (bPlaceAspriteFlag)
                         {

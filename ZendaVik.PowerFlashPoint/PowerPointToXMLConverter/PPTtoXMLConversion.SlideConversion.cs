@@ -240,7 +240,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 shpInfo.shapeID = theShapeObject.ID.ToString();
                 //type
                 shpInfo.shapeType = theShapeObject.ShapeType;
-                if (shpInfo.shapeType == "14")
+                if (shpInfo.shapeType == MsoShapeType.msoPlaceholder)
                 {
                     shpInfo.placeHolderType = (PpPlaceholderType)(int.Parse(theShapeObject.PlaceHolderType));
                 }
@@ -314,7 +314,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 shpInfo.alternativeText = theShapeObject.alternativeText;
                 string filename_path = "";
 
-                if (shpInfo.shapeType == "13")
+                if (shpInfo.shapeType == MsoShapeType.msoPicture)
                 {
                     m_errorTracker.TrackError("PPTtoXMLConverter.cs", "ConvertSlideIntoFlashXML()", "if (shpInfo.shapeType == \"13\")");
                     if (m_iPowerPointVersion < 12)
@@ -374,7 +374,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                         {
                             if (
                                 shpInfo.IsWordArtApplied == 1
-                                || shpInfo.shapeType == "6"
+                                || shpInfo.shapeType == MsoShapeType.msoGroup
                             )
                             {
                                 iSaveAsUsingOffSlide = 0;
@@ -470,13 +470,13 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                     // is saved as EMF.
                     if (
                          shpInfo.shapeTransparencyPercentage > 0 ||
-                         "13" == this.theShapeObject.ShapeType ||
-                         "6" == shpInfo.shapeType ||
-                         "15" == shpInfo.shapeType ||
-                         "7" == shpInfo.shapeType ||
+                         MsoShapeType.msoPicture == this.theShapeObject.ShapeType ||
+                         MsoShapeType.msoGroup == shpInfo.shapeType ||
+                         MsoShapeType.msoTextEffect == shpInfo.shapeType ||
+                         MsoShapeType.msoEmbeddedOLEObject == shpInfo.shapeType ||
                          shpInfo.fillType == Microsoft.Office.Core.MsoFillType.msoFillPicture ||
                          ((PpPlaceholderType.ppPlaceholderOrgChart == shpInfo.placeHolderType || PpPlaceholderType.ppPlaceholderObject == shpInfo.placeHolderType)
-                         && "14" == shpInfo.shapeType)
+                         && MsoShapeType.msoPlaceholder == shpInfo.shapeType)
                        )
                     {
                         //save as png
