@@ -440,12 +440,12 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
                     if (!System.IO.File.Exists(customAnimTemplateFileName))
                     {
                         string fileName1 = "";
-                        string tempEffectMainGroup1 = oCustomAnimDocReader1.GetEffectMainGroup();
+                        string effectMainGroup = oCustomAnimDocReader1.GetEffectMainGroup();
 
-                        if (tempEffectMainGroup1.ToLower() == "emphasis" || tempEffectMainGroup1.ToLower() == "motionpath" || tempEffectMainGroup1 == "")
+                        if (effectMainGroup.ToLower() == "emphasis" || effectMainGroup.ToLower() == "motionpath" || effectMainGroup == "")
                         {
                             fileName1 = "Fade.swf";
-                            tempEffectMainGroup1 = "emphasis";
+                            effectMainGroup = "emphasis";
                         }
                         else
                         {
@@ -453,7 +453,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
                         }
 
                         //Get the CustomAnimationTemplate file name.
-                        customAnimTemplateFileName = pfpTargetFolder + "Templates\\Shape\\" + tempEffectMainGroup1 + "\\" + fileName1;
+                        customAnimTemplateFileName = pfpTargetFolder + "Templates\\Shape\\" + effectMainGroup + "\\" + fileName1;
 
                     }
 
