@@ -57,18 +57,18 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		private int m_iCurrentSlide=0;
 		private int m_iSlidesCount=0;
 		private TextInfo m_theTextInfo=new TextInfo();
-		private ZendaVik.PowerFlashPoint.PFPSoundInfoManip.SoundInfoManip m_soundInfoManip=new ZendaVik.PowerFlashPoint.PFPSoundInfoManip.SoundInfoManip();
-        private ZendaVik.PowerFlashPoint.PFPSoundInfoManip2007.SoundInfoManip2007 m_soundInfoManip2007=new ZendaVik.PowerFlashPoint.PFPSoundInfoManip2007.SoundInfoManip2007();
+		private SoundInfoManip m_soundInfoManip=new SoundInfoManip();
+        private SoundInfoManip2007 m_soundInfoManip2007=new SoundInfoManip2007();
 		private int m_iTotalShapesCount=0;
 
 		private Rect m_currentShapeRect= new Rect();
-		private int m_iMaxDepthofCurentSlide=0;
+		private int m_iMaxDepthOfCurrentSlide=0;
 		private int m_iCurrentSlideNumber=0;
 		private bool m_bShowBgButton = true;
         private SortedList m_fontInfoList = new SortedList() ;
 		private Color m_clrMovieBackgroundColor;
 		private bool m_bAutoAdvance=false;
-        private float m_fSlideAutoAdvaceTime;
+        private float m_fSlideAutoAdvanceTime;
         private bool m_bCreateSingleSWFPerSlide = false;
         private bool m_bTransitionApplied = false;
         private bool includeSlideTransition = true ;
@@ -221,7 +221,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             get
             {
                 string sRetValue = pfpTargetFolder;
-                ZendaVik.Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref sRetValue);
+                GeneralFunctions.AppendSlashIfNecessary(ref sRetValue);
                 sRetValue = sRetValue + "transitionidtoeffectnames.txt"; 
                 return sRetValue;
             }
@@ -231,7 +231,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             get
             {
                 string sRetValue = pfpTargetFolder;
-                ZendaVik.Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref sRetValue);
+                GeneralFunctions.AppendSlashIfNecessary(ref sRetValue);
                 sRetValue = sRetValue + "customanimationidtoeffectnames.txt"; 
                 return sRetValue;
             }
@@ -244,14 +244,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			}
 		}
 
-		public ZendaVik.PowerFlashPoint.PFPSoundInfoManip.SoundInfoManip SoundInfoManipObj
+		public SoundInfoManip SoundInfoManipObj
 		{
 			set
 			{
 				m_soundInfoManip=value;
 			}
 		}
-		 public ZendaVik.PowerFlashPoint.PFPSoundInfoManip2007.SoundInfoManip2007 SoundInfoManip2007obj
+		 public SoundInfoManip2007 SoundInfoManip2007obj
         {
             set
             {
@@ -341,7 +341,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             sPres = m_sPFPTempFolder + @"Temp\Publish";
 
 			DirectoryInfo theTempPublishInfo = Directory.CreateDirectory(sPres);
-            ZendaVik.Utils.GeneralFunctions.GeneralFunctions.AppendSlashIfNecessary(ref sPres);
+            GeneralFunctions.AppendSlashIfNecessary(ref sPres);
             m_sPublishedFilesPath = sPres + @"Modified_files";
 			sHTMPath=sPres;
 
@@ -364,7 +364,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			// was.
 			oCommon.AddCustAnimIfNotThereAndDeleteShapeTextsFromAllSlides() ;
 			oCommon.Save() ;
-			string sHTPath = sHTMPath ;
+			string sPublishFolderPath = sHTMPath ;
 
             sHTMPath = sHTMPath + "Modified.htm";
 			oCommon.PublishPresentationToThePath(sHTMPath);
@@ -378,8 +378,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 // For version 12 and later both publish folders are cleaned, so
                 // PublishPresentationToTempFolder must have produced Original_files before this
                 // runs.
-                oCommon.Remove_gfxdata_FromAllPublishedHTMSlides(sHTPath + "Modified_files");
-                oCommon.Remove_gfxdata_FromAllPublishedHTMSlides(sHTPath + "Original_files");
+                oCommon.Remove_gfxdata_FromAllPublishedHTMSlides(sPublishFolderPath + "Modified_files");
+                oCommon.Remove_gfxdata_FromAllPublishedHTMSlides(sPublishFolderPath + "Original_files");
             }
             oCommon.DetachPresentation();
 		}
@@ -388,7 +388,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		/// Returns the iIndex_in-th run of digits, counting from 1, e.g. index 2 of "12,340;7"
 		/// gives "340". An index past the last run, zero or negative gives an empty string.
 		/// </summary>
-		public string GetStringItemAtIndexSeparatedByAnonDigitChar(int iIndex_in, string sNuberText_in)
+		public string GetStringItemAtIndexSeparatedByAnonDigitChar(int iIndex_in, string sNumberText_in)
 		{
 			
 			Match theMatch=null;
@@ -399,8 +399,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			
 			
 			theRegex = new Regex("[0-9]+");
-			theMatch = theRegex.Match(sNuberText_in);
-			theMatchCollection= theRegex.Matches(sNuberText_in);
+			theMatch = theRegex.Match(sNumberText_in);
+			theMatchCollection= theRegex.Matches(sNumberText_in);
 			if(theMatch.Success)
 			{
 				foreach(Match matchItem in theMatchCollection)
@@ -439,19 +439,19 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			FillStyleNodeInfo theFillStyleNodeInfo = new FillStyleNodeInfo( ) ;
 			if(m_theSlideBackgroundInfo.m_enmBackgroundType==enumSlideBackgroundType.BG_COLOR)
 			{
-				theFillStyleNodeInfo.style="1";
+				theFillStyleNodeInfo.style=PPTtoXMLConstants.ShapeFillStyleColor;
 				theFillStyleNodeInfo.hasAlpha=true;
 				theFillStyleNodeInfo.color= m_theSlideBackgroundInfo.m_theColor ;
 			}
 			else
 			{
-				theFillStyleNodeInfo.style = "2";
-				theFillStyleNodeInfo.imageFillMode = 1;
+				theFillStyleNodeInfo.style = PPTtoXMLConstants.ShapeFillStyleImage;
+				theFillStyleNodeInfo.imageFillMode = PPTtoXMLConstants.ShapeImageFillModeStretch;
 				theFillStyleNodeInfo.imageFileName = m_theSlideBackgroundInfo.m_sBackgroundImageFileName ;
 			}
 			shapeInfo.fillInfo = theFillStyleNodeInfo ;
 			theFlashXMLWriter_in.AddRectangleShapeNode(shapeInfo);
-			theFlashXMLWriter_in.AddPlaceObjectNode("BkgShpID","1","Shape",true);
+			theFlashXMLWriter_in.AddPlaceObjectNode("BkgShpID",PPTtoXMLConstants.BackgroundShapeDepth,"Shape",true);
 		}
 
 		public bool AddAndPlaceBackgroundButton( ref FlashXMLDocWriter theFlashXMLDocWriter_in)
@@ -468,7 +468,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			shapeInfo.rectangle.Width = int.Parse(m_sMovieWidth );
 			shapeInfo.rectangle.Height = int.Parse(m_sMovieHeight ); 
 
-			fillStyleNodeInfo.style="1";
+			fillStyleNodeInfo.style=PPTtoXMLConstants.ShapeFillStyleColor;
 			// The hit area is fully transparent white (alpha 0), so the button catches clicks over
 			// the whole movie without hiding the slide beneath it.
 			backgroundColor = Color.FromArgb(0, 255, 255, 255);
@@ -502,7 +502,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             }
 			theFlashXMLDocWriter_in.AddButtonNode( theButtonNodeInfo );
 			// Depth 2 puts the button just above the background shape, which is placed at depth 1.
-			theFlashXMLDocWriter_in.AddPlaceObjectNode( "BkBtnID" , "2" , "Button" , true );
+			theFlashXMLDocWriter_in.AddPlaceObjectNode( "BkBtnID" , PPTtoXMLConstants.BackgroundButtonDepth , "Button" , true );
 			theFlashXMLDocWriter_in.AddTranslateNode(0, 0, true);
 			return true;
 		}
@@ -533,9 +533,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 				shapeInfo.rectangle.Y=0;
 				shapeInfo.rectangle.Width = theShapeInfo.shapeDimension.width;
 				shapeInfo.rectangle.Height = theShapeInfo.shapeDimension.height;
-				fillStyleNodeInfo.style="2";
+				fillStyleNodeInfo.style=PPTtoXMLConstants.ShapeFillStyleImage;
 				fillStyleNodeInfo.imageFileName = theShapeInfo.shapeImageFileName ;
-				fillStyleNodeInfo.imageFillMode = 1;
+				fillStyleNodeInfo.imageFillMode = PPTtoXMLConstants.ShapeImageFillModeStretch;
 				shapeInfo.fillInfo =fillStyleNodeInfo;
 				theFlashXMLDocWriter_in.AddRectangleShapeNode(shapeInfo);
 			}
@@ -547,14 +547,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             // A mixed auto-shape type, and on version 12 only a mixed fill type, counts as having
             // a default of no fill.
-            if ( (int)AotoShapeType.msoShapeMixed == (int)shpInfo.autoShapeType)
+            if ( (int)AotoShapeType.msoShapeMixed == shpInfo.autoShapeType)
             {
                 bRetValue = true ;
             }
 
             if (m_iPowerPointVersion == 12)
             {
-                if ((int)MsoFillType.msoFillMixed == (int)shpInfo.fillType )
+                if (MsoFillType.msoFillMixed == shpInfo.fillType )
                 {
                     bRetValue = true ;
                 }
@@ -568,7 +568,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		/// </summary>
 		/// <param name="theFlashXMLWriter_in"></param>
         /// <param name="theShapeInfo_in"></param>
-        private void AddSpritForThisShape(ref FlashXMLDocWriter theFlashXMLWriter_in, ShapeInfo theShapeInfo_in)
+        private void AddSpriteForThisShape(ref FlashXMLDocWriter theFlashXMLWriter_in, ShapeInfo theShapeInfo_in)
 		{
             ShapeNodeInfo shapeInfo = new ShapeNodeInfo();
 			FillStyleNodeInfo fillStyleNodeInfo = new FillStyleNodeInfo();
@@ -587,16 +587,16 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             // type, or on version 12 a mixed fill type, in which case its PNG is used.
             if (theShapeInfo_in.groupedItemsCount == 0 && theShapeInfo_in.fillVisible == 0 && theShapeInfo_in.lineVisible == 0 && !HasThisShapeDefaultNoFill(theShapeInfo_in))
             {
-                fillStyleNodeInfo.style = "1";
+                fillStyleNodeInfo.style = PPTtoXMLConstants.ShapeFillStyleColor;
                 Color theColor = Color.FromArgb( 0, 255, 0, 0);
                 fillStyleNodeInfo.color = theColor;
                 fillStyleNodeInfo.SetColorFillInfo(Color.FromArgb(0,0,0,0), true);
             }
             else
             {
-			fillStyleNodeInfo.style="2";
+			fillStyleNodeInfo.style=PPTtoXMLConstants.ShapeFillStyleImage;
                 fillStyleNodeInfo.imageFileName = theShapeInfo_in.shapeImageFileName + ".png";
-			fillStyleNodeInfo.imageFillMode = 1;
+			fillStyleNodeInfo.imageFillMode = PPTtoXMLConstants.ShapeImageFillModeStretch;
             }
 			shapeInfo.fillInfo =fillStyleNodeInfo;
 			theFlashXMLWriter_in.AddRectangleShapeNode(shapeInfo);
@@ -642,14 +642,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			{
 				theShapeInfo = (ShapeInfo)m_shapeInfoList.GetByIndex(iCounter-1);
 
-                // bTemp is true only for a Flash OLE object whose movie path is a YouTube URL;
+                // bIsYouTubeMovie is true only for a Flash OLE object whose movie path is a YouTube URL;
                 // such a shape is served by youtubesupporter.swf even though no local file exists.
-                bool bTemp = false ;
+                bool bIsYouTubeMovie = false ;
                 if (theShapeInfo.oleFormatProgID != null)
                 {
                     if (theShapeInfo.oleFormatProgID.Contains("ShockwaveFlash"))
                     {
-                        bTemp = IsItYouTubeMovieURL(theShapeInfo.flashMoviePath);
+                        bIsYouTubeMovie = IsItYouTubeMovieURL(theShapeInfo.flashMoviePath);
                     }
                 }
 
@@ -697,9 +697,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
                     }
                 }
-                else if (theShapeInfo.oleFormatProgID != null && theShapeInfo.oleFormatProgID.Contains("ShockwaveFlash") && (File.Exists(theShapeInfo.flashMoviePath) || bTemp))
+                else if (theShapeInfo.oleFormatProgID != null && theShapeInfo.oleFormatProgID.Contains("ShockwaveFlash") && (File.Exists(theShapeInfo.flashMoviePath) || bIsYouTubeMovie))
                 {
-                    if (bTemp)
+                    if (bIsYouTubeMovie)
                     {
                         theFlashXMLWriter_in.AddExtSpriteNode(theShapeInfo.shapeXMLID, pfpTargetFolder + "Templates\\youtubesupporter.swf");
                         
@@ -713,7 +713,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 {
                     if (m_bSaveShapeAsPNG)
                     {
-                        AddSpritForThisShape(ref theFlashXMLWriter_in, theShapeInfo);
+                        AddSpriteForThisShape(ref theFlashXMLWriter_in, theShapeInfo);
                     }
                     else
                     {
