@@ -274,7 +274,7 @@ namespace PowerFlashPoint.Tests
 			var reader = new CustomAnimDocReader();
 			reader.LoadCustomAnimDoc(sequences);
 			reader.SlideIndex = 1;
-			reader.SequanceIndex = 1;
+			reader.SequenceIndex = 1;
 
 			Assert.True(reader.SetAndSaveDelay(2, sequences));
 			Assert.Equal(new[] { "2", "0" }, Xml(sequences).SelectNodes("//Sequence/Delay").Cast<XmlNode>().Select(n => n.InnerText));

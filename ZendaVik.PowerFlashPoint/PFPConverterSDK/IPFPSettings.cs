@@ -13,8 +13,8 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
         /// <summary>
         /// Gets the JPEG quality.
         /// </summary>
-        /// <param name="iVla">The i vla.</param>
-        void GetJPEGQuality(ref int iVla);
+        /// <param name="iVal">The i val.</param>
+        void GetJPEGQuality(ref int iVal);
         /// <summary>
         /// Gets the frame rate.
         /// </summary>
@@ -88,13 +88,13 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
         /// <summary>
         /// Gets the width of the thumbnail.
         /// </summary>
-        /// <param name="bVal">The b val.</param>
-        void GetThumbnailWidth(ref int bVal);
+        /// <param name="iVal">The i val.</param>
+        void GetThumbnailWidth(ref int iVal);
         /// <summary>
         /// Gets the height of the thumbnail.
         /// </summary>
-        /// <param name="bVal">The b val.</param>
-        void GetThumbnailHeight(ref int bVal);
+        /// <param name="iVal">The i val.</param>
+        void GetThumbnailHeight(ref int iVal);
         /// <summary>
         /// Gets the include hidden slides.
         /// </summary>

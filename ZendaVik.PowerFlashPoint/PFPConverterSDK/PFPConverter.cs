@@ -606,7 +606,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
 
                     // Attach and detach bracket the slide loop; each slide conversion runs between
                     // them.
-                    pptToXMLConverter.AttachTempPPtoShapeObject();
+                    pptToXMLConverter.AttachTempPPTToShapeObject();
                     for (int index = 0; index < slideInfoList.Count; index++)
                     {
                         SlideInfo slideInfo = (SlideInfo)slideInfoList.GetByIndex(index);

@@ -112,7 +112,7 @@ namespace ZendaVik.PowerFlashPoint.PFPSoundInfoManip
         /// order the slide plays them. The sound info is left as it is when there is no such
         /// sound.
         /// </summary>
-        public void GetSoundInfoFromMainSequance(ref SoundInfo soundInfo, int slideIndex, int soundIndex)
+        public void GetSoundInfoFromMainSequence(ref SoundInfo soundInfo, int slideIndex, int soundIndex)
         {
             List<SoundInfo> slideSounds = m_soundInfoList.FindAll(s => s.slideIndex == slideIndex);
             if (soundIndex >= 1 && soundIndex <= slideSounds.Count)

@@ -68,12 +68,12 @@ namespace ZendaVik.PowerFlashPoint.PFPSoundInfoManip2007
         /// Gets the sound at the given position (1-based) among the sounds of a slide; the sound
         /// info is left as it is when there is no such sound.
         /// </summary>
-        public void GetSoundInfoFromMainSequance(ref SoundInfo2007 soundInfo, int slideIndex, int soundIndex)
+        public void GetSoundInfoFromMainSequence(ref SoundInfo2007 soundInfo, int slideIndex, int soundIndex)
         {
             if (soundIndex >= 1 && soundIndex <= GetNumberOfSoundsInThisSlide(slideIndex))
             {
                 SoundInfo found = new SoundInfo();
-                m_soundInfoManip.GetSoundInfoFromMainSequance(ref found, slideIndex, soundIndex);
+                m_soundInfoManip.GetSoundInfoFromMainSequence(ref found, slideIndex, soundIndex);
                 soundInfo = ToSoundInfo2007(found);
             }
         }

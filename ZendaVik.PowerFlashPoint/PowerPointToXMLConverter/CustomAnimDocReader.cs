@@ -15,10 +15,10 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         XMLDocReader customAnimXmlDocReader;
         
         XmlNode slideNode;      //points to current slide node in the loaded xml file
-        XmlNode sequanceNode;   //points to current sequance node in the loaded xml file
+        XmlNode sequenceNode;   //points to current sequence node in the loaded xml file
 
         int slideIndex;         //current visited slide number, whose xml node pointed by slideNode
-        int sequanceIndex;      //current visited sequance number, whose xml node pointed by sequanceNode
+        int sequenceIndex;      //current visited sequence number, whose xml node pointed by sequenceNode
 
         //For supporting motion path effect , get the effect info from the custom anim xml file ,
         //and get current shape position (top and left) after the animation of the motionpath effect is over.
@@ -36,9 +36,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         {
             customAnimXmlDocReader = new XMLDocReader();
             slideIndex = 0;
-            // Sequences are counted from 1, matching SequanceIndex. No slide node is selected
+            // Sequences are counted from 1, matching SequenceIndex. No slide node is selected
             // until SlideIndex is set.
-            sequanceIndex   = 1;
+            sequenceIndex   = 1;
         }
 
         /// <summary>
@@ -61,21 +61,21 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get the effect id of a enrty sequance based on sequance index.
+        /// Function is used to get the effect id of a enrty sequence based on sequence index.
         /// </summary>
-        /// <param name="sequanceIndex_in">Sequance Index</param>
+        /// <param name="sequenceIndex_in">Sequence Index</param>
         /// <returns> effect id.</returns>
-        public int GetEffect(int sequanceIndex_in)
+        public int GetEffect(int sequenceIndex_in)
         {
             // 1 is the effect returned when there is no such sequence or it has no Effect element.
             // A non-numeric value makes int.Parse throw to the caller.
             int retVal = 1;
 
-            int sequanceIndex = 1;
+            int sequenceIndex = 1;
 
             bool moreNodes = false;
             XMLDocReader slideDocEnumerator = new XMLDocReader();
-            XmlNode currSequanceNode = null;
+            XmlNode currSequenceNode = null;
 
             // The loop works on a parsed copy of the current slide, so it never moves the
             // enumerator of the whole document that SlideIndex uses. This line throws if no slide
@@ -87,21 +87,21 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             {
                 // The node is fetched before the index is compared, so index 1 picks the first
                 // child node. If the requested index is past the end, the loop runs out and the
-                // null reset leaves currSequanceNode null, so the default effect 1 is returned.
-                moreNodes = slideDocEnumerator.FindNextNode(ref currSequanceNode);
+                // null reset leaves currSequenceNode null, so the default effect 1 is returned.
+                moreNodes = slideDocEnumerator.FindNextNode(ref currSequenceNode);
 
-                if (sequanceIndex == sequanceIndex_in)
+                if (sequenceIndex == sequenceIndex_in)
                 {
                     break;
                 }
 
-                currSequanceNode = null;
-                ++sequanceIndex;
+                currSequenceNode = null;
+                ++sequenceIndex;
             }
 
-            if (currSequanceNode != null)
+            if (currSequenceNode != null)
             {
-                XmlNode effectNode = XMLDocReader.GetChildNode(currSequanceNode, "Effect");
+                XmlNode effectNode = XMLDocReader.GetChildNode(currSequenceNode, "Effect");
                 if (effectNode != null)
                 {
                     retVal = int.Parse(effectNode.InnerText);
@@ -113,15 +113,15 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get the effect for a sequance in the current slide.
+        /// Function is used to get the effect for a sequence in the current slide.
         /// </summary>
-        /// <returns>Effect of the sequance</returns>
+        /// <returns>Effect of the sequence</returns>
         public int GetEffect()
         {
             int retVal = 1;
-            if (sequanceNode != null)
+            if (sequenceNode != null)
             {
-                XmlNode effectNode = XMLDocReader.GetChildNode(this.sequanceNode, "Effect");
+                XmlNode effectNode = XMLDocReader.GetChildNode(this.sequenceNode, "Effect");
                 if (effectNode != null)
                 {
                     retVal = int.Parse(effectNode.InnerText);
@@ -132,15 +132,15 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get the direction for a sequance in the current slide.
+        /// Function is used to get the direction for a sequence in the current slide.
         /// </summary>
-        /// <returns>Direction of the sequance</returns>
+        /// <returns>Direction of the sequence</returns>
         public int GetDirection()
         {
             int retVal = -1;
-            if (sequanceNode != null)
+            if (sequenceNode != null)
             {
-                XmlNode directionNode = XMLDocReader.GetChildNode(this.sequanceNode, "Direction");
+                XmlNode directionNode = XMLDocReader.GetChildNode(this.sequenceNode, "Direction");
                 if (directionNode != null)
                 {
                     retVal = int.Parse(directionNode.InnerText);
@@ -152,15 +152,15 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get the trigger for a sequance in the current slide.
+        /// Function is used to get the trigger for a sequence in the current slide.
         /// </summary>
-        /// <returns>Trigger of the sequance</returns>
+        /// <returns>Trigger of the sequence</returns>
         public int GetTriggerType()
         {
             int retVal = -1;
-            if (sequanceNode != null)
+            if (sequenceNode != null)
             {
-                XmlNode triggerTypeNode = XMLDocReader.GetChildNode(this.sequanceNode, "TriggerType");
+                XmlNode triggerTypeNode = XMLDocReader.GetChildNode(this.sequenceNode, "TriggerType");
                 if (triggerTypeNode != null)
                 {
                     retVal = int.Parse(triggerTypeNode.InnerText);
@@ -171,15 +171,15 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get the shape for a sequance in the current slide.
+        /// Function is used to get the shape for a sequence in the current slide.
         /// </summary>
-        /// <returns>Shape for the sequance</returns>
+        /// <returns>Shape for the sequence</returns>
         public int GetShapeID()
         {
             int retVal = -1;
-            if (sequanceNode != null)
+            if (sequenceNode != null)
             {
-                XmlNode shapeNode = XMLDocReader.GetChildNode(this.sequanceNode, "Shape");
+                XmlNode shapeNode = XMLDocReader.GetChildNode(this.sequenceNode, "Shape");
                 if (shapeNode != null)
                 {
                     try
@@ -198,9 +198,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get the speed for a sequance in the current slide.
+        /// Function is used to get the speed for a sequence in the current slide.
         /// </summary>
-        /// <returns>Speed for the sequance</returns>
+        /// <returns>Speed for the sequence</returns>
         public float GetSpeed()
         {
             // Speed, delay, timing, letter delay and repeat count all fall back to 0 when the
@@ -209,9 +209,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             try
             {
-                if (sequanceNode != null)
+                if (sequenceNode != null)
                 {
-                    XmlNode speedNode = XMLDocReader.GetChildNode(this.sequanceNode, "Speed");
+                    XmlNode speedNode = XMLDocReader.GetChildNode(this.sequenceNode, "Speed");
                     if (speedNode != null)
                     {
                         retVal = float.Parse(speedNode.InnerText);
@@ -225,18 +225,18 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get the delay for a sequance in the current slide.
+        /// Function is used to get the delay for a sequence in the current slide.
         /// </summary>
-        /// <returns>Delay for the sequance</returns>
+        /// <returns>Delay for the sequence</returns>
         public float GetDelay()
         {
             float retVal = 0;
 
             try
             {
-                if (sequanceNode != null)
+                if (sequenceNode != null)
                 {
-                    XmlNode delayNode = XMLDocReader.GetChildNode(this.sequanceNode, "Delay");
+                    XmlNode delayNode = XMLDocReader.GetChildNode(this.sequenceNode, "Delay");
                     if (delayNode != null)
                     {
                         retVal = float.Parse(delayNode.InnerText);
@@ -262,14 +262,14 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             try
             {
-                if (sequanceNode != null)
+                if (sequenceNode != null)
                 {
-                    // ChildNodes is 0-based while SequanceIndex counts from 1, so index 2 reads
+                    // ChildNodes is 0-based while SequenceIndex counts from 1, so index 2 reads
                     // the second child node. The write goes into the loaded document itself, not
-                    // into the copy that sequanceNode points into, and that is why SaveDocument
+                    // into the copy that sequenceNode points into, and that is why SaveDocument
                     // stores it.
-                    XmlNode currentSequanceNode = slideNode.ChildNodes.Item(sequanceIndex - 1);
-                    XmlNode delayNode = XMLDocReader.GetChildNode(currentSequanceNode, "Delay");
+                    XmlNode currentSequenceNode = slideNode.ChildNodes.Item(sequenceIndex - 1);
+                    XmlNode delayNode = XMLDocReader.GetChildNode(currentSequenceNode, "Delay");
                     if (delayNode != null)
                     {
                         // The float is written with the current culture's format, so its decimal
@@ -288,17 +288,17 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get the g_animEffectTimingFromPubHTM for a sequance in the current slide.
+        /// Function is used to get the g_animEffectTimingFromPubHTM for a sequence in the current slide.
         /// </summary>
-        /// <returns>g_animEffectTimingFromPubHTM for the sequance</returns>
+        /// <returns>g_animEffectTimingFromPubHTM for the sequence</returns>
         public float GetAnimEffectTimingFromPubHTM()
         {
             float retVal = 0;
             try
             {
-                if (sequanceNode != null)
+                if (sequenceNode != null)
                 {
-                    XmlNode aniEffTimeFromHTMNode = XMLDocReader.GetChildNode(this.sequanceNode, "g_animEffectTimingFromPubHTM");
+                    XmlNode aniEffTimeFromHTMNode = XMLDocReader.GetChildNode(this.sequenceNode, "g_animEffectTimingFromPubHTM");
                     if (aniEffTimeFromHTMNode != null)
                     {
                         retVal = float.Parse(aniEffTimeFromHTMNode.InnerText);
@@ -314,7 +314,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
 
         /// <summary>
-        /// Function is used to get the animate delay between two letters for a sequance in the current slide.
+        /// Function is used to get the animate delay between two letters for a sequence in the current slide.
         /// </summary>
         /// <returns>total delay between two letters in ms</returns>
         public int GetDelayBetweenLetters()
@@ -323,9 +323,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             try
             {
-                if (sequanceNode != null)
+                if (sequenceNode != null)
                 {
-                    XmlNode delayNode = XMLDocReader.GetChildNode(this.sequanceNode, "DelayBetLetters");
+                    XmlNode delayNode = XMLDocReader.GetChildNode(this.sequenceNode, "DelayBetLetters");
                     if (delayNode != null)
                     {
                         // The value is parsed as a float and truncated toward zero, so "40.9"
@@ -343,18 +343,18 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
 
         /// <summary>
-        /// Function is used to get the repeat count for a sequance in the current slide.
+        /// Function is used to get the repeat count for a sequence in the current slide.
         /// </summary>
-        /// <returns> repeat count for the sequance which should be applied after this sequances animation effect is completed</returns>
+        /// <returns> repeat count for the sequence which should be applied after this sequences animation effect is completed</returns>
         public int GetRepeatCount()
         {
             int retVal = 0;
 
             try
             {
-                if (sequanceNode != null)
+                if (sequenceNode != null)
                 {
-                    XmlNode repeatNode = XMLDocReader.GetChildNode(this.sequanceNode, "Repeat");
+                    XmlNode repeatNode = XMLDocReader.GetChildNode(this.sequenceNode, "Repeat");
                     if (repeatNode != null)
                     {
                         retVal = int.Parse(repeatNode.InnerText);
@@ -369,16 +369,16 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get EffectAppliedTo for a sequance in the current slide.
+        /// Function is used to get EffectAppliedTo for a sequence in the current slide.
         /// </summary>
-        /// <returns> EffectAppliedTo for the sequance </returns>
+        /// <returns> EffectAppliedTo for the sequence </returns>
         public string GetEffectAppliedTo()
         {
             string retVal = "Shape";
 
-            if (sequanceNode != null)
+            if (sequenceNode != null)
             {
-                XmlNode animateNode = XMLDocReader.GetChildNode(this.sequanceNode, "EffectAppliedTo");
+                XmlNode animateNode = XMLDocReader.GetChildNode(this.sequenceNode, "EffectAppliedTo");
                 if(animateNode != null)
                 {
                     retVal = animateNode.InnerText;
@@ -390,16 +390,16 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
 
         /// <summary>
-        /// Function is used to get Effect Name for a sequance in the current slide.
+        /// Function is used to get Effect Name for a sequence in the current slide.
         /// </summary>
-        /// <returns>Effect Name as a string for the sequance</returns>
+        /// <returns>Effect Name as a string for the sequence</returns>
         public string GetEffectName()
         {
             string retString = "";
 
-            if (sequanceNode != null)
+            if (sequenceNode != null)
             {
-                XmlNode effectName = XMLDocReader.GetChildNode(this.sequanceNode, "EffectName");
+                XmlNode effectName = XMLDocReader.GetChildNode(this.sequenceNode, "EffectName");
                 if(effectName != null)
                 {
                     retString = effectName.InnerText;
@@ -410,16 +410,16 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get Effect Main Group for a sequance in the current slide.
+        /// Function is used to get Effect Main Group for a sequence in the current slide.
         /// </summary>
-        /// <returns>effect main group as a string for the sequance</returns>
+        /// <returns>effect main group as a string for the sequence</returns>
         public string GetEffectMainGroup()
         {
             string retString = "";
 
-            if (sequanceNode != null)
+            if (sequenceNode != null)
             {
-                XmlNode effectGroupNode = XMLDocReader.GetChildNode(this.sequanceNode, "EffectMainGroup");
+                XmlNode effectGroupNode = XMLDocReader.GetChildNode(this.sequenceNode, "EffectMainGroup");
                 if(effectGroupNode != null)
                 {
                     retString = effectGroupNode.InnerText;
@@ -431,16 +431,16 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
 
         /// <summary>
-        /// Function is used to get Motion Path Data for a sequance in the current slide.
+        /// Function is used to get Motion Path Data for a sequence in the current slide.
         /// </summary>
-        /// <returns>Motion Path Data as a string for the sequance</returns>
+        /// <returns>Motion Path Data as a string for the sequence</returns>
         public string GetMotionPathData()
         {
             string retString = "";
 
-            if (sequanceNode != null)
+            if (sequenceNode != null)
             {
-                XmlNode motionPathData = XMLDocReader.GetChildNode(this.sequanceNode, "MotionPathData");
+                XmlNode motionPathData = XMLDocReader.GetChildNode(this.sequenceNode, "MotionPathData");
                 if(motionPathData != null)
                 {
                     retString = motionPathData.InnerText;
@@ -523,7 +523,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// This function is used to return the shape info of current shape before motion path animation.
         /// </summary>
         /// <returns>shape info before motion path animation</returns>
-        public ShapeInfo GetShapeInfoBeforeMotionPathEfect()
+        public ShapeInfo GetShapeInfoBeforeMotionPathEffect()
         {
             return this.shapeInfoBeforeAnimation;
         }
@@ -532,7 +532,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         /// This function is used to return the shape info of current shape after motion path animation.
         /// </summary>
         /// <returns>shape info after motion path animation</returns>
-        public ShapeInfo GetShapeInfoAfterMotionPathEfect()
+        public ShapeInfo GetShapeInfoAfterMotionPathEffect()
         {
             return this.shapeInfoAfterAnimation;
         }
@@ -540,16 +540,16 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
 
         /// <summary>
-        /// Function is used to get the animate text property for a sequance in the current slide.
+        /// Function is used to get the animate text property for a sequence in the current slide.
         /// </summary>
-        /// <returns>animate text property for the sequance</returns>
+        /// <returns>animate text property for the sequence</returns>
         public int GetAnimateText()
         {
             int retVal = 0;
 
-            if (sequanceNode != null)
+            if (sequenceNode != null)
             {
-                XmlNode animateNode = XMLDocReader.GetChildNode(this.sequanceNode, "AnimateText");
+                XmlNode animateNode = XMLDocReader.GetChildNode(this.sequenceNode, "AnimateText");
                 if(animateNode != null)
                 {
                     retVal = int.Parse(animateNode.InnerText);
@@ -560,17 +560,17 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get the required animate text property for a sequance based on shape id and paragraph id
+        /// Function is used to get the required animate text property for a sequence based on shape id and paragraph id
         /// </summary>
         /// <param name="iShapeID_in">shp id in</param>
         /// <param name="iParagraphIndex_in">paragraph index</param>
-        /// <returns>animate text property for the sequance</returns>
+        /// <returns>animate text property for the sequence</returns>
         public int GetAnimateTextFromParagraphIndexAndShapeID(int iShapeID_in , int iParagraphIndex_in)
         {
             XMLDocReader slideDocEnumerator = new XMLDocReader();
-            XmlNode currSequanceNode = null;
+            XmlNode currSequenceNode = null;
 
-            int sequanceIndex = 1;
+            int sequenceIndex = 1;
 
             int retVal = -1;
             if (slideNode != null)
@@ -578,27 +578,27 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 slideDocEnumerator.LoadDocumentXML(this.slideNode.OuterXml);
 
                 XmlNodeList seqNodeList = slideDocEnumerator.xmlDocumentObject.GetElementsByTagName("Sequence");
-                // This also resets this.sequanceNode from this.sequanceIndex, which is a side
-                // effect on the current step. The local sequanceIndex is a different variable.
-                sequanceNode = seqNodeList.Item(this.sequanceIndex - 1);
+                // This also resets this.sequenceNode from this.sequenceIndex, which is a side
+                // effect on the current step. The local sequenceIndex is a different variable.
+                sequenceNode = seqNodeList.Item(this.sequenceIndex - 1);
                 if (seqNodeList != null)
                 {
                     slideDocEnumerator.FindFirstNode();
 
-                    sequanceIndex = seqNodeList.Count;
+                    sequenceIndex = seqNodeList.Count;
                     // The list is walked from the last sequence back to the first, so if several
                     // sequences share the same shape and paragraph, the last one in the slide
                     // wins. For example, with 3 sequences the order read is 3, 2, 1.
-                    while (sequanceIndex > 0)
+                    while (sequenceIndex > 0)
                     {
-                        currSequanceNode = seqNodeList[--sequanceIndex];
+                        currSequenceNode = seqNodeList[--sequenceIndex];
                         
-                        string strInnerXml = currSequanceNode.InnerXml;
+                        string strInnerXml = currSequenceNode.InnerXml;
 
-                        //..Get required members from this sequance node.
-                        XmlNode sequenceShapeIdNode = XMLDocReader.GetChildNode(currSequanceNode, "Shape");
-                        XmlNode sequenceAnimTextNode = XMLDocReader.GetChildNode(currSequanceNode, "AnimateText");
-                        XmlNode sequenceParaIndexNode = XMLDocReader.GetChildNode(currSequanceNode, "ParagraphIndex");
+                        //..Get required members from this sequence node.
+                        XmlNode sequenceShapeIdNode = XMLDocReader.GetChildNode(currSequenceNode, "Shape");
+                        XmlNode sequenceAnimTextNode = XMLDocReader.GetChildNode(currSequenceNode, "AnimateText");
+                        XmlNode sequenceParaIndexNode = XMLDocReader.GetChildNode(currSequenceNode, "ParagraphIndex");
 
                         if ((sequenceShapeIdNode != null) && (sequenceAnimTextNode != null) && (sequenceParaIndexNode != null))
                         {
@@ -625,9 +625,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         public bool DoesThisShapeContainsLetterByLetterOrWordByWordCustomAnimation(int iShapeID_in)
         {
             XMLDocReader slideDocEnumerator = new XMLDocReader();
-            XmlNode currSequanceNode = null;
+            XmlNode currSequenceNode = null;
 
-            int sequanceIndex = 1;
+            int sequenceIndex = 1;
 
             int retVal = -1;
             if (slideNode != null)
@@ -635,23 +635,23 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 slideDocEnumerator.LoadDocumentXML(this.slideNode.OuterXml);
 
                 XmlNodeList seqNodeList = slideDocEnumerator.xmlDocumentObject.GetElementsByTagName("Sequence");
-                // This has the same side effect on this.sequanceNode as in
+                // This has the same side effect on this.sequenceNode as in
                 // GetAnimateTextFromParagraphIndexAndShapeID.
-                sequanceNode = seqNodeList.Item(this.sequanceIndex - 1);
+                sequenceNode = seqNodeList.Item(this.sequenceIndex - 1);
                 if (seqNodeList != null)
                 {
                     slideDocEnumerator.FindFirstNode();
 
-                    sequanceIndex = seqNodeList.Count;
-                    while (sequanceIndex > 0)
+                    sequenceIndex = seqNodeList.Count;
+                    while (sequenceIndex > 0)
                     {
-                        currSequanceNode = seqNodeList[--sequanceIndex];
+                        currSequenceNode = seqNodeList[--sequenceIndex];
 
-                        string strInnerXml = currSequanceNode.InnerXml;
+                        string strInnerXml = currSequenceNode.InnerXml;
 
-                        //..Get required members from this sequance node.
-                        XmlNode sequenceShapeIdNode = XMLDocReader.GetChildNode(currSequanceNode, "Shape");
-                        XmlNode sequenceAnimTextNode = XMLDocReader.GetChildNode(currSequanceNode, "AnimateText");
+                        //..Get required members from this sequence node.
+                        XmlNode sequenceShapeIdNode = XMLDocReader.GetChildNode(currSequenceNode, "Shape");
+                        XmlNode sequenceAnimTextNode = XMLDocReader.GetChildNode(currSequenceNode, "AnimateText");
 
                         if ((sequenceShapeIdNode != null) && (sequenceAnimTextNode != null))
                         {
@@ -679,16 +679,16 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get the after animation property for a sequance in the current slide.
+        /// Function is used to get the after animation property for a sequence in the current slide.
         /// </summary>
-        /// <returns>after animation property for the sequance</returns>
+        /// <returns>after animation property for the sequence</returns>
         public int GetAfterAnimation()
         {
             int retVal = 0;
 
-            if (sequanceNode != null)
+            if (sequenceNode != null)
             {
-                XmlNode afterAnimNode = XMLDocReader.GetChildNode(this.sequanceNode, "AfterAnimation");
+                XmlNode afterAnimNode = XMLDocReader.GetChildNode(this.sequenceNode, "AfterAnimation");
                 // An empty AfterAnimation element gives 0 instead of throwing.
                 if ((afterAnimNode != null) && (afterAnimNode.InnerText != null) && (afterAnimNode.InnerText != ""))
                 {
@@ -700,16 +700,16 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get the paragrapj index for a sequance in the current slide.
+        /// Function is used to get the paragrapj index for a sequence in the current slide.
         /// </summary>
-        /// <returns>paragraph index for the sequance</returns>
+        /// <returns>paragraph index for the sequence</returns>
         public int GetParagraphIndex()
         {
             int retVal = 0;
 
-            if (sequanceNode != null)
+            if (sequenceNode != null)
             {
-                XmlNode paragraphIndexNode = XMLDocReader.GetChildNode(this.sequanceNode, "ParagraphIndex");
+                XmlNode paragraphIndexNode = XMLDocReader.GetChildNode(this.sequenceNode, "ParagraphIndex");
                 if (paragraphIndexNode != null)
                 {
                     retVal = int.Parse(paragraphIndexNode.InnerText);
@@ -751,37 +751,37 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Index of the sequance to be opened. Note first index of the sequance is 1.
+        /// Index of the sequence to be opened. Note first index of the sequence is 1.
         /// </summary>
-        public int SequanceIndex
+        public int SequenceIndex
         {
-            get { return sequanceIndex; }
+            get { return sequenceIndex; }
             set
             {
                 XMLDocReader slideDocEnumerator = new XMLDocReader();
-                // With no slide selected, the setter does nothing and sequanceIndex keeps its old
+                // With no slide selected, the setter does nothing and sequenceIndex keeps its old
                 // value.
                 if (slideNode != null)
                 {
-                    this.sequanceIndex = value;
-                    // Each set parses the slide again, so sequanceNode belongs to a separate copy.
+                    this.sequenceIndex = value;
+                    // Each set parses the slide again, so sequenceNode belongs to a separate copy.
                     // Changes made through it are never saved.
                     slideDocEnumerator.LoadDocumentXML(this.slideNode.OuterXml);
-                    XmlNodeList sequanceList = slideDocEnumerator.xmlDocumentObject.GetElementsByTagName("Sequence");
+                    XmlNodeList sequenceList = slideDocEnumerator.xmlDocumentObject.GetElementsByTagName("Sequence");
                     // Item is 0-based, so the value is shifted down by one. If the value is out of
-                    // range, sequanceNode becomes null, and the getters then return their
+                    // range, sequenceNode becomes null, and the getters then return their
                     // defaults.
-                    this.sequanceNode = sequanceList.Item(this.sequanceIndex - 1);
+                    this.sequenceNode = sequenceList.Item(this.sequenceIndex - 1);
                 }
             }
         }
 
 
         /// <summary>
-        /// Function is used to get the total sequance count for current slide.
+        /// Function is used to get the total sequence count for current slide.
         /// </summary>
-        /// <returns>total sequance count for current slide</returns>
-        public int GetSequanceCount()
+        /// <returns>total sequence count for current slide</returns>
+        public int GetSequenceCount()
         {
             int retVal = 0;
 
@@ -801,16 +801,16 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         }
 
         /// <summary>
-        /// Function is used to get the published sound file name for a sequance in the current slide.
+        /// Function is used to get the published sound file name for a sequence in the current slide.
         /// </summary>
         /// <returns>Returns published Sound Filename.</returns>
         public string GetPublishedSoundFileName()
         {
             string strRetVal = "";     //Empty string
 
-            if (sequanceNode != null)
+            if (sequenceNode != null)
             {
-                XmlNode publishSoundNode = XMLDocReader.GetChildNode(this.sequanceNode, "PublishedCASound");
+                XmlNode publishSoundNode = XMLDocReader.GetChildNode(this.sequenceNode, "PublishedCASound");
                 if (publishSoundNode != null)
                 {
                     strRetVal = publishSoundNode.InnerText;
@@ -824,9 +824,9 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
         {
             string strRetVal = "";     //Empty string
 
-            if (sequanceNode != null)
+            if (sequenceNode != null)
             {
-                XmlNode publishedMediaNode = XMLDocReader.GetChildNode(this.sequanceNode, "PublishedMedia");
+                XmlNode publishedMediaNode = XMLDocReader.GetChildNode(this.sequenceNode, "PublishedMedia");
                 if (publishedMediaNode != null)
                 {
                     strRetVal = publishedMediaNode.InnerText;
@@ -998,8 +998,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 XMLDocReader seqNodeReader = new XMLDocReader();
                 seqNodeReader.LoadDocumentXML(strSeqNode);
 
-                XmlNode sequanceAppliedToNode = seqNodeReader.GetNode("EffectAppliedTo");
-                if ((sequanceAppliedToNode != null) && (sequanceAppliedToNode.InnerText == "Text"))
+                XmlNode sequenceAppliedToNode = seqNodeReader.GetNode("EffectAppliedTo");
+                if ((sequenceAppliedToNode != null) && (sequenceAppliedToNode.InnerText == "Text"))
                 {
                     retVal = true;
                     break;

@@ -76,7 +76,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			if (m_bAutoAdvance)
 			{
 				theFlashXMLWriter.AddExtSpriteNode("ID_DelayBetweenAutoAdvances", pfpTargetFolder + "Templates\\Delay.swf");
-				PlaceAutoAdvanceDelayController(ref theFlashXMLWriter, m_fSlideAutoAdvanceTime, PPTtoXMLConstants.DelayTemplateForAutoadvaceDepth, false);
+				PlaceAutoAdvanceDelayController(ref theFlashXMLWriter, m_fSlideAutoAdvanceTime, PPTtoXMLConstants.DelayTemplateForAutoAdvanceDepth, false);
 			}
 			else
 			{
@@ -150,7 +150,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		/// shape texts are deleted), so the shape images carry no text; from version 12 on the
 		/// PPTX shape object renders the shape images.
 		/// </summary>
-		public void AttachTempPPtoShapeObject()
+		public void AttachTempPPTToShapeObject()
 		{
 			theShapeObject = new ATL_PPTAutomation.ShapeMgmtClass();
 			theShapeObject.StartAutomation();
@@ -165,7 +165,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		}
 
 		/// <summary>
-		/// Releases the shape objects created by AttachTempPPtoShapeObject.
+		/// Releases the shape objects created by AttachTempPPTToShapeObject.
 		/// </summary>
 		public void DetachTempPPTFromShapeObject()
 		{
@@ -249,7 +249,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			Directory.CreateDirectory(sSWFFolder);
 			string sSWFFilePath = sSWFFolder + "\\Sld" + m_iCurrentSlide + theShapeInfo_in.shapeID + "gif.swf";
 
-			if (GifSupport.myDLL.GifToSwfConvertion(sGifFilePath_in, sSWFFilePath,
+			if (GifSupport.GifToSwfDLL.GifToSwfConvertion(sGifFilePath_in, sSWFFilePath,
 				float.Parse(theShapeInfo_in.Width), float.Parse(theShapeInfo_in.Height),
 				theShapeInfo_in.rotationAngle, float.Parse(m_sMovieFrameRate)))
 			{
@@ -266,10 +266,10 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		public void AddSpriteScriptForMediaShapeForPlayingSound(ref FlashXMLDocWriter theFlashXMLWriter_in, string sShapeID_in)
 		{
 			CustomAnimDocReader caReader = CreateCustomAnimDocReaderForCurrentSlide();
-			int iSequenceCount = caReader.GetSequanceCount();
+			int iSequenceCount = caReader.GetSequenceCount();
 			for (int iSequence = 1; iSequence <= iSequenceCount; iSequence++)
 			{
-				caReader.SequanceIndex = iSequence;
+				caReader.SequenceIndex = iSequence;
 				string sMediaFile = caReader.GetPublishedMediaFileName();
 				if (caReader.GetShapeID().ToString() == sShapeID_in && sMediaFile != "")
 				{
@@ -304,7 +304,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		private void AddParagraphsInShapeHavingNoCAAndFirstCANotEntrance2(ShapeInfo theShapeInfo, ref FlashXMLDocWriter theFlashXMLWriter_in, ref ShapeParagraphsManip paragraphManip)
 		{
 			CustomAnimDocReader caReader = CreateCustomAnimDocReaderForCurrentSlide();
-			int iSequenceCount = caReader.GetSequanceCount();
+			int iSequenceCount = caReader.GetSequenceCount();
 			int iShapeID = int.Parse(theShapeInfo.shapeID);
 
 			for (int iPara = 1; iPara <= paragraphManip.GetParagraphsCount() && !stopConversion; iPara++)
@@ -313,7 +313,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 				// Sequences come in playing order, so the first one on this paragraph decides.
 				for (int iSequence = 1; iSequence <= iSequenceCount; iSequence++)
 				{
-					caReader.SequanceIndex = iSequence;
+					caReader.SequenceIndex = iSequence;
 					if (caReader.GetShapeID() == iShapeID && caReader.GetEffectAppliedTo() == "Text" && caReader.GetParagraphIndex() == iPara)
 					{
 						bFirstCAIsEntrance = (caReader.GetEffectMainGroup() == "Entrance");
@@ -407,16 +407,16 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		private void AddCustomAnimations(ref FlashXMLDocWriter theFlashXMLWriter_in)
 		{
 			CustomAnimDocReader caReader = CreateCustomAnimDocReaderForCurrentSlide();
-			int iSequenceCount = caReader.GetSequanceCount();
+			int iSequenceCount = caReader.GetSequenceCount();
 			bool bAppearOnly = (m_customAnimationBehavior == enumCustomAnimationBehavior.AppearAtTimingWithNoTransition);
 			ArrayList exportedShapes = new ArrayList();
 			int iSeq = 1;
 			while (iSeq <= iSequenceCount && !stopConversion)
 			{
-				caReader.SequanceIndex = iSeq;
+				caReader.SequenceIndex = iSeq;
 				int iTrigger = caReader.GetTriggerType();
 				int iNextGroup = iSeq + 1;
-				for (caReader.SequanceIndex = iNextGroup; iNextGroup <= iSequenceCount && caReader.GetTriggerType() == 2; caReader.SequanceIndex = ++iNextGroup)
+				for (caReader.SequenceIndex = iNextGroup; iNextGroup <= iSequenceCount && caReader.GetTriggerType() == 2; caReader.SequenceIndex = ++iNextGroup)
 				{
 				}
 				bool bIsNextCAAfterPrev = (iNextGroup <= iSequenceCount && caReader.GetTriggerType() == 3);
@@ -440,13 +440,13 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 					{
 						continue;
 					}
-					caReader.SequanceIndex = iFirst;
+					caReader.SequenceIndex = iFirst;
 					string sKey = caReader.GetShapeID() + caReader.GetEffectAppliedTo() + caReader.GetParagraphIndex();
 					bool bMotionPath = caReader.GetMotionPathData() != "";
 					ArrayList sequences = new ArrayList();
 					for (int iOther = iFirst; iOther < iNextGroup; iOther++)
 					{
-						caReader.SequanceIndex = iOther;
+						caReader.SequenceIndex = iOther;
 						if (!bDone[iOther] && !bMotionPath && caReader.GetMotionPathData() == ""
 							&& sKey == caReader.GetShapeID() + caReader.GetEffectAppliedTo() + caReader.GetParagraphIndex() || iOther == iFirst)
 						{
@@ -454,7 +454,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 							bDone[iOther] = true;
 						}
 					}
-					caReader.SequanceIndex = iFirst;
+					caReader.SequenceIndex = iFirst;
 					// A step on a shape that is not on the slide is left out, and so is a media step:
 					// its media shape plays the sound when clicked.
 					if (!m_shapeInfoList.ContainsKey(caReader.GetShapeID().ToString()) || caReader.GetPublishedMediaFileName() != "")
@@ -538,7 +538,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 				theFlashXMLWriter_in.AddTranslateNode(iLeft, iTop, true);
 				theFlashXMLWriter_in.AddSpriteScriptNode(CreateOnClipEventScriptHeaderForCATemplate(ref caReader, bIsNextCAAfterPrev) + "var CADelay=" + caReader.GetDelay().ToString(System.Globalization.CultureInfo.InvariantCulture) + ";}", true);
 				theFlashXMLWriter_in.AddScriptNode(sHolderName + ".effect.temp.attachMovie(\"" + sContentExportName + "\",\"temp1\",2);", true);
-				shapeInfo.shapeDimension = caReader.GetShapeInfoAfterMotionPathEfect().shapeDimension;
+				shapeInfo.shapeDimension = caReader.GetShapeInfoAfterMotionPathEffect().shapeDimension;
 				return;
 			}
 
@@ -549,7 +549,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			}
 			else
 			{
-				int iColor = shapeInfo.forColor;
+				int iColor = shapeInfo.foreColor;
 				string sFrontColor = "0x" + (((iColor & 0xFF) << 16) | (iColor & 0xFF00) | ((iColor >> 16) & 0xFF)).ToString("X6");
 				int iSoundSeqIndex = iSeqIndex - 1;
 				AddMultiEffectCustomAnimationToShape(ref sMultiAnimSpriteExportName, ref sContentExportName, ref withPreviousSeqArray, ref iSequenceCount, ref shapeInfo,
@@ -581,8 +581,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			converter.SetFileNames(sFolder + sName_in + ".xml", sFolder + sName_in + ".swf");
 			converter.StartConversion();
 			// The next path of the shape starts where this one ends.
-			shapeInfo.Initial_Left = caReader.GetShapeInfoAfterMotionPathEfect().shapeDimension.left;
-			shapeInfo.Initial_Top = caReader.GetShapeInfoAfterMotionPathEfect().shapeDimension.top;
+			shapeInfo.Initial_Left = caReader.GetShapeInfoAfterMotionPathEffect().shapeDimension.left;
+			shapeInfo.Initial_Top = caReader.GetShapeInfoAfterMotionPathEffect().shapeDimension.top;
 			return sFolder + sName_in + ".swf";
 		}
 

@@ -66,7 +66,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
                 int shapeWidthBy2 = (shapeInfo.shapeDimension.width) / 2 - 9;
                 int shapeHeightBy2 = (shapeInfo.shapeDimension.height) / 2 - 9;
 
-                customAnimDocReader.SequanceIndex = sequenceIndex;
+                customAnimDocReader.SequenceIndex = sequenceIndex;
 
                 customAnimDocReader.GetTriggerType();
 
@@ -223,7 +223,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
                 // loop, so later nonzero entries still run.
                 if (sequenceIndex != 0)
                 {
-                    customAnimDocReader.SequanceIndex = sequenceIndex;
+                    customAnimDocReader.SequenceIndex = sequenceIndex;
 
                     customAnimationTemplateFileName = customAnimDocReader.CreateSWFTemplateNameWithPathForThisEffect(pfpTargetFolder);
 
@@ -387,7 +387,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
             GeneralFunctions.AppendSlashIfNecessary(ref charSpritesSavedFolder);
 
-            customAnimDocReader.SequanceIndex = seqIndex;
+            customAnimDocReader.SequenceIndex = seqIndex;
 
             theTextEffectXmlCreatorInfo.afterCustomAnim = customAnimDocReader.GetAfterAnimation();
             theTextEffectXmlCreatorInfo.charSpritesSavedFolder = charSpritesSavedFolder;
@@ -397,9 +397,9 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
             theTextEffectXmlCreatorInfo.exportSoundName = exportSoundName;
             theTextEffectXmlCreatorInfo.effectType = customAnimDocReader.GetEffectMainGroup();
 
-            int iMainSequenceIndex = customAnimDocReader.SequanceIndex;
-            int iSequenceIndex = customAnimDocReader.SequanceIndex;
-            // This is the same reader object, not a copy; changing its SequanceIndex in the loop
+            int iMainSequenceIndex = customAnimDocReader.SequenceIndex;
+            int iSequenceIndex = customAnimDocReader.SequenceIndex;
+            // This is the same reader object, not a copy; changing its SequenceIndex in the loop
             // also changes customAnimDocReader, which is why the index is put back after the loop.
             CustomAnimDocReader oCustomAnimDocReader1 = customAnimDocReader;
             theTextEffectXmlCreatorInfo.isMultiCustomAnimation = true;
@@ -427,7 +427,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
                 if (withPreviousSeqArray[iForLoopIndex] != 0)
                 {
                     iSequenceIndex = withPreviousSeqArray[iForLoopIndex];
-                    oCustomAnimDocReader1.SequanceIndex = iSequenceIndex;
+                    oCustomAnimDocReader1.SequenceIndex = iSequenceIndex;
                     customAnimTemplateFileName = oCustomAnimDocReader1.CreateSWFTemplateNameWithPathForThisEffect(pfpTargetFolder);
 
                     if (!System.IO.File.Exists(customAnimTemplateFileName))
@@ -470,7 +470,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
 
             // Puts the reader back on the main sequence before reading text, speed and delay
             // settings.
-            customAnimDocReader.SequanceIndex = iMainSequenceIndex;
+            customAnimDocReader.SequenceIndex = iMainSequenceIndex;
 
             //********************************* text effect
             if (customAnimDocReader.GetAnimateText() == 1)
@@ -484,7 +484,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
             if (iMovingEffectSeq != 0)
             {
 
-                customAnimDocReader.SequanceIndex = iMovingEffectSeq;
+                customAnimDocReader.SequenceIndex = iMovingEffectSeq;
 
             }
 
@@ -519,7 +519,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
             // The file name is built from the slide, shape, paragraph and effect sequence, so each
             // paragraph effect gets its own XML and SWF and a rerun overwrites them.
             tempFilePath = charSpritesSavedFolder + "sld" + m_iCurrentSlide + "shp" + shapeInfo.shapeID
-                + "para" + paraIndex + "effect" + customAnimDocReader.SequanceIndex;
+                + "para" + paraIndex + "effect" + customAnimDocReader.SequenceIndex;
             fileNameWithoutExt = tempFilePath;
             string xmlFileName = fileNameWithoutExt + ".xml";
 
@@ -547,7 +547,7 @@ public partial class PPTtoXMLConversion : PowerPointToXMLConverterGlobalObjects
             converter.StartConversion();
 
             string readerInstanceName = "shp" + shapeInfo.shapeID + "para" + paraIndex
-                + "effect" + customAnimDocReader.SequanceIndex;
+                + "effect" + customAnimDocReader.SequenceIndex;
 
             theFlashXMLWriter_in.AddExtSpriteNode(readerInstanceName, swfFileName);
 

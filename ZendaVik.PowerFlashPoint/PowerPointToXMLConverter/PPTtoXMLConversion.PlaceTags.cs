@@ -416,7 +416,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             if (m_iPowerPointVersion < 12)
             {
-                m_soundInfoManip.GetSoundInfoFromMainSequance(ref soundInfo, slideIndex, soundIndex);
+                m_soundInfoManip.GetSoundInfoFromMainSequence(ref soundInfo, slideIndex, soundIndex);
                 originalSoundFile = m_sPFPTempFolder + "Temp\\Publish\\Original_files\\" + soundInfo.soundFilename;
                 objectName = soundInfo.soundObjectNameForACScript;
                 repeatCount = soundInfo.repeatCount;
@@ -427,7 +427,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             }
             else
             {
-                m_soundInfoManip2007.GetSoundInfoFromMainSequance(ref soundInfo2007, slideIndex, soundIndex);
+                m_soundInfoManip2007.GetSoundInfoFromMainSequence(ref soundInfo2007, slideIndex, soundIndex);
                 originalSoundFile = m_sPublishedFilesPath + "\\" + soundInfo2007.soundFilename;
                  objectName = soundInfo2007.soundObjectNameForACScript;
                 repeatCount = soundInfo2007.repeatCount;

@@ -548,7 +548,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                 shpInfo.shapeHasText = theShapeObject.HasText;
                 shpInfo.shapeIsCustomAnimated = theShapeObject.IsCustomAnimationApplied;
                 shpInfo.numberOfTextParagraphs = theShapeObject.ParagraphsCount;
-                shpInfo.forColor = theShapeObject.ForeColor;
+                shpInfo.foreColor = theShapeObject.ForeColor;
                 shpInfo.textOrientation = theShapeObject.TextFrameOrientation;
                 shpInfo.wordWrapText = (Int16)theShapeObject.IsWordWrapText;
 
@@ -838,7 +838,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             //First pass to store entrance animations [Entrance]
             for (int i = 0; i < SequenceCountWithPrevious; i++)
             {
-                customAnimDocReader.SequanceIndex = withPreviousSeqArray[i];
+                customAnimDocReader.SequenceIndex = withPreviousSeqArray[i];
                 int effectType = customAnimDocReader.GetEffect();
                 string groupName = "";
                 groupName = customAnimDocReader.GetEffectMainGroup();
@@ -865,7 +865,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
             //storing emphasis and moving type effects
             for (int i = 0; i < SequenceCountWithPrevious; i++)
             {
-                customAnimDocReader.SequanceIndex = withPreviousSeqArray[i];
+                customAnimDocReader.SequenceIndex = withPreviousSeqArray[i];
                 int effectType = customAnimDocReader.GetEffect();
                 string groupName = "";
                 groupName = customAnimDocReader.GetEffectMainGroup();

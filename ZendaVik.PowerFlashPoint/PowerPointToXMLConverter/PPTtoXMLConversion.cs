@@ -547,7 +547,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 
             // A mixed auto-shape type, and on version 12 only a mixed fill type, counts as having
             // a default of no fill.
-            if ( (int)AotoShapeType.msoShapeMixed == shpInfo.autoShapeType)
+            if ( (int)AutoShapeType.msoShapeMixed == shpInfo.autoShapeType)
             {
                 bRetValue = true ;
             }

@@ -10,8 +10,8 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 	/////////////////////////////////////////////
 	public class PPTtoXMLConstants
 	{
-		public const string BackgoundShapeID = "BkgShpID";
-		public const string BackgoundButtonShapeID = "BkBtnShapeID";
+		public const string BackgroundShapeID = "BkgShpID";
+		public const string BackgroundButtonShapeID = "BkBtnShapeID";
 		public const string BackgroundButtonID = "BkBtnID";
 		public const string BlankTemplateForTextsID = "BlnkTmpltz4TxtsID";
 		public const string PreloaderID = "SlidePreloaderID";
@@ -24,7 +24,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		public const string TransWaitMovieClipDepth = "3";
 		public const string BackgroundButtonDepth = "2";
 		public const string BackgroundShapeDepth = "1";
-		public const string DelayTemplateForAutoadvaceDepth = "4";
+		public const string DelayTemplateForAutoAdvanceDepth = "4";
 		public const string PreloaderDepth = "0";
 
 		public const string ShapeTypeRectangle = "rectangle";
@@ -121,7 +121,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		public int autoShapeType;
 		public int shapeTextCustomAnimated;
 		public float shapeTransparencyPercentage;
-		public int forColor;
+		public int foreColor;
 		public ShapeParagraphsManip paragraphsManip;
 		public MsoFillType fillType ;
 		public PpPlaceholderType placeHolderType;

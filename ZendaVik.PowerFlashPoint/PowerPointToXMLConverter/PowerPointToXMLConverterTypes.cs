@@ -24,7 +24,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 	/// <summary>
 	/// Local copy of the Office auto-shape type value that means "mixed" (MsoAutoShapeType.msoShapeMixed).
 	/// </summary>
-	public enum AotoShapeType
+	public enum AutoShapeType
 	{
 		msoShapeMixed = -2
 	}

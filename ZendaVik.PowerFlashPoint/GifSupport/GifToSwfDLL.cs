@@ -1,6 +1,6 @@
 namespace GifSupport
 {
-    class myDLL
+    class GifToSwfDLL
     {
         /// <summary>
         /// The native library is loaded by file name at the first call, and the method returns its
