@@ -469,7 +469,7 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                     Directory.CreateDirectory(tempFolderPath + @"Temp\SSWFPS");
                     Directory.CreateDirectory(tempFolderPath + @"Temp\Publish");
                     if (fRatio < 0)
-                        fRatio = (float)0.3;
+                        fRatio = 0.3f;
 
                     // Save a copy of the current presentation so that the conversion
                     // works on an unmodified copy.
@@ -674,7 +674,6 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
                         objRegEx = new Regex(@"\s+");
                         try
                         {
-                            string outlineText = SlideObj.SlideOutlineText;
                             // Collapses every run of whitespace, including line breaks, to one
                             // space. Example: "Title\r\n  Body" becomes "Title Body". If the
                             // getter throws, the entry gets an empty string.
@@ -995,12 +994,9 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             //Generate Exe and the CD Package if selected
             if (m_settings.GenerateEXE == true)
             {
-                string tmpSWFFile = "";
-
-                tmpSWFFile = tempFolderPath + @"Temp\PresforExe.swf";
+                string tmpSWFFile = tempFolderPath + @"Temp\PresforExe.swf";
 
                 //Now call the player XML generation process with the appropriate parameter controls.
-                tmpSWFFile = tempFolderPath + @"Temp\PresforExe.swf";
                 playerXML = CreateFinalPlayerXML(true, sPlayerType); //Here it is assured that player type is not button or null.
                 xmlToFlashConverter.SetFileNames(playerXML, tmpSWFFile);
                 xmlToFlashConverter.StartConversion();
@@ -1701,7 +1697,6 @@ namespace ZendaVik.PowerFlashPoint.PFPConverterSDK
             public void GetBackColor(ref string red, ref string green, ref string blue, ref string name)
             {
                 int hex = this.BgColor;
-                hex = this.BgColor ;
                 // BgColor is read as a packed 0xAARRGGBB value. Example: 0x336699 (3368601) gives
                 // R 51, G 102, B 153.
                 Color bg = Color.FromArgb(hex);

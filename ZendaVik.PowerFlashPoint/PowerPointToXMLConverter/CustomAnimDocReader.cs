@@ -593,7 +593,6 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                     {
                         currSequenceNode = seqNodeList[--sequenceIndex];
                         
-                        string strInnerXml = currSequenceNode.InnerXml;
 
                         //..Get required members from this sequence node.
                         XmlNode sequenceShapeIdNode = XMLDocReader.GetChildNode(currSequenceNode, "Shape");
@@ -647,7 +646,6 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                     {
                         currSequenceNode = seqNodeList[--sequenceIndex];
 
-                        string strInnerXml = currSequenceNode.InnerXml;
 
                         //..Get required members from this sequence node.
                         XmlNode sequenceShapeIdNode = XMLDocReader.GetChildNode(currSequenceNode, "Shape");

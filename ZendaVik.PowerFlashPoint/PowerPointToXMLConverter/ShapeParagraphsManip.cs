@@ -414,7 +414,6 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		public structBlockNodeInfo GetBlockNodeInfo(int index)
 		{
 			structBlockNodeInfo blockNodeInfo = new structBlockNodeInfo();
-			blockNodeInfo = new structBlockNodeInfo();
 			if (currentParagraphNode != null)
 			{
 				XmlNode blockNode = currentParagraphNode.ChildNodes.Item(index-1);
