@@ -301,7 +301,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		/// no custom animation and those whose first custom animation is not an entrance. The
 		/// others are placed when their entrance effect runs.
 		/// </summary>
-		private void AddParagraphsInShapeHavingNoCAAndFirstCANotEntrance2(ShapeInfo theShapeInfo, ref FlashXMLDocWriter theFlashXMLWriter_in, ref ShapeParagraphsManip paragraphManip)
+		private void AddParagraphsInShapeHavingNoCAAndFirstCANotEntrance(ShapeInfo theShapeInfo, ref FlashXMLDocWriter theFlashXMLWriter_in, ref ShapeParagraphsManip paragraphManip)
 		{
 			CustomAnimDocReader caReader = CreateCustomAnimDocReaderForCurrentSlide();
 			int iSequenceCount = caReader.GetSequenceCount();
@@ -354,7 +354,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 		/// character's position relative to the shape (X, Y), its font (Size, Font, Color as
 		/// 0xRRGGBB, Bold, Italic, Underline), its Text and its Hyperlink, as attributes.
 		/// </summary>
-		private void CreateCurrentShapeTextXMLForThePara2(int iIndex_in, ref ATL_PPTAutomation.ShapeMgmtClass theShapeMgmt_in, ref XMLDocWriter xmlWriter_in)
+		private void CreateCurrentShapeTextXMLForThePara(int iIndex_in, ref ATL_PPTAutomation.ShapeMgmtClass theShapeMgmt_in, ref XMLDocWriter xmlWriter_in)
 		{
 			xmlWriter_in.AddChildNodeToRoot(PPTtoXMLConstants.XMLNodeSpriteScript, true);
 			XmlNode spriteScriptNode = xmlWriter_in.CurrentNode;

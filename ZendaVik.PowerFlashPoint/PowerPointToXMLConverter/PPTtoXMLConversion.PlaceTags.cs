@@ -189,7 +189,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
                     }
                     else
                     {
-                        AddParagraphsInShapeHavingNoCAAndFirstCANotEntrance2(shape, ref theFlashXMLWriter_in, ref shapeParagraphsManip);
+                        AddParagraphsInShapeHavingNoCAAndFirstCANotEntrance(shape, ref theFlashXMLWriter_in, ref shapeParagraphsManip);
 
                     }
                 }

@@ -119,7 +119,7 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 			// Loop through all paragraph elements that need to create XML			
 			for( int iCurPara = 1; iCurPara <= iParaCount && ! stopConversion; iCurPara ++ )
 			{	
-				CreateCurrentShapeTextXMLForThePara2( iCurPara, ref theShapeMgmt, ref objXMLWriter );
+				CreateCurrentShapeTextXMLForThePara( iCurPara, ref theShapeMgmt, ref objXMLWriter );
 			}
 
 			// save xml file

@@ -624,11 +624,11 @@ namespace ZendaVik.PowerFlashPoint.PowerPointToXMLConverter
 	/// <param name="xmlWriter_in"></param>
 	public void CreateCurrentShapeTextXMLForTheParaWithByLetterByWord(int iIndex_in, ref ATL_PPTAutomation.ShapeMgmtClass theShapeMgmt_in, 
 		ref XmlTextWriter xmlWriter_in) {
-			// The paragraph is built as a DOM node by CreateCurrentShapeTextXMLForThePara2 and
+			// The paragraph is built as a DOM node by CreateCurrentShapeTextXMLForThePara and
 			// copied into the text writer.
 			XMLDocWriter paraXMLWriter = new XMLDocWriter();
 			paraXMLWriter.CreateRootNode(PPTtoXMLConstants.XMLNodeParagraph);
-			CreateCurrentShapeTextXMLForThePara2(iIndex_in, ref theShapeMgmt_in, ref paraXMLWriter);
+			CreateCurrentShapeTextXMLForThePara(iIndex_in, ref theShapeMgmt_in, ref paraXMLWriter);
 			paraXMLWriter.xmlDocumentObject.DocumentElement.FirstChild.WriteTo(xmlWriter_in);
 		}
 	}
